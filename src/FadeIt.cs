@@ -1,0 +1,290 @@
+using UnityEngine;
+
+[System.Serializable]
+public class FadeIt : MonoBehaviour
+{
+	public float fadeDuration = 2;
+
+	public float initialDelay;
+
+	private float timeLeft = 0.5f;
+
+	private float totalAlphaStepsForFade = 100;
+
+	private float fadeTimeStep;
+
+	private bool fadeCompleted = true;
+
+	private bool fadeOut = true;
+
+	private float holdInitialDelay;
+
+	private float maxAlpha;
+
+	private string theFadeType;
+
+	public virtual void  Start()
+	{
+		// The delay is kept so startFade can restore it for each new fade.
+		holdInitialDelay = initialDelay;
+		// The first component found wins, in the order GUITexture, GUIText, Renderer; maxAlpha is
+		// the starting alpha and ends a fade in.
+		if ((bool) (Object) ((Component) this).guiTexture)
+		{
+			theFadeType = "GUITexture";
+			maxAlpha = ((Component) this).guiTexture.color.a;
+			return;
+		}
+		
+		if ((bool) (Object) ((Component) this).guiText)
+		{
+			theFadeType = "GUIText";
+			maxAlpha = ((Component) this).guiText.font.material.color.a;
+			return;
+		}
+		
+		if ((bool) (Object) ((Component) this).renderer)
+		{
+			theFadeType = "Renderer";
+			maxAlpha = ((Component) this).renderer.material.color.a;
+		}
+	}
+
+	/// <summary>
+	/// fadeType must be one of the strings "GUITexture", "GUIText" or "Renderer"; any other value
+	/// makes Update do nothing after the delay while the fade stays open.
+	/// </summary>
+	public virtual void  startFade( bool fadeOutImage , string fadeType  )
+	{
+		initialDelay = holdInitialDelay;
+		timeLeft = fadeDuration;
+		fadeOut = fadeOutImage;
+		fadeCompleted = false;
+		// With a 2 s duration and 100 steps this is 0.02 s.
+		fadeTimeStep = fadeDuration / totalAlphaStepsForFade;
+		theFadeType = fadeType;
+	}
+
+	public virtual void  Update()
+	{
+		if (fadeCompleted) return;
+		// The delay runs down in whole frames, and the fade starts on the first frame after it
+		// reaches zero or below.
+		if (! (initialDelay <= 0))
+		{
+			initialDelay = initialDelay - Time.deltaTime;
+			return;
+		}
+		
+		if (theFadeType == "GUITexture")
+		{
+			fadeTexture();
+			return;
+		}
+		
+		if (theFadeType == "GUIText")
+		{
+			fadeText();
+			return;
+		}
+
+		if (theFadeType == "Renderer")
+		{
+			fadeRenderer();
+		}
+	}
+
+	public virtual void  fadeRenderer()
+	{
+		float newAlpha = 0;
+		if (fadeOut)
+		{
+			if (! (((Component) this).renderer.material.color.a <= 0))
+			{
+				timeLeft = timeLeft - Time.deltaTime;
+				// Alpha follows the remaining time, e.g. 0.5 s left of 2 gives 0.25. Values below
+				// 0.01 snap to 0 so the fade reaches zero and completes.
+				newAlpha = timeLeft / fadeDuration;
+				if (! (newAlpha >= 0.01f)) newAlpha = 0;
+				float anon = newAlpha;
+				Color col1 = ((Component) this).renderer.material.color;
+				float anon1;
+				col1.a  = anon1 = anon;
+				Color anon2;
+				((Component) this).renderer.material.color  = anon2 = col1;}
+			else
+			{
+				fadeCompleted = true;
+			}
+		}
+		else if (! (((Component) this).renderer.material.color.a >= maxAlpha))
+		{
+			timeLeft = timeLeft - Time.deltaTime;
+			// Fading in mirrors the fade out, with 0.5 s left of 2 giving 0.75. Values above 0.99
+			// snap to 1, and the fade ends once alpha reaches maxAlpha.
+			newAlpha = 1 - timeLeft / fadeDuration;
+			if (! (newAlpha <= 0.99f)) newAlpha = 1;
+			float anon3 = newAlpha;
+			Color col2 = ((Component) this).renderer.material.color;
+			float anon4;
+			col2.a  = anon4 = anon3;
+			Color anon5;
+			((Component) this).renderer.material.color  = anon5 = col2;}
+		else
+		{
+			fadeCompleted = true;
+		}
+	}
+
+	public virtual void  fadeTexture()
+	{
+		float newAlpha = 0;
+		if (fadeOut)
+		{
+			if (! (((Component) this).guiTexture.color.a <= 0))
+			{
+				timeLeft = timeLeft - Time.deltaTime;
+				newAlpha = timeLeft / fadeDuration;
+				if (! (newAlpha >= 0.01f)) newAlpha = 0;
+				float anon = newAlpha;
+				Color col1 = ((Component) this).guiTexture.color;
+				float anon1;
+				col1.a  = anon1 = anon;
+				// Color is a struct, so the changed copy has to be assigned back for the alpha to
+				// take effect.
+				Color anon2;
+				((Component) this).guiTexture.color  = anon2 = col1;}
+			else
+			{
+				fadeCompleted = true;
+			}
+		}
+		else if (! (((Component) this).guiTexture.color.a >= maxAlpha))
+		{
+			timeLeft = timeLeft - Time.deltaTime;
+			newAlpha = 1 - timeLeft / fadeDuration;
+			if (! (newAlpha <= 0.99f)) newAlpha = 1;
+			float anon3 = newAlpha;
+			Color col2 = ((Component) this).guiTexture.color;
+			float anon4;
+			col2.a  = anon4 = anon3;
+			Color anon5;
+			((Component) this).guiTexture.color  = anon5 = col2;}
+		else
+		{
+			fadeCompleted = true;
+		}
+	}
+
+	public virtual void  fadeText()
+	{
+		float newAlpha = 0;
+		if (fadeOut)
+		{
+			// Text alpha lives on the font material, so every GUIText sharing that font fades
+			// together.
+			if (! (((Component) this).guiText.font.material.color.a <= 0))
+			{
+				timeLeft = timeLeft - Time.deltaTime;
+				newAlpha = timeLeft / fadeDuration;
+				if (! (newAlpha >= 0.01f)) newAlpha = 0;
+				float anon = newAlpha;
+				Color col1 = ((Component) this).guiText.font.material.color;
+				float anon1;
+				col1.a  = anon1 = anon;
+				Color anon2;
+				((Component) this).guiText.font.material.color  = anon2 = col1;}
+			else
+			{
+				fadeCompleted = true;
+			}
+		}
+		else if (! (((Component) this).guiText.font.material.color.a >= maxAlpha))
+		{
+			timeLeft = timeLeft - Time.deltaTime;
+			newAlpha = 1 - timeLeft / fadeDuration;
+			if (! (newAlpha <= 0.99f)) newAlpha = 1;
+			float anon3 = newAlpha;
+			Color col2 = ((Component) this).guiText.font.material.color;
+			float anon4;
+			col2.a  = anon4 = anon3;
+			Color anon5;
+			((Component) this).guiText.font.material.color  = anon5 = col2;}
+		else
+		{
+			fadeCompleted = true;
+		}
+	}
+
+	/// <summary>
+	/// Sets full opacity for the current fade type; an unknown type leaves alpha unchanged.
+	/// </summary>
+	public virtual void  restoreAlpha()
+	{
+		if (theFadeType == "GUITexture")
+		{
+			int anon = 1;
+			Color col1 = ((Component) this).guiTexture.color;
+			float anon1;
+			col1.a  = anon1 = anon;
+			Color anon2;
+			((Component) this).guiTexture.color  = anon2 = col1;}
+		else if (theFadeType == "GUIText")
+		{
+			int anon3 = 1;
+			Color col2 = ((Component) this).guiText.font.material.color;
+			float anon4;
+			col2.a  = anon4 = anon3;
+			Color anon5;
+			((Component) this).guiText.font.material.color  = anon5 = col2;}
+		else if (theFadeType == "Renderer")
+		{
+			int anon6 = 1;
+			Color col3 = ((Component) this).renderer.material.color;
+			float anon7;
+			col3.a  = anon7 = anon6;
+			Color anon8;
+			((Component) this).renderer.material.color  = anon8 = col3;}
+	}
+
+	public virtual void  setAlpha( float alphaSetting  )
+	{
+		if (theFadeType == "GUITexture")
+		{
+			float anon = alphaSetting;
+			Color col1 = ((Component) this).guiTexture.color;
+			float anon1;
+			col1.a  = anon1 = anon;
+			Color anon2;
+			((Component) this).guiTexture.color  = anon2 = col1;}
+		else if (theFadeType == "GUIText")
+		{
+			float anon3 = alphaSetting;
+			Color col2 = ((Component) this).guiText.font.material.color;
+			float anon4;
+			col2.a  = anon4 = anon3;
+			Color anon5;
+			((Component) this).guiText.font.material.color  = anon5 = col2;}
+		else if (theFadeType == "Renderer")
+		{
+			float anon6 = alphaSetting;
+			Color col3 = ((Component) this).renderer.material.color;
+			float anon7;
+			col3.a  = anon7 = anon6;
+			Color anon8;
+			((Component) this).renderer.material.color  = anon8 = col3;}
+	}
+
+	public virtual System.Collections.IEnumerator waitForSeconds( float secsToWait  )
+	{
+		yield return new WaitForSeconds(secsToWait);        
+	}
+
+	public virtual void  Main()
+	{
+	}
+
+
+
+
+}

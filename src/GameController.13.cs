@@ -1,0 +1,261 @@
+using UnityEngine;
+using System.Collections;
+public partial class GameController : MonoBehaviour {
+    /// <summary>
+    /// Grants one achievement and then waits for any banner already on screen before starting its
+    /// own. Does nothing when the condition is false or the achievement is already unlocked, so
+    /// calling it again for the same index is harmless.
+    /// </summary>
+    private System.Collections.Generic.IEnumerable<WaitForSeconds> AwardAchievementSteps(bool earned, int achievement) {
+        if (!earned || achievements[achievement] != 0) {
+            yield break;
+        }
+        // The save and the in-memory flag are set before the wait, so a second check running while
+        // this one waits sees the achievement as unlocked and will not queue it twice.
+        PlayerPrefs.SetInt("achievement" + achievement, 1);
+        currentAchievement = achievement;
+        achievements[achievement] = 1;
+        int waits = 0;
+        // Polls every half second for at most 21 polls, about 10.5 seconds, then shows the banner
+        // anyway, so a stuck flag cannot block the award forever.
+        while (AchievementControlScript.showingAchievement && waits < 21) {
+            yield return new WaitForSeconds(0.5f);
+            waits++;
+        }
+        AchievementControlScript.StartCoroutine_Auto(AchievementControlScript.showAchievement(achievement));
+    }
+    internal sealed partial class aa : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal sealed partial class ab : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
+            public override bool MoveNext() {
+                // The inner sequence is created on the first MoveNext only, so later calls resume
+                // it instead of starting the checks over.
+                if (steps == null) {
+                    steps = CheckAchievements();
+                }
+                // Each wait from the inner sequence is passed through unchanged, so the coroutine
+                // runner pauses for the same time.
+                if (steps.MoveNext()) {
+                    return Yield(2, steps.Current);
+                }
+                YieldDefault(1);
+                return false;
+            }
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> CheckAchievements() {
+                // The held mode is checked as well as the current one, so a check that runs while
+                // the game is paused still counts for the mode that was in play.
+                if (ky.CurrentGameMode == ky.GMThreePointShootout || ky.holdGameModeForPause == ky.GMThreePointShootout) {
+                    // The thresholds rise from 15 to 20 to 24, so one score can unlock several of
+                    // these in a row, each banner waiting for the one before it.
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 15, ky.achievementBullseye)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 20, ky.achievementHighRoller)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 24, ky.achievementHotShot)) yield return wait;
+                    // This award is done inline, not through AwardAchievementSteps. It waits for
+                    // the banner before saving, and it sets the flag only after starting the
+                    // banner.
+                    if (ky.TotalScore >= 28 && ky.achievements[ky.achievementSharpShooter] == 0) {
+                        ku = 0;
+                        while (ky.AchievementControlScript.showingAchievement && ku < 21) {
+                            yield return new WaitForSeconds(0.5f);
+                            ku++;
+                        }
+                        ky.AchievementControlScript.StartCoroutine_Auto(ky.AchievementControlScript.showAchievement(ky.achievementSharpShooter));
+                        PlayerPrefs.SetInt("achievement" + ky.achievementSharpShooter, 1);
+                        ky.currentAchievement = ky.achievementSharpShooter;
+                        ky.achievements[ky.achievementSharpShooter] = 1;
+                    }
+                    // The counter goes up by this shot's points on every shot in this mode,
+                    // whether or not the award below can be granted.
+                    ky.cleanSweepCtr = (int)(ky.cleanSweepCtr + kv);
+                    // The counter is checked only when the current ball is the money ball, the
+                    // money ball number is positive, kx is set, and the achievement is still
+                    // locked. The counter is then reset whether or not it reached exactly 6.
+                    if (!(ky.achievements[ky.achievementCleanSweep] != 0 || !kx || kw.ballNumber != ky.moneyBallNumber || ky.moneyBallNumber <= 0)) {
+                        foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.cleanSweepCtr == 6, ky.achievementCleanSweep)) yield return wait;
+                        ky.cleanSweepCtr = 0;
+                    }
+                }
+                // Six rising thresholds from 100 to 1500, checked from lowest to highest, so one
+                // high score can unlock several achievements one after another.
+                if (ky.CurrentGameMode == ky.GMInTheBonus || ky.holdGameModeForPause == ky.GMInTheBonus) {
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 100, ky.achievementBonusBaby)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 250, ky.achievementRockinAndRollin)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 500, ky.achievementLightsOut)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 800, ky.achievementAlleyAce)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 1100, ky.achievementRollingThunder)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 1500, ky.achievementArcadeAlleyHoopsMVP)) yield return wait;
+                }
+                if (ky.CurrentGameMode == ky.GMOldSchool || ky.holdGameModeForPause == ky.GMOldSchool) {
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 50, ky.achievementBaller)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 100, ky.achievementOldSchool)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 150, ky.achievementShootingStar)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 175, ky.achievementHoopsHero)) yield return wait;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 200, ky.achievementOldSchoolLegend)) yield return wait;
+                    // This one depends on kx and on kw.totalPoints, not on TotalScore.
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(kx && kw.totalPoints >= 12, ky.achievementTriplePlay)) yield return wait;
+                }
+                // Streaks are tracked only in these two modes. A shot worth anything other than 3
+                // resets the three-point streak, and anything other than 6 resets the six-point
+                // streak.
+                if (ky.CurrentGameMode == ky.GMOldSchool || ky.holdGameModeForPause == ky.GMOldSchool || ky.CurrentGameMode == ky.GMInTheBonus || ky.holdGameModeForPause == ky.GMInTheBonus) {
+                    if (kv == 3) ky.threePtBasketCtr = ky.threePtBasketCtr + 1; else ky.threePtBasketCtr = 0;
+                    // The test is exactly 6, so the achievement is granted only at the sixth
+                    // basket in a row. Longer streaks do not trigger it again, and it stays
+                    // unlocked anyway.
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.threePtBasketCtr == 6, ky.achievement3PtSpecialist)) yield return wait;
+                    if (kv == 6) ky.sixPtBasketCtr = ky.sixPtBasketCtr + 1; else ky.sixPtBasketCtr = 0;
+                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.sixPtBasketCtr == 6, ky.achievementSixGun)) yield return wait;
+                }
+                // Checked in every mode, after all the mode-specific checks.
+                foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.scoredBallCtr >= 20, ky.achievementRampItUp)) yield return wait;
+            }
+        }
+    }
+    [System.Serializable]
+    internal sealed class ac : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal GameController controller;
+        public ac(GameController self_) {
+            this.controller = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
+            return new ad(controller);
+        }
+        [System.Serializable]
+        internal sealed class ad : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal int bonusPoints;
+            internal GameController controller;
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
+            public ad(GameController self_) {
+                this.controller = self_;
+            }
+            public override bool MoveNext() {
+                if (steps == null) {
+                    steps = CheckAchievements();
+                }
+                if (steps.MoveNext()) {
+                    return Yield(2, steps.Current);
+                }
+                YieldDefault(1);
+                return false;
+            }
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> CheckAchievements() {
+                // The points scored since bonusTotalPoints was recorded, for example 140 - 90 =
+                // 50.
+                bonusPoints = (int)(controller.TotalScore - controller.bonusTotalPoints);
+                // The 40-point award takes priority. On the run that grants it, the 60-point award
+                // is not checked, even if bonusPoints is already 60 or more.
+                if (bonusPoints >= 40 && controller.achievements[controller.achievementYourTheBomb] == 0) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(true, controller.achievementYourTheBomb)) yield return wait;
+                }
+                else {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(bonusPoints >= 60, controller.achievementBombardier)) yield return wait;
+                }
+            }
+        }
+    }
+    [System.Serializable]
+    internal sealed class ae : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal GameController controller;
+        public ae(GameController self_) {
+            this.controller = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
+            return new af(controller);
+        }
+        [System.Serializable]
+        internal sealed class af : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal GameController controller;
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
+            public af(GameController self_) {
+                this.controller = self_;
+            }
+            public override bool MoveNext() {
+                if (steps == null) {
+                    steps = CheckAchievements();
+                }
+                if (steps.MoveNext()) {
+                    return Yield(2, steps.Current);
+                }
+                YieldDefault(1);
+                return false;
+            }
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> CheckAchievements() {
+                // The first time this runs, the achievement is always granted with no condition.
+                // The timed achievements below can unlock only on later runs.
+                if (controller.achievements[controller.achievementLittleSquirt] == 0) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(true, controller.achievementLittleSquirt)) yield return wait;
+                }
+                else if (controller.achievements[controller.achievementMadCow] == 0 && controller.bonusStartTime - controller.timeLeft <= 12) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(true, controller.achievementMadCow)) yield return wait;
+                }
+                else {
+                    // This is reached only when the earlier achievements are already unlocked, or
+                    // when the 12-second limit was missed. In the second case the 8-second test
+                    // fails too, since any time within 8 is also within 12.
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.bonusStartTime - controller.timeLeft <= 8, controller.achievementBigSquirt)) yield return wait;
+                }
+            }
+        }
+    }
+    [System.Serializable]
+    internal sealed class ag : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal GameController controller;
+        public ag(GameController self_) {
+            this.controller = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
+            return new ah(controller);
+        }
+        [System.Serializable]
+        internal sealed class ah : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal GameController controller;
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
+            public ah(GameController self_) {
+                this.controller = self_;
+            }
+            public override bool MoveNext() {
+                if (steps == null) {
+                    steps = CheckAchievements();
+                }
+                if (steps.MoveNext()) {
+                    return Yield(2, steps.Current);
+                }
+                YieldDefault(1);
+                return false;
+            }
+            private System.Collections.Generic.IEnumerator<WaitForSeconds> CheckAchievements() {
+                // The pattern is the same as above: an unconditional first award, then a 15-second
+                // award, then a 10-second award checked only after the first two are already
+                // unlocked.
+                if (controller.achievements[controller.achievementRubySneakers] == 0) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(true, controller.achievementRubySneakers)) yield return wait;
+                }
+                else if (controller.achievements[controller.achievementRainbowWarrior] == 0 && controller.bonusStartTime - controller.timeLeft <= 15) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(true, controller.achievementRainbowWarrior)) yield return wait;
+                }
+                else {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.bonusStartTime - controller.timeLeft <= 10, controller.achievementPotOfGold)) yield return wait;
+                }
+            }
+        }
+    }
+    [System.Serializable]
+    internal sealed partial class ai : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal GameController lj;
+        public ai(GameController self_) {
+            this.lj = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
+            return new aj(lj);
+        }
+        [System.Serializable]
+        internal sealed partial class aj : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal int lk;
+            internal int ll;
+            internal GameController lm;
+            public aj(GameController self_) {
+                this.lm = self_;
+            }
+        }
+    }
+}

@@ -1,0 +1,1015 @@
+using System;
+using Boo.Lang;
+using UnityEngine;
+
+public partial class GameController : MonoBehaviour
+{
+    internal sealed partial class dz : GenericGenerator<WaitForSeconds>
+    {
+        internal sealed partial class ea : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            /// <summary>
+            /// Button-pulse state machine. States: 1 finished, 2 grow tick, 3 shrink tick, 4
+            /// slide-back tick, anything else is the first call. ug counts ticks within the current
+            /// phase and is bumped before re-entering that phase's step method.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        ug += 1;
+                        return GrowStep();
+                    case 3:
+                        ug += 1;
+                        return ShrinkStep();
+                    case 4:
+                        ug += 1;
+                        return SlideBackStep();
+                    default:
+                        // The original inset size and position are captured here so every phase
+                        // can restore them exactly afterwards, instead of relying on the per-tick
+                        // deltas summing back to zero in floating point.
+                        uf = default(Vector2);
+                        ug = default(float);
+                        uf.x = wf.pixelInset.width;
+                        uf.y = wf.pixelInset.height;
+                        uh = wf.pixelInset.x;
+                        ui = wf.pixelInset.y;
+                        // Target is 110% of the original size, reached in 10 equal deltas. For
+                        // example, a 200x100 inset gives uj = 220x110, uk = 2 and ul = 1 per tick.
+                        uj = uf * 1.1f;
+                        uk = (uj.x - uf.x) / 10;
+                        ul = (uj.y - uf.y) / 10;
+                        // Only the exact string "forward" moves the transform to y = 0 and pulses.
+                        // Any other value skips the pulse and goes straight to the slide-back
+                        // check.
+                        if (wg == "forward")
+                        {
+                            // Moving the transform to y = 0 happens before the first grow tick, so
+                            // the button is at that height for the whole animation.
+                            um = 0;
+                            un = we.position;
+                            un.y = um;
+                            we.position = un;
+                            ug = 0;
+                            return GrowStep();
+                        }
+                        return StartSlideBack();
+                }
+            }
+
+            private bool GrowStep()
+            {
+                // Grows for 5 ticks of 0.05 s each, which reaches 50% of the way to the 110%
+                // target, so the peak is about 105% of the original size.
+                if (ug < 5)
+                {
+                    uo = wf.pixelInset.width + uk;
+                    up = wf.pixelInset;
+                    up.width = uo;
+                    wf.pixelInset = up;
+                    uq = wf.pixelInset.height + ul;
+                    ur = wf.pixelInset;
+                    ur.height = uq;
+                    wf.pixelInset = ur;
+                    // Shifting x and y by half of each delta keeps the inset centred while it
+                    // grows.
+                    us = wf.pixelInset.x - uk / 2;
+                    ut = wf.pixelInset;
+                    ut.x = us;
+                    wf.pixelInset = ut;
+                    uu = wf.pixelInset.y - ul / 2;
+                    uv = wf.pixelInset;
+                    uv.y = uu;
+                    wf.pixelInset = uv;
+                    // Execution resumes in state 2, which increments ug and re-enters this method.
+                    return Yield(2, new WaitForSeconds(0.05f));
+                }
+                // The counter is reset so the shrink phase also gets exactly 5 ticks.
+                ug = 0;
+                return ShrinkStep();
+            }
+
+            private bool ShrinkStep()
+            {
+                // Mirrors the grow phase with the signs reversed, so after 5 ticks the size and
+                // position are back near the original values.
+                if (ug < 5)
+                {
+                    uw = wf.pixelInset.width - uk;
+                    ux = wf.pixelInset;
+                    ux.width = uw;
+                    wf.pixelInset = ux;
+                    uy = wf.pixelInset.height - ul;
+                    uz = wf.pixelInset;
+                    uz.height = uy;
+                    wf.pixelInset = uz;
+                    va = wf.pixelInset.x + uk / 2;
+                    vb = wf.pixelInset;
+                    vb.x = va;
+                    wf.pixelInset = vb;
+                    vc = wf.pixelInset.y + ul / 2;
+                    vd = wf.pixelInset;
+                    vd.y = vc;
+                    wf.pixelInset = vd;
+                    return Yield(3, new WaitForSeconds(0.05f));
+                }
+                // Snaps size and position back to the captured originals, which cancels any float
+                // drift left by the ten add and subtract ticks.
+                ve = uf.x;
+                vf = wf.pixelInset;
+                vf.width = ve;
+                wf.pixelInset = vf;
+                vg = uf.y;
+                vh = wf.pixelInset;
+                vh.height = vg;
+                wf.pixelInset = vh;
+                vi = uh;
+                vj = wf.pixelInset;
+                vj.x = vi;
+                wf.pixelInset = vj;
+                vk = ui;
+                vl = wf.pixelInset;
+                vl.y = vk;
+                wf.pixelInset = vl;
+                return StartSlideBack();
+            }
+
+            private bool StartSlideBack()
+            {
+                // The slide-back phase runs only for the exact string "back". The "forward" path
+                // also reaches this check after shrinking, but it then goes to Finish.
+                if (wg == "back")
+                {
+                    ug = 0;
+                    return SlideBackStep();
+                }
+                return Finish();
+            }
+
+            private bool SlideBackStep()
+            {
+                // Shrinks for 10 ticks below the original size, down to about 90%, still centred.
+                // It then moves the transform to y = 10 and restores the original inset, so the
+                // button is already back at full size when it is shown again.
+                if (ug < 10)
+                {
+                    vm = wf.pixelInset.width - uk;
+                    vn = wf.pixelInset;
+                    vn.width = vm;
+                    wf.pixelInset = vn;
+                    vo = wf.pixelInset.height - ul;
+                    vp = wf.pixelInset;
+                    vp.height = vo;
+                    wf.pixelInset = vp;
+                    vq = wf.pixelInset.x + uk / 2;
+                    vr = wf.pixelInset;
+                    vr.x = vq;
+                    wf.pixelInset = vr;
+                    vs = wf.pixelInset.y + ul / 2;
+                    vt = wf.pixelInset;
+                    vt.y = vs;
+                    wf.pixelInset = vt;
+                    return Yield(4, new WaitForSeconds(0.05f));
+                }
+                vu = 10;
+                vv = we.position;
+                vv.y = vu;
+                we.position = vv;
+                vw = uf.x;
+                vx = wf.pixelInset;
+                vx.width = vw;
+                wf.pixelInset = vx;
+                vy = uf.y;
+                vz = wf.pixelInset;
+                vz.height = vy;
+                wf.pixelInset = vz;
+                wa = uh;
+                wb = wf.pixelInset;
+                wb.x = wa;
+                wf.pixelInset = wb;
+                wc = ui;
+                wd = wf.pixelInset;
+                wd.y = wc;
+                wf.pixelInset = wd;
+                return Finish();
+            }
+
+            private bool Finish()
+            {
+                // Puts the enumerator in the finished state 1, so any later MoveNext call returns
+                // false.
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class eb : GenericGenerator<WaitForSeconds>
+    {
+        internal GameController self;
+
+        public eb(GameController self_)
+        {
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.eb.ec(self);
+        }
+
+        [Serializable]
+        internal sealed class ec : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal int alpha;
+
+            internal Color buttonColor;
+
+            internal GameController self;
+
+            public ec(GameController self_)
+            {
+                self = self_;
+            }
+
+            /// <summary>
+            /// Opens the local high scores. The step before the yield runs at once; after 1 second
+            /// the menu button is released and the high scores are fetched for the bonus mode.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        self.MenuButtonPressed = false;
+                        // The mode is passed as its string form, and the bonus mode is the one
+                        // always requested here, whichever mode was last played.
+                        self.retrieveHighScores(self.GMInTheBonus.ToString());
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        // The top emitter is fired only when the reference is set, since this can
+                        // run while no emitter is assigned.
+                        if (self.topEmitter)
+                        {
+                            self.fireTopEmitter(false, "tickets");
+                        }
+                        self.enableFields(self.HighScoresLocalGroup, true);
+                        // The button back starts fully transparent, with alpha 0, before the group
+                        // slides forward.
+                        alpha = 0;
+                        buttonColor = self.HighScoresLocalButtonBack.color;
+                        buttonColor.a = alpha;
+                        self.HighScoresLocalButtonBack.color = buttonColor;
+                        self.slideObject(self.HighScoresLocalGroup, "forward", true);
+                        // The mode switches immediately, not after the delay, so other code
+                        // already sees the high-scores mode during the one-second slide.
+                        self.CurrentGameMode = self.GMHighScores;
+                        return Yield(2, new WaitForSeconds(1));
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ed : GenericGenerator<WaitForSeconds>
+    {
+        internal int machineType;
+
+        internal GameController self;
+
+        public ed(int machineType, GameController self_)
+        {
+            this.machineType = machineType;
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.ed.ee(machineType, self);
+        }
+
+        [Serializable]
+        internal sealed class ee : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal int currentMachine;
+
+            internal int machineType;
+
+            internal GameController self;
+
+            public ee(int machineType, GameController self_)
+            {
+                this.machineType = machineType;
+                self = self_;
+            }
+
+            /// <summary>
+            /// Plays the prize machine's particle burst for 0.3 s. States 2 to 5 all end the same
+            /// way: emission stops and the enumerator finishes. The separate numbers only record
+            /// which machine branch yielded.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                    case 3:
+                    case 4:
+                    case 5:
+                        self.movingTargetParticleEmitter.emit = false;
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        currentMachine = machineType;
+                        // The normal machine has no effect and finishes at once.
+                        if (currentMachine == self.prizeMachineNormal)
+                        {
+                            YieldDefault(1);
+                            return false;
+                        }
+
+                        if (currentMachine == self.prizeMachineOnTheFarm)
+                        {
+                            self.movingTargetParticleEmitter.enabled = true;
+                            // If the emitter cannot be configured for this machine type, the
+                            // coroutine stops. The emitter is already enabled at that point but
+                            // never starts emitting.
+                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            {
+                                return false;
+                            }
+                            self.movingTargetParticleEmitter.emit = true;
+                            // Only the farm machine plays a sound with its burst.
+                            self.playAudioClip(self.cowPieAudio, Vector3.zero, self.SoundFXVolume, false);
+                            return Yield(2, new WaitForSeconds(0.3f));
+                        }
+
+                        if (currentMachine == self.prizeMachineMummysTomb)
+                        {
+                            self.movingTargetParticleEmitter.enabled = true;
+                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            {
+                                return false;
+                            }
+                            self.movingTargetParticleEmitter.emit = true;
+                            return Yield(3, new WaitForSeconds(0.3f));
+                        }
+
+                        if (currentMachine == self.prizeMachineGraveyard)
+                        {
+                            self.movingTargetParticleEmitter.enabled = true;
+                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            {
+                                return false;
+                            }
+                            self.movingTargetParticleEmitter.emit = true;
+                            return Yield(4, new WaitForSeconds(0.3f));
+                        }
+
+                        if (currentMachine == self.prizeMachineDarkForest)
+                        {
+                            self.movingTargetParticleEmitter.enabled = true;
+                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            {
+                                return false;
+                            }
+                            self.movingTargetParticleEmitter.emit = true;
+                            return Yield(5, new WaitForSeconds(0.3f));
+                        }
+
+                        // A machine type matching none of the known machines does nothing.
+                        YieldDefault(1);
+                        return false;
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ef : GenericGenerator<WaitForSeconds>
+    {
+        internal GameController self;
+
+        public ef(GameController self_)
+        {
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.ef.eg(self);
+        }
+
+        [Serializable]
+        internal sealed class eg : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal int waitCount;
+
+            internal GameController self;
+
+            public eg(GameController self_)
+            {
+                self = self_;
+            }
+
+            /// <summary>
+            /// Shows the news panel. State 2 runs after the first 0.5 s wait and state 3 after each
+            /// later poll. Both then fall through to the shared polling loop below.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        self.MenuButtonPressed = false;
+                        break;
+                    case 3:
+                        waitCount += 1;
+                        break;
+                    default:
+                        waitCount = default(int);
+                        // Credits are closed first so the two panels do not overlap. Their closing
+                        // runs as its own coroutine, in parallel with this one.
+                        if (self.showingCredits)
+                        {
+                            self.StartCoroutine_Auto(self.closeCredits());
+                        }
+                        self.showingNews = true;
+                        // The news type is compared to the string "1", which is the only value
+                        // that changes the third field flag.
+                        if (self.MessageNewsType == "1")
+                        {
+                            self.enableMessageGroupFields(true, false, true);
+                        }
+                        else
+                        {
+                            self.enableMessageGroupFields(true, false, false);
+                        }
+                        self.StartCoroutine_Auto(self.slideMessageGroup("forward", false));
+                        if (self.loadingNews)
+                        {
+                            self.setupMessageGroup("Loading...", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "News", string.Empty, null);
+                        }
+                        return Yield(2, new WaitForSeconds(0.5f));
+                }
+
+                // Polls every 0.5 s while news is loading, for at most 50 polls, about 25 s after
+                // the first wait. After that it stops waiting whether or not loading has finished.
+                if (self.loadingNews && waitCount < 50)
+                {
+                    return Yield(3, new WaitForSeconds(0.5f));
+                }
+                // News is filled in only if the player is still on the main menu and loading
+                // succeeded. If they left the menu or loading failed or timed out, the panel keeps
+                // its "Loading..." text.
+                if (self.CurrentGameMode == self.GMMainMenu && self.newsLoaded)
+                {
+                    self.MessageDoNotShowAgainCheckbox.texture = self.MessageDoNotShowAgainCheckboxUnchecked;
+                    self.setupMessageGroup(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, self.MessageNewsAction, self.MessageNewsTexture);
+                }
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class eh : GenericGenerator<WaitForSeconds>
+    {
+        internal GameController self;
+
+        public eh(GameController self_)
+        {
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.eh.ei(self);
+        }
+
+        [Serializable]
+        internal sealed class ei : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal GameController self;
+
+            public ei(GameController self_)
+            {
+                self = self_;
+            }
+
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        self.MenuButtonPressed = false;
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        // Guards against a second copy of the message being shown at once. The
+                        // flag is not cleared anywhere in this code.
+                        if (self.isShowingNoMorePlaysMessage)
+                        {
+                            return false;
+                        }
+                        self.isShowingNoMorePlaysMessage = true;
+                        if (self.showingCredits)
+                        {
+                            self.StartCoroutine_Auto(self.closeCredits());
+                        }
+                        // The menu button is held as pressed for 1 second while the panel slides
+                        // in, then released in state 2.
+                        self.MenuButtonPressed = true;
+                        self.enableMessageGroupFields(true, false, false);
+                        self.setupMessageGroup("You have no more plays left.", "If you like the free", "version of Arcade Alley Hoops", "please buy the full version", "by touching here.", string.Empty, "Buy Game?", self.BuyAction, null);
+                        self.StartCoroutine_Auto(self.slideMessageGroup("forward", false));
+                        return Yield(2, new WaitForSeconds(1));
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ej : GenericGenerator<WaitForSeconds>
+    {
+        internal bool timedDisplay;
+
+        internal float displayLength;
+
+        internal float wheelYPos;
+
+        internal GameController self;
+
+        public ej(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
+        {
+            this.timedDisplay = timedDisplay;
+            this.displayLength = displayLength;
+            this.wheelYPos = wheelYPos;
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.ej.ek(timedDisplay, displayLength, wheelYPos, self);
+        }
+
+        [Serializable]
+        internal sealed class ek : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal float yPos;
+
+            internal Vector3 wheelPosition;
+
+            internal bool timedDisplay;
+
+            internal float displayLength;
+
+            internal float wheelYPos;
+
+            internal GameController self;
+
+            public ek(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
+            {
+                this.timedDisplay = timedDisplay;
+                this.displayLength = displayLength;
+                this.wheelYPos = wheelYPos;
+                self = self_;
+            }
+
+            /// <summary>
+            /// Shows the progress wheel at the given y position. With a timed display it hides
+            /// itself after displayLength seconds. Otherwise the wheel keeps spinning until other
+            /// code stops it.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        self.progressWheelScript.stopAnimation();
+                        self.progressWheel.renderer.enabled = false;
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        self.progressWheel.renderer.enabled = true;
+                        yPos = wheelYPos;
+                        wheelPosition = self.progressWheel.transform.position;
+                        wheelPosition.y = yPos;
+                        self.progressWheel.transform.position = wheelPosition;
+                        self.progressWheelScript.StartCoroutine_Auto(self.progressWheelScript.runAnimation());
+                        if (timedDisplay)
+                        {
+                            return Yield(2, new WaitForSeconds(displayLength));
+                        }
+                        YieldDefault(1);
+                        return false;
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class el : GenericGenerator<WaitForSeconds>
+    {
+        internal GameController self;
+
+        public el(GameController self_)
+        {
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.el.em(self);
+        }
+
+        [Serializable]
+        internal sealed class em : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal float countdown;
+
+            internal float currentCount;
+
+            internal GameController self;
+
+            public em(GameController self_)
+            {
+                self = self_;
+            }
+
+            /// <summary>
+            /// Pre-game countdown. Each count of 3, 2 and 1 shows READY, SET or GO, blinks the
+            /// machine off for 0.5 s through state 2, back on for 0.5 s through state 3, and then
+            /// decrements.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        self.flashMachine(false);
+                        return Yield(3, new WaitForSeconds(0.5f));
+                    case 3:
+                        self.flashMachine(true);
+                        // The count decrements here only after a full off/on blink. When the count
+                        // reaches 1 the blink is skipped and it decrements directly inside the
+                        // loop.
+                        countdown -= 1;
+                        break;
+                    case 4:
+                        self.flashMachine(false);
+                        return Yield(5, new WaitForSeconds(0.5f));
+                    case 5:
+                        self.flashMachine(true);
+                        self.machineLightingScript.setmachineIsOn(true);
+                        self.machineLightingScript.StartCoroutine_Auto(self.machineLightingScript.flashMachineLightsForGame());
+                        self.restartingGame = false;
+                        if (self.CurrentGameMode == self.GMThreePointShootout)
+                        {
+                            self.StartCoroutine_Auto(self.flash3PTShootoutMessage(true, string.Empty));
+                        }
+                        else if (self.CurrentGameMode == self.GMInTheBonus)
+                        {
+                            self.StartCoroutine_Auto(self.flashBonusMessage(true));
+                        }
+                        else
+                        {
+                            self.StartCoroutine_Auto(self.flashOldSchoolMessage(true));
+                        }
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        countdown = 3f;
+                        self.flashMachine(true);
+                        self.StartCoroutine_Auto(self.moveHoopsIntoPlace());
+                        break;
+                }
+
+                while (countdown > 0)
+                {
+                    currentCount = countdown;
+                    // The count is a float, but it starts at 3 and drops by exactly 1 each time,
+                    // so the equality tests match whole numbers reliably.
+                    if (currentCount == 3)
+                    {
+                        self.displayStaticMessage(true, "READY", Color.red, false, 0.8f);
+                    }
+                    else if (currentCount == 2)
+                    {
+                        self.displayStaticMessage(true, "SET", Color.yellow, false, 0.8f);
+                    }
+                    else if (currentCount == 1)
+                    {
+                        self.displayStaticMessage(true, "GO", Color.green, false, 0.8f);
+                    }
+                    // GO, at a count of 1, gets no blink. The loop drops to 0 at once and setup
+                    // starts while GO is still displayed.
+                    if (countdown > 1)
+                    {
+                        return Yield(2, new WaitForSeconds(0.5f));
+                    }
+                    countdown -= 1;
+                }
+
+                // These are separate ifs, not else-ifs, but the game mode can equal only one of
+                // the three values, so at most one setup runs.
+                if (self.CurrentGameMode == self.GMThreePointShootout)
+                {
+                    self.currentHighScoreDisplay = self.GMThreePointShootout;
+                    self.sendMessageToHoops("setupForThreePointShootout", false, 1, string.Empty);
+                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                }
+                if (self.CurrentGameMode == self.GMInTheBonus)
+                {
+                    self.currentHighScoreDisplay = self.GMInTheBonus;
+                    self.sendMessageToHoops("setupForInTheBonus", false, 0, string.Empty);
+                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                }
+                if (self.CurrentGameMode == self.GMOldSchool)
+                {
+                    self.oldSchoolGameMode = self.OSGameModeNormal;
+                    self.currentHighScoreDisplay = self.GMOldSchool;
+                    self.sendMessageToHoops("setupForOldSchool", false, self.oldSchoolGameMode, string.Empty);
+                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                }
+                // States 4 and 5 give a final 0.5 s off/on blink. The machine lights and the mode
+                // banner then start, and restartingGame is cleared.
+                return Yield(4, new WaitForSeconds(0.5f));
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class en : GenericGenerator<WaitForSeconds>
+    {
+        internal int ticketCount;
+
+        internal int startingTicketCount;
+
+        internal GameController self;
+
+        public en(int ticketCount, int startingTicketCount, GameController self_)
+        {
+            this.ticketCount = ticketCount;
+            this.startingTicketCount = startingTicketCount;
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.en.eo(ticketCount, startingTicketCount, self);
+        }
+
+        [Serializable]
+        internal sealed class eo : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal int increment;
+
+            internal int steps;
+
+            internal float delay;
+
+            internal string text;
+
+            internal int ticketsThisGame;
+
+            internal int ticketsAllTime;
+
+            internal int step;
+
+            internal int ticketCount;
+
+            internal int startingTicketCount;
+
+            internal GameController self;
+
+            public eo(int ticketCount, int startingTicketCount, GameController self_)
+            {
+                this.ticketCount = ticketCount;
+                this.startingTicketCount = startingTicketCount;
+                self = self_;
+            }
+
+            /// <summary>
+            /// Counts tickets up on the game-over screen with a click sound on each tick, then
+            /// commits the exact totals and saves them to PlayerPrefs.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        ticketsThisGame += increment;
+                        ticketsAllTime += increment;
+                        // The tally stops early if a tick overshoots the real total. In either
+                        // case the exact figures are written by FinishTotalling.
+                        if (ticketsThisGame > startingTicketCount + ticketCount)
+                        {
+                            return FinishTotalling();
+                        }
+                        step += 1;
+                        break;
+                    default:
+                        increment = default(int);
+                        steps = 10;
+                        delay = default(float);
+                        text = null;
+                        ticketsThisGame = startingTicketCount;
+                        ticketsAllTime = self.TotalTicketsAllTime;
+                        self.isTotallingTickets = true;
+                        // With 10 tickets or fewer, the count goes up one ticket per tick.
+                        // Otherwise it takes 10 ticks of ticketCount / 10, using integer division
+                        // before rounding. For example, 57 tickets gives an increment of 5, and
+                        // the final figures are set exactly in FinishTotalling.
+                        if (ticketCount <= 10)
+                        {
+                            delay = 0.2f;
+                            increment = 1;
+                            steps = ticketCount;
+                        }
+                        else
+                        {
+                            delay = 0.2f;
+                            increment = (int)Mathf.Round(ticketCount / steps);
+                        }
+                        // The this-game field is reset to "0" here, but the first tick immediately
+                        // shows startingTicketCount instead.
+                        self.GameOverTotalTicketsThisGame.text = "0";
+                        step = 0;
+                        break;
+                }
+
+                if (step >= steps)
+                {
+                    return FinishTotalling();
+                }
+                text = ticketsThisGame.ToString();
+                // Numbers with an even digit count get two leading spaces, so that even and odd
+                // widths line up in the fixed field.
+                if (text.Length == 2 || text.Length == 4 || text.Length == 6)
+                {
+                    text = "  " + text;
+                }
+                self.GameOverTotalTicketsThisGame.text = text;
+                text = ticketsAllTime.ToString();
+                if (text.Length == 2 || text.Length == 4 || text.Length == 6)
+                {
+                    text = "  " + text;
+                }
+                self.GameOverTotalTicketsAllTime.text = text;
+                self.playAudioClip(self.clickAudio, Vector3.zero, self.SoundFXVolume, false);
+                return Yield(2, new WaitForSeconds(delay));
+            }
+
+            private bool FinishTotalling()
+            {
+                self.playAudioClip(self.clickAudio, Vector3.zero, self.SoundFXVolume, false);
+                self.TotalTicketsThisGame = startingTicketCount + ticketCount;
+                // The all-time total is taken from the stored value plus ticketCount, not from the
+                // animated running count, so rounding in the increment never carries into the
+                // saved total.
+                self.TotalTicketsAllTime += ticketCount;
+                // Saved at once so the total survives the app quitting.
+                PlayerPrefs.SetInt("TotalTicketsAllTime", self.TotalTicketsAllTime);
+                text = self.TotalTicketsAllTime.ToString();
+                if (text.Length == 2 || text.Length == 4 || text.Length == 6)
+                {
+                    text = "  " + text;
+                }
+                self.GameOverTotalTicketsAllTime.text = text;
+                text = self.TotalTicketsThisGame.ToString();
+                if (text.Length == 2 || text.Length == 4 || text.Length == 6)
+                {
+                    text = "  " + text;
+                }
+                self.GameOverTotalTicketsThisGame.text = text;
+                // Cleared last so that anything waiting on this flag sees the final figures
+                // already displayed.
+                self.isTotallingTickets = false;
+                YieldDefault(1);
+                return false;
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed class ep : GenericGenerator<WaitForSeconds>
+    {
+        internal string dir;
+
+        internal bool playSoundUponCompletion;
+
+        internal GameController self;
+
+        public ep(string dir, bool playSoundUponCompletion, GameController self_)
+        {
+            this.dir = dir;
+            this.playSoundUponCompletion = playSoundUponCompletion;
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.ep.eq(dir, playSoundUponCompletion, self);
+        }
+
+        [Serializable]
+        internal sealed class eq : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        {
+            internal SlideIt slider;
+
+            internal string dir;
+
+            internal bool playSoundUponCompletion;
+
+            internal GameController self;
+
+            public eq(string dir, bool playSoundUponCompletion, GameController self_)
+            {
+                this.dir = dir;
+                this.playSoundUponCompletion = playSoundUponCompletion;
+                self = self_;
+            }
+
+            /// <summary>
+            /// Slides the message group. "back" starts the slide back and hides the message's dark
+            /// background. "forward" hides it, slides in, and after 0.5 s shows it again, but only
+            /// if the main dark background is not already on.
+            /// </summary>
+            public override bool MoveNext()
+            {
+                switch (_state)
+                {
+                    case 1:
+                        return false;
+                    case 2:
+                        // This prevents two dark overlays from stacking when the main background
+                        // is already shown.
+                        if (!self.DarkBackground.enabled)
+                        {
+                            self.MessageDarkBackground.enabled = true;
+                        }
+                        YieldDefault(1);
+                        return false;
+                    default:
+                        slider = (SlideIt)self.MessageGroup.GetComponent("SlideIt");
+                        if (dir == "back")
+                        {
+                            slider.StartCoroutine_Auto(slider.slideBack(self.clickAudio, self.SoundFXVolume, playSoundUponCompletion));
+                            self.MessageDarkBackground.enabled = false;
+                        }
+                        // Any direction other than "forward", including "back" after it has
+                        // started its slide, ends the coroutine here.
+                        if (!(dir == "forward"))
+                        {
+                            YieldDefault(1);
+                            return false;
+                        }
+                        self.MessageDarkBackground.enabled = false;
+                        slider.StartCoroutine_Auto(slider.slideForward(self.clickAudio, self.SoundFXVolume, playSoundUponCompletion));
+                        return Yield(2, new WaitForSeconds(0.5f));
+                }
+            }
+        }
+    }
+
+    [Serializable]
+    internal sealed partial class er : GenericGenerator<WaitForSeconds>
+    {
+        internal string dirToSlide;
+
+        internal GameController self;
+
+        public er(string dirToSlide, GameController self_)
+        {
+            this.dirToSlide = dirToSlide;
+            self = self_;
+        }
+
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            return new GameController.er.es(dirToSlide, self);
+        }
+    }
+}
