@@ -1,12 +1,12 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using Boo.Lang;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityEngine.SocialPlatforms;
 using UnityScript.Lang;
 
-[Serializable]
 public partial class GameController : MonoBehaviour
 {
     [Serializable]
@@ -26,6 +26,12 @@ public partial class GameController : MonoBehaviour
             this.curScoreAmt = curScoreAmt;
             this.ballThatScored = ballThatScored;
             owner = self_;
+        }
+
+        public override IEnumerator<WaitForSeconds> GetEnumerator()
+        {
+            IEnumerator steps = owner.addScore(scoreTrans, curScoreAmt, ballThatScored);
+            while (steps.MoveNext()) yield return steps.Current as WaitForSeconds;
         }
     }
 
@@ -523,9 +529,7 @@ public partial class GameController : MonoBehaviour
 
     public virtual IEnumerator updateForOptions()
     {
-        // The options logic runs as a generator object that keeps this controller as its owner.
-        GameController.fj fj = new GameController.fj(this);
-        return fj.GetEnumerator();
+        return resetroutine();
     }
 
     public virtual void updateForPrizes()

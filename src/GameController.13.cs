@@ -25,7 +25,18 @@ public partial class GameController : MonoBehaviour {
         AchievementControlScript.StartCoroutine_Auto(AchievementControlScript.showAchievement(achievement));
     }
     internal sealed partial class aa : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal float kr; internal BallScript ks; internal bool kt; internal GameController kz;
+        public aa(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
+            kr = curScoreAmt; ks = curBallScript; kt = checkBallScript; kz = self_;
+        }
+        public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
+            return new ab(kr, ks, kt, kz);
+        }
         internal sealed partial class ab : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal int ku; internal float kv; internal BallScript kw; internal bool kx; internal GameController ky;
+            public ab(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
+                kv = curScoreAmt; kw = curBallScript; kx = checkBallScript; ky = self_;
+            }
             private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
             public override bool MoveNext() {
                 // The inner sequence is created on the first MoveNext only, so later calls resume
@@ -255,6 +266,11 @@ public partial class GameController : MonoBehaviour {
             internal GameController lm;
             public aj(GameController self_) {
                 this.lm = self_;
+            }
+            // The generator has no steps of its own: it ends on its first MoveNext.
+            public override bool MoveNext() {
+                YieldDefault(1);
+                return false;
             }
         }
     }

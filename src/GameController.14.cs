@@ -37,7 +37,7 @@ public partial class GameController : MonoBehaviour {
 		}
 	}
 	
-	public IEnumerator updateGameCenter () {
+	public IEnumerator checkForAchievementAndScoreUpdatesToGameCenter () {
 		int waitCtr = 0;
 		string[] achievementInfo;
 		bool achievementFound;
@@ -242,43 +242,6 @@ public partial class GameController : MonoBehaviour {
 			sendMessageToHoops("setBasketsMoving", false, 0, string.Empty);
 		updateTime(false);
 		StartCoroutine(gameIsOver(false, true));
-	}
-	
-	public IEnumerator closeCredits () {
-		showingCredits = false;
-		StartCoroutine(slideMessageGroup("back", false));
-		
-		yield return new WaitForSeconds(0.5f);
-		
-		enableMessageGroupFields(false, false, false);
-		MenuButtonPressed = false;
-		DarkBackground.enabled = false;
-	}
-	
-	public IEnumerator closeNews () {
-		string doNotShowAgain;
-		
-		showingNews = false;
-		StartCoroutine(slideMessageGroup("back", false));
-		
-		yield return new WaitForSeconds(0.5f);
-		
-		enableMessageGroupFields(false, false, false);
-		MenuButtonPressed = false;
-		
-		// The checkbox state is read from its texture name. Any texture other than "Unchecked"
-		// counts as "do not show again".
-		if (MessageDoNotShowAgainCheckbox.texture.name == "Unchecked")
-			doNotShowAgain = "0";
-		else
-			doNotShowAgain = "1";
-		
-		setupMessageGroup(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, MessageNewsAction, MessageNewsTexture);
-		
-		// The record is stored as action~timestamp~flag, separated by '~'.
-		string newsStatus = MessageNewsAction + "~" + DateTime.Now.ToString() + "~" + doNotShowAgain;
-		PlayerPrefs.SetString("News" + MessageNewsItemID, newsStatus);
-		PlayerPrefs.SetString("LastNewsItem", MessageNewsItemID);
 	}
 	
 	public IEnumerator startGameOfType (float theGameType, bool freeVersionMessageShown) {

@@ -153,41 +153,6 @@ public partial class GameController : MonoBehaviour
     }
     
     /// <summary>
-    /// This polls every half second for up to 240 seconds, about 480 checks. If it times out, no
-    /// achievement is given.
-    /// </summary>
-    IEnumerator<WaitForSeconds> facebookListenForLoginResponse()
-    {
-        float startTime = Time.realtimeSinceStartup;
-        while (SocialNetworkingEventListener.postStatus == 0)
-        {
-            if (startTime + 240 < Time.realtimeSinceStartup)
-            {
-                MenuButtonPressed = false;
-                yield break;
-            }
-            yield return new WaitForSeconds(0.5f);
-        }
-        // The achievement is given only when the post succeeded and the session still reports
-        // logged in.
-        if (SocialNetworkingEventListener.postStatus == SocialNetworkingEventListener.postSuccessful && FacebookBinding.isLoggedIn())
-        {
-            //Award the Facebook Login Achievement!
-            PlayerPrefs.SetInt("achievement" + achievementSocialButterfly, 1);
-            achievements[achievementSocialButterfly] = 1;
-            // This waits for any achievement already on screen, giving up after 21 checks (about
-            // 10.5 seconds), so the popups do not overlap.
-            for (int i = 0; AchievementControlScript.showingAchievement && i < 21; i += 1)
-            {
-                yield return new WaitForSeconds(0.5f);
-            }
-            AchievementControlScript.StartCoroutine_Auto(AchievementControlScript.showAchievement(achievementSocialButterfly));
-        }
-        MenuButtonPressed = false;
-        yield break;
-    }
-
-    /// <summary>
     /// This alternates the message and a blank every half second. For example, 3 seconds gives 6
     /// steps. It stops early once timeLeft is 1 or less, then leaves the message showing.
     /// </summary>

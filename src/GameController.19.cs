@@ -768,6 +768,13 @@ public partial class GameController : MonoBehaviour
             {
                 aag = self_;
             }
+
+            // The generator has no steps of its own: it ends on its first MoveNext.
+            public override bool MoveNext()
+            {
+                YieldDefault(1);
+                return false;
+            }
         }
 
         #endregion

@@ -530,7 +530,7 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                             // still sees the old mode until then.
                             this.oldSchoolGameMode = this.OSGameModeDoublePoints;
                             yield return new UnityEngine.WaitForSeconds(0.5f);
-                            this.sendMessageToHoops("setBasketsForOldSchool", false, (object) this.OSGameModeDoublePoints, ".004");
+                            this.sendMessageToHoops("setBasketsForOldSchool", false, this.OSGameModeDoublePoints, ".004");
                             // In the late window (15 or less) a different bonus track plays than
                             // in the early window.
                             if (this.timeLeft <= 15) this.playBonusSound(this.bonusMusic3, UnityEngine.Vector3.zero, this.SoundFXVolume, true); else this.playBonusSound(this.bonusMusic1, UnityEngine.Vector3.zero, this.SoundFXVolume, true);
@@ -538,7 +538,7 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                     } else if ((double)this.oldSchoolGameMode != (double)this.OSGameModeNormal) if (this.timeLeft <= 25 && (float)this.timeLeft > (float)15 || !((float)this.timeLeft >= 1.0)) {
                         this.StartCoroutine_Auto(this.flashOldSchoolMessage(true));
                         if (this.timeLeft > 15) this.playAudioClip(this.crowdBoo, UnityEngine.Vector3.zero, this.SoundFXVolume, false);
-                        this.sendMessageToHoops("setBasketsForOldSchool", false, (object) this.OSGameModeNormal, ".004");
+                        this.sendMessageToHoops("setBasketsForOldSchool", false, this.OSGameModeNormal, ".004");
                         this.bonusSoundAudioSource.Pause();
                         this.isPlayingBonusAudio = false;
                         this.oldSchoolGameMode = this.OSGameModeNormal;

@@ -546,7 +546,7 @@ public partial class GameController : MonoBehaviour
 		}
 	}
 	
-	IEnumerator checkForGameOverInteractions()
+	IEnumerator updateForGameOver()
 	{
 		// Either chat texture accepts the tap. The tap is only acted on in a multiplayer game with
 		// chat allowed, and the state is flipped from PlayerChatStatus.

@@ -512,6 +512,40 @@ public partial class GameController : MonoBehaviour
 		
 		MenuButtonPressed = false;
 	}
+	
+	////////////////////////////////////////////////////////////////
+	// Sent by a peer (sendMessageToAllPeers) with its player id: its backboard goes away when it
+	// drops, and shows its chat icon while its chat is on.
+	public virtual void multiPlayerGamePlayerDropped(string playerID)
+	{
+		foreach (MultiplayerScript board in new MultiplayerScript[] {GameCenterMultiPlayer1GroupScript, GameCenterMultiPlayer2GroupScript, GameCenterMultiPlayer3GroupScript})
+			if (board.GameCenterMultiPlayerID == playerID)
+			{
+				board.GameCenterMultiPlayerGameOver = true;
+				board.enableMultiPlayerFields(false);
+				board.slideObject("back", false);
+			}
+	}
+	
+	public virtual void multiPlayerGameChatIsOnForConnectedPlayer(string playerID)
+	{
+		setChatStatusForConnectedPlayer(playerID, ChatStatusChatOn);
+	}
+	
+	public virtual void multiPlayerGameChatIsOffForConnectedPlayer(string playerID)
+	{
+		setChatStatusForConnectedPlayer(playerID, ChatStatusChatOff);
+	}
+	
+	public virtual void setChatStatusForConnectedPlayer(string playerID, int chatStatus)
+	{
+		foreach (MultiplayerScript board in new MultiplayerScript[] {GameCenterMultiPlayer1GroupScript, GameCenterMultiPlayer2GroupScript, GameCenterMultiPlayer3GroupScript})
+			if (board.GameCenterMultiPlayerID == playerID)
+			{
+				board.GameCenterMultiPlayerChatStatus = chatStatus;
+				board.GameCenterMultiPlayerChat.enabled = (chatStatus == ChatStatusChatOn);
+			}
+	}
 
 	//////////////////////////////////////////////////////////////// 
 	public void enableFields(Transform gameGroup, bool enableField)

@@ -846,80 +846,19 @@ public partial class GameController : MonoBehaviour
 	}
 
 	//====================================
+	// Lay out the game-over screen and count the tickets.
+	//====================================
+	public virtual IEnumerator showGameOver()
+	{
+		return new dx(this).GetEnumerator();
+	}
+
+	//====================================
 	// Clean up messaging for gameplay.
 	//====================================
 	public virtual IEnumerator gameNoLongerInBonus()
 	{
-		magicWandsGameOver.gameNoLongerInBonus();
-		displayBonusMessage(BonusNameScript.BONUS_NONE);
-
-		// The bonus timer display is cleared and timeLeft set to 0. timeSpent is pulled back 0.1 s
-		// before the time readout is refreshed.
-		timeBonusMsg.text = "";
-		timeSpent = RuntimeServices.UnboxSingle(RuntimeServices.Coerce(timeSpent, typeof(float)));
-		timeSpent -= 0.1f;
-		timeLeft = RuntimeServices.UnboxSingle(RuntimeServices.Coerce(0, typeof(float)));
-		updateGUIMessage("time", timeSpent);
-
-		if (isPlayingBonusAudio)
-		{
-			bonusSoundAudioSource.Pause();
-			isPlayingBonusAudio = false;
-		}
-
-		if (isHolidayDisplayVersion) {
-			if (modeObjectIsMoving) {
-				modeObjectIsMoving=false;
-				if (isHalloweenDisplayVersion)
-					StartCoroutine_Auto(showBatAnim(false));
-				else
-					StartCoroutine_Auto(showReindeerAnim(false));
-			}
-
-			if (glowAnimHoopScript != null)
-				glowAnimHoopScript.setBackboardGlowParticles(false);
-
-			if (glowAnimHoopScriptPlayer != null)
-				glowAnimHoopScriptPlayer.setBackboardGlowParticles(false);
-		}
-
-		// Every hoop is reset and given the current mode before the one-second pause. The fade
-		// display and power-up light are turned off only after that pause.
-		foreach (HoopScript myScript in hoopScriptArray) {
-			myScript.stopMovingHoops();
-			myScript.turnOffBonus();
-			myScript.setHoopAvailable(true);
-			myScript.gameMode=CurrentGameMode;
-		}
-
-		foreach (string myColor in wildTicketColors)
-			TicketLeverScript.setWildTicket(myColor, false);
-
-		TicketLeverScript.TicketStarCtr = 0;
-		foreach (GameObject myTicketCounter in ticketCounter)
-			myTicketCounter.SetActive(false);
-
-		ticketCounter[0].SetActive(false);
-
-		TicketLeverScript.ticketDispenserIsEmpty=true;
-		
-		// gameInBonus stays true through this second, so the bonus message coroutines that watch
-		// it run until it is cleared below.
-		yield return new WaitForSeconds(1);
-
-		foreach (HoopScript myScript in hoopScriptArray)
-		{
-			myScript.setDisplayMode("Fade");
-			myScript.showPowerUpLight(false);
-		}
-
-		gameInBonus = false;
-		bonusObjectIsUp = false;
-		if (!gameIsPaused)
-			playAudioClip(bonusSoundFile, Vector3.zero, BonusSoundFVXVolume, false);
-
-		scoreboardScript.updateScoreboard("Score", TotalScore);
-		yield return 0;
+		return new cs(this).GetEnumerator();
 	}
 
 	//=========================================

@@ -188,6 +188,11 @@ public partial class GameController : MonoBehaviour{
 	  Kiip.saveMoment(rewardString);
 	}
 
+	// Watch for Kiip rewards and add their tickets.
+	public virtual IEnumerator monitorForBrandedMoments (){
+		return new cy(this).GetEnumerator();
+	}
+
 	public virtual void  resetAchievements (){
 		if(gameCenterIsAvailable){
 			GameCenterBinding.resetAchievements();

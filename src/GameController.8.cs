@@ -77,8 +77,8 @@ public partial class GameController : MonoBehaviour
         // becomes 100 wide at x 20.
         screenWidthMod = screenWidth / 320;
         screenHeightMod = screenHeight / 480;
-        // The alley limits are scaled here so the bounds tested in showGroup match the scaled
-        // screen.
+        // The alley limits are scaled here so the bounds tested in checkForBallMove match the
+        // scaled screen.
         minXAlleyPosition *= screenWidthMod;
         maxXAlleyPosition *= screenWidthMod;
         gamePausedPos.x = gamePausedPos.x * screenWidthMod;
@@ -658,43 +658,11 @@ public partial class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Moves objectToShow under the group and slides the group in. It polls every 0.05 s until the
-    /// group is inside the alley bounds, then snaps it to its original position.
+    /// Pulses objectToShow in the group and, going back, shrinks it away (generator dz).
     /// </summary>
     public virtual IEnumerator showGroup(Transform objectGroup, GUITexture objectToShow, string dir, bool playSoundUponCompletion)
     {
-        objectToShow.transform.parent = objectGroup;
-        Vector3 p = objectGroup.transform.position;
-        p.x = objectToShow.transform.position.x;
-        objectGroup.transform.position = p;
-        objectToShow.enabled = true;
-        int animationCompleted = 0;
-        slideObject(objectGroup.transform, dir, false);
-        // If the slide never brings the group between the alley bounds, this loop keeps waiting.
-        while (animationCompleted == 0)
-        {
-            yield return new WaitForSeconds(0.05f);
-            if (objectGroup.transform.position.x <= maxXAlleyPosition && objectGroup.transform.position.x >= minXAlleyPosition)
-            {
-                animationCompleted = 1;
-            }
-        }
-
-        p = objectGroup.transform.position;
-        p.x = getOriginalPosition(objectGroup.transform.name, "x", screenWidthMod);
-        objectGroup.transform.position = p;
-        if (playSoundUponCompletion)
-            playAudioClip(doneSwipeAudio, Vector3.zero, SoundFXVolume, false);
-        p = objectGroup.transform.position;
-        p.y = getOriginalPosition(objectGroup.transform.name, "y", screenWidthMod);
-        objectGroup.transform.position = p;
-        // An all-zero quaternion is assigned here as the rotation, not the identity.
-        objectGroup.transform.localRotation = new Quaternion(0, 0, 0, 0);
-        // The game-selection menu re-applies the button textures each time it is shown.
-        if (objectGroup.transform.name == "GameSelectionGroup")
-        {
-            setupMainMenuButtonsForFreeAndroidVersion();
-        }
+        return new dz(objectGroup, objectToShow, dir).GetEnumerator();
     }
 
     public virtual void showHappyHolidaysMessage()

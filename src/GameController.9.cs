@@ -495,50 +495,10 @@ public virtual System.Collections.IEnumerator showTheCountdown(){
 }
 
 /// <summary>
-/// Runs at most 20 steps, adding one ticket per step. From step 11 on, hideTicketsWonCounter
-/// shrinks by a tenth of the player width. When it goes negative, the last ticket is taken back and
-/// counter is set to 20, so the loop ends after this pass.
+/// Counts the tickets won up on the game-over screen (generator en).
 /// </summary>
 public virtual System.Collections.IEnumerator showTicketsWon(int ticketCount, int startingTicketCount){
-	int counter = 1;
-	// Fades are spread over ten intervals of the total fade time.
-	coinFadeInterval = coinFadeTotalTime/10;		
-	showTicketEmitter(1);
-	coinWhirlAudio.volume = SoundFXVolume;
-	coinWhirlAudio.Play();
-	while (counter <= 20){
-		startingTicketCount++;
-		// The counter gains a digit at 10, 100 and 1000, so these counts pass a larger modifier
-		// than the usual 1.
-		if(startingTicketCount == 1000)
-			showTicketsWonModifier(9, true, true);
-		else if(startingTicketCount == 100)
-			showTicketsWonModifier(6, true, true);
-		else if(startingTicketCount == 10)
-			showTicketsWonModifier(3, true, true);
-		else
-			showTicketsWonModifier(1, true, true);
-		
-		if(counter >= 11)
-			hideTicketsWonCounter -= player.pixelInset.width/10;
-		if(hideTicketsWonCounter < 0){
-			showTicketsWonModifier(1, true, false);	
-			startingTicketCount--;
-			counter = 20;
-			yield return new WaitForSeconds(coinFadeTotalTime);
-			destroyTicketClones();
-		}
-			// The offset grows by one font size per ticket. For example, 5 tickets with a font
-			// size of 20 gives an x offset of 80.
-			TicketCountText.pixelOffset = 
-				new Vector2(startingTicketCount*
-				TicketCountText.font.size
-				-TicketCountText.font.size,0);
-			TicketCountText.text = startingTicketCount.ToString();
-		counter += 1;
-	}
-	yield return new WaitForSeconds(coinFadeTotalTime);
-	destroyTicketClones();
+	return new en(ticketCount, startingTicketCount, this).GetEnumerator();
 }
 
 public virtual void skinMachineAndBall() {

@@ -1,9 +1,19 @@
 public partial class GameController : UnityEngine.MonoBehaviour {
     internal sealed partial class cs :
         Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+        internal GameController qz;
+        public cs(GameController self_) => qz = self_;
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new ct(qz);
         internal sealed partial class
             ct : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds
             >, System.Collections.IEnumerator {
+            internal float qm, qn, qp, qq, qu, qw;
+            internal int qo, qs;
+            internal UnityEngine.Color qr;
+            internal BallScript qt;
+            internal UnityEngine.Vector3 qv, qx;
+            internal GameController qy;
+            public ct(GameController self_) => qy = self_;
             private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> bonusSteps;
 
             public override bool MoveNext() {

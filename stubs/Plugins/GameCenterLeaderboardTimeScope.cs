@@ -1,0 +1,7 @@
+// Stands in for the Game Center plug-in's leaderboard time-scope enum.
+public enum GameCenterLeaderboardTimeScope
+{
+    Today,
+    Week,
+    AllTime
+}
