@@ -8,7 +8,7 @@ public class AchievementScript : MonoBehaviour
 
 	public GUITexture achievementBackground; // banner panel
 	public GUIText achievementText;          // banner text
-	public Renderer achievementIcon;         // optional: a plane showing one cell of the icon sheet
+	public Renderer achievementIcon;         // a plane showing one cell of the icon sheet
 	public float displayTime = 3;            // seconds a banner stays up; callers wait at most 10.5 s for it
 	public bool showingAchievement;          // true while a banner is up; callers poll it before showing the next
 
@@ -34,7 +34,7 @@ public class AchievementScript : MonoBehaviour
 		new[] { "Sharp Shooter", "Score 28 points in Three Point Shootout.", "Scored 28 points in Three Point Shootout!", "SharpShooter", "40" },
 		new[] { "Rolling Thunder", "Score 1100 points in In The Bonus.", "Scored 1100 points in In The Bonus!", "RollingThunder", "50" },
 		new[] { "Old School Legend", "Score 200 points in Old School.", "Scored 200 points in Old School!", "OldSchoolLegend", "50" },
-		new[] { "Arcade Alley Hoops MVP", "Score 1500 points in In The Bonus.", "Scored 1500 points in In The Bonus!", "ArcadeAlleyHoopsMVP", "100" },
+		new[] { "MVP", "Score 1500 points in In The Bonus.", "Scored 1500 points in In The Bonus!", "MVP", "100" },
 		new[] { "3 Pt Specialist", "Make six 3 point baskets in a row.", "Made six 3 point baskets in a row!", "ThreePtSpecialist", "20" },
 		new[] { "Clean Sweep", "Make all 5 shots of a rack in Three Point Shootout.", "Made all 5 shots of a rack!", "CleanSweep", "30" },
 		new[] { "You're The Bomb", "Score 40 points in the Double Bonus.", "Scored 40 points in the Double Bonus!", "YourTheBomb", "20" },
@@ -109,17 +109,11 @@ public class AchievementScript : MonoBehaviour
 	// iconFrame -1 (or a sheet not set up yet) leaves the icon hidden.
 	private void showBanner(bool show, string text, int iconFrame)
 	{
-		if (achievementText != null)
-		{
-			achievementText.text = text;
-			achievementText.enabled = show;
-		}
-		if (achievementBackground != null) achievementBackground.enabled = show;
-		if (achievementIcon != null)
-		{
-			bool showIcon = show && frames != null && iconFrame >= 0 && iconFrame < frames.Length;
-			if (showIcon) achievementIcon.material.mainTextureOffset = frames[iconFrame];
-			achievementIcon.enabled = showIcon;
-		}
+		achievementText.text = text;
+		achievementText.enabled = show;
+		achievementBackground.enabled = show;
+		bool showIcon = show && frames != null && iconFrame >= 0 && iconFrame < frames.Length;
+		if (showIcon) achievementIcon.material.mainTextureOffset = frames[iconFrame];
+		achievementIcon.enabled = showIcon;
 	}
 }

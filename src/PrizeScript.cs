@@ -62,12 +62,11 @@ public class PrizeScript : MonoBehaviour
 	};
 
 	// The in-app packs (PrizesMenu: ExtraTime 0, AdventureTheme 1, TicketPack 2), same field order.
-	// They are bought with money, so the ticket price is "0"; the additional info is the store
-	// product id (GameController's inAppPurchase* names).
+	// They are bought with money, so the ticket price is "0".
 	private static readonly string[][] prizePackTable = {
-		new[] { "Extra Time Pack", "Extra 10 Seconds prizes for longer games.", "0", "ArcadeAlleyHoopsTimePack", "0", "0", "1" },
-		new[] { "Adventure Theme Pack", "The Graveyard, Mummy's Tomb and Dark Forest machines.", "0", "ArcadeAlleyHoopsAdventurePack", "0", "0", "1" },
-		new[] { "Ticket Pack", "Tickets to spend in the prize shop.", "0", "ArcadeAlleyHoopsTicketPack", "0", "0", "1" },
+		new[] { "Extra Time Pack", "Extra 10 Seconds prizes for longer games.", "0", "0", "0", "0", "1" },
+		new[] { "Adventure Theme Pack", "The Graveyard, Mummy's Tomb and Dark Forest machines.", "0", "0", "0", "0", "1" },
+		new[] { "Ticket Pack", "Tickets to spend in the prize shop.", "0", "0", "0", "0", "1" },
 	};
 
 	private static readonly string[] emptyRow = { "", "", "0", "0", "0", "0", "0" };
