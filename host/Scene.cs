@@ -27,6 +27,8 @@ public static class Scene
     // Screen elements that are always on, and the buttons that sit in a group of another name.
     static readonly string[] alwaysShown = { "scoreText", "timeText" };
     static readonly Dictionary<string, string> groupOf = new Dictionary<string, string> { { "GameSelection", "MainMenuGroup" } };
+    // Buttons whose x the code sets (showOptionsButtons): they sit in a row of their own, clear of the other cells.
+    static readonly string[] ownRow = { "OptionsButtonSoundOn", "OptionsButtonSoundOff" };
 
     static int cell;
     static Dictionary<Type, MonoBehaviour> scripts;
@@ -151,6 +153,8 @@ public static class Scene
         foreach (FieldInfo f in mb.GetType().GetFields(BindingFlags.Public | BindingFlags.Instance))
         {
             if (f.GetValue(mb) != null) continue;
+            // The controller's audio sources are not in the scene: it makes each itself when it is missing.
+            if (f.FieldType == typeof(AudioSource)) continue;
             Type t = f.FieldType;
             if (t == typeof(string)) f.SetValue(mb, "");
             else if (t.IsArray) f.SetValue(mb, Array.CreateInstance(t.GetElementType(), 0));
@@ -195,7 +199,7 @@ public static class Scene
         if (c is GUITexture tex)
         {
             // Each button its own 20 x 20 cell of the 320 x 480 screen, so a tap hits one only.
-            tex.pixelInset = new Rect(cell % 16 * 20, cell / 16 * 20, 20, 20);
+            tex.pixelInset = new Rect(cell % 16 * 20, ownRow.Contains(field) ? 460 : cell / 16 * 20, 20, 20);
             tex.texture = new Texture2D(16, 16) { name = name };
             cell++;
         }
