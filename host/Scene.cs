@@ -59,6 +59,10 @@ public static class Scene
             ((Collider)trigger.gameObject.AddComponent(typeof(Collider))).isTrigger = true;
             HoopScript hs = (HoopScript)hoop.AddComponent(typeof(HoopScript));
             hs.hoopNumber = n;
+            // Hoop n is 3 PT station n; in Old School's double points it sweeps 0.2 either side of home.
+            hs.threePointBasketNumber = n;
+            hs.startPosX = hoop.transform.position.x - 0.2f;
+            hs.endPosX = hoop.transform.position.x + 0.2f;
             hs.hoop = rim;
             hs.scoreCtr = trigger;
             hs.myTransform = hoop.transform;
