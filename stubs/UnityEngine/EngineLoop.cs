@@ -80,6 +80,8 @@ namespace UnityEngine
                 if (!b.started || !IsLive(b) || !b.enabled || Method(b.GetType(), "OnGUI") == null) continue;
                 GUI.BeginOnGUI();
                 Call(b, "OnGUI");
+                try { GUI.EndOnGUI(); }
+                catch (Exception e) { LogException(e); }
             }
             GUI.drawnLastFrame = GUI.drawn;
             GUI.pendingClick = null;

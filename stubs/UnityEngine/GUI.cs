@@ -89,15 +89,27 @@ namespace UnityEngine
             offset = new Vector2(abs.x, abs.y);
         }
 
-        /// Records the window and calls func(id) at once, inside the window's offset.
+        /// Records the window; as in Unity, func(id) is called after the OnGUI that asked for the
+        /// window has returned (EndOnGUI), inside the window's rect.
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
             Record("Window", clientRect, text);
-            groups.Push((offset, clip));
-            Enter(clientRect);
-            try { func?.Invoke(id); }
-            finally { (offset, clip) = groups.Pop(); }
+            windows.Add((id, clientRect, func));
             return clientRect;
+        }
+
+        static readonly List<(int id, Rect rect, WindowFunction func)> windows = new List<(int, Rect, WindowFunction)>();
+
+        internal static void EndOnGUI()
+        {
+            var asked = windows.ToArray();
+            windows.Clear();
+            foreach (var w in asked)
+            {
+                BeginOnGUI();
+                Enter(w.rect);
+                w.func?.Invoke(w.id);
+            }
         }
     }
 
