@@ -57,6 +57,7 @@ public class Game
                 Release();
                 break;
             case "touch":
+                GUI.pendingClick = new Vector2(F(n[0]), Screen.height - F(n[1]));
                 Touch(new Vector2(F(n[0]), F(n[1])), TouchPhase.Began);
                 Release();
                 break;
