@@ -907,7 +907,6 @@ public class HighScoresMenu : MonoBehaviour
 		text2 = text2 + GameControllerScript.WorstShootingPercentageITB + "%" + "\r\n";
 		text2 += "\r\n";
 		text2 += "\r\n";
-		text2 += "\r\n";
 		text2 = text2 + GameControllerScript.TotalGamesPlayedOS + "\r\n";
 		text2 = text2 + GameControllerScript.TotalScoreForAllGamesOS + "\r\n";
 		text2 = text2 + GameControllerScript.TotalOverallBallsOS + "\r\n";
@@ -928,7 +927,6 @@ public class HighScoresMenu : MonoBehaviour
 		text2 = text2 + GameControllerScript.MostBasketsMadeOS + "\r\n";
 		text2 = text2 + GameControllerScript.BestShootingPercentageOS + "%" + "\r\n";
 		text2 = text2 + GameControllerScript.WorstShootingPercentageOS + "%" + "\r\n";
-		text2 += "\r\n";
 		text2 += "\r\n";
 		text2 += "\r\n";
 		text2 = text2 + GameControllerScript.TotalGamesPlayed3Pt + "\r\n";
