@@ -1118,6 +1118,7 @@ public class HighScoresMenu : MonoBehaviour
 			// a tab they have left changes the scroll length but not the rows.
 			if (menuLevel == StartMenuLevel.Global)
 			{
+				windowTextStr = text;
 				otherInfoArray1 = text.Split(new char[]
 				{
 					"~"[0]
@@ -1179,6 +1180,10 @@ public class HighScoresMenu : MonoBehaviour
 		for (int i = 1; i < 13; i++)
 		{
 			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+		}
+		if (windowTextStr == string.Empty)
+		{
+			GUI.Label(new Rect(-14 * screenWidthMod, -29 * screenHeightMod, windowRect.width, windowRect.height), windowTextStrMessage, "LabelCentered");
 		}
 		num = 18 * screenHeightMod;
 		float num2 = 4 * screenHeightMod;
