@@ -1,0 +1,126 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.Linq;
+using System.Net;
+using System.Net.Http;
+using System.Net.Sockets;
+using UnityEngine;
+using Xunit;
+
+public class HighScoresTests
+{
+    // From the main menu: a game of the mode with a basket in each hoop given, the clock waited
+    // out, back to the main menu.
+    static void Play(Session s, string mode, params int[] hoops)
+    {
+        s.Do("tap " + mode, "wait 0.5", "tap MainMenuButtonPlay", "wait 2", "touch 160 100", "wait 4");
+        foreach (int hoop in hoops) s.Do("swipe 160 50 160 200", "wait 0.2", "basket " + hoop, "wait 0.5");
+        s.Do("wait 50", "tap GameOverButtonMenu", "wait 2");
+    }
+
+    static string Open(Session s, string button) => s.Do("tap MainMenuScoresButton", "wait 0.5", "tap " + button, "wait 2.5", "show");
+
+    [Fact]
+    public void LocalTabListsTheGameJustPlayedBestFirstWithNameAndDate()
+    {
+        Session s = Session.AtMainMenu();
+        string itb = s.gc.GMInTheBonus.ToString();
+        s.gc.HighScoresScript.SaveLocalScore("Ann", 30, itb, "01/02/2013 10:00:00");
+        s.gc.HighScoresScript.SaveLocalScore("Bob", 10, itb, "01/03/2013 10:00:00");
+        Play(s, "GameSelectionButtonInTheBonus", 3, 5);
+        string date = PlayerPrefs.GetString("HS" + itb + "_Date2");
+        Assert.Contains(DateTime.Now.Year.ToString(), date);
+        string screen = Open(s, "MainMenuButtonLocalHS");
+        Assert.Contains("label: 1. Ann\nlabel: 30\nlabel: 01/02/2013\nlabel: 2. Player1\nlabel: 20\nlabel: " + date + "\nlabel: 3. Bob\nlabel: 10\n", screen);
+        Assert.Contains("label: 1. Empty\nlabel: 0\n", s.Do("click Old School", "wait 0.5", "show"));
+    }
+
+    [Fact]
+    public void OfflineTheGlobalTabsSayTheyCannotConnect()
+    {
+        Session s = Session.AtMainMenu();
+        Assert.Contains("Cannot retrieve high scores.", Open(s, "MainMenuButtonGlobalHS"));
+        Assert.Contains("No internet connection found.", s.Do("click Last 24 Hr", "wait 0.5", "show"));
+        Assert.Contains("No internet connection found..", s.Do("click Last Week", "wait 0.5", "show"));
+    }
+
+    [Fact]
+    public void AGameSubmittedAtGameOverIsListedByTheGlobalTabs()
+    {
+        int port = FreePort();
+        using Process server = Process.Start(new ProcessStartInfo("dotnet", $"\"{AppContext.BaseDirectory}GameServer.dll\" {port}") { RedirectStandardOutput = true });
+        try
+        {
+            Assert.StartsWith("listening", server.StandardOutput.ReadLine());
+            string url = "http://127.0.0.1:" + port;
+            using (HttpClient http = new HttpClient())
+                http.Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(new Dictionary<string, string> {
+                    { "action", "EN_InsertScore" }, { "score", "90" }, { "gameusername", "Zed" }, { "iphoneuniqueid", "another" } }) }).EnsureSuccessStatusCode();
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
+            Session s = Session.AtMainMenu();
+            Play(s, "GameSelectionButtonInTheBonus", 3, 5);
+            Assert.True(s.gc.IsGlobalHighScore);
+            string today = DateTime.UtcNow.ToString("MM/dd/yyyy");
+            string screen = Open(s, "MainMenuButtonGlobalHS");
+            Assert.Contains("label: 1. Zed\nlabel: 90\nlabel: " + today + "\nlabel: 2. Player1\nlabel: 20\nlabel: " + today + "\n", screen);
+            Assert.DoesNotContain("Retrieving Data", screen);
+            Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: 0 hours ago\n", s.Do("click Last 24 Hr", "wait 0.5", "show"));
+            Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: " + today + "\n", s.Do("click Last Week", "wait 0.5", "show"));
+        }
+        finally
+        {
+            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
+            server.Kill();
+        }
+    }
+
+    [Fact]
+    public void TrophyScreenMarksTheEarnedAchievementShowsTheStatsAndClosesToTheMenu()
+    {
+        Session s = Session.AtMainMenu();
+        Play(s, "GameSelectionButtonOldSchool", 1, 2, 3, 4, 5);
+        string screen = Open(s, "MainMenuButtonTrophy");
+        Assert.Contains("label: Scored 50 points in Old School!\nlabel: Baller\n", screen);
+        Assert.Contains("label: Score 100 points in Old School.\nlabel: Old School\n", screen);
+        Assert.Equal(30, s.gc.HighScoresMenuScript.achievementsArray.Count(a => a != ""));
+        Assert.Equal(new[] { "Baller" }, s.gc.HighScoresMenuScript.achievementsArray.Select((a, i) => a == "1" ? s.gc.HighScoresMenuScript.otherInfoArray1[i] : null).Where(n => n != null));
+
+        Dictionary<string, string> stats = Stats(s.Do("click Stats", "wait 0.5", "show"));
+        Assert.Equal("1", stats["Totals For All Games - Old School:Games Played"]);
+        Assert.Equal("50", stats["Totals For All Games - Old School:Score"]);
+        Assert.Equal("5", stats["Totals For All Games - Old School:Baskets Made"]);
+        Assert.Equal("100%", stats["Totals For All Games - Old School:Shooting Pct."]);
+        Assert.Equal("50", stats["Local Records - Old School:Highest Score"]);
+        Assert.Equal("0", stats["Totals For All Games - In the Bonus:Games Played"]);
+        Assert.Equal("0%", stats["Local Records - 3 Pt. Shootout:Worst Shooting Pct."]);
+
+        string menu = s.Do("touch 300 460", "wait 1", "show");
+        Assert.DoesNotContain("button: Stats", menu);
+        Assert.False(s.gc.HighScoresDisplayAndroid.gameObject.activeSelf);
+        Assert.Contains("MainMenuButtonPlay", menu);
+    }
+
+    // The stats screen's names and values, two labels whose lines pair up: "section:row" -> value.
+    static Dictionary<string, string> Stats(string screen)
+    {
+        string[] labels = screen.Split("label: ");
+        int at = Array.FindIndex(labels, l => l.StartsWith("Totals For All Games"));
+        string[] names = labels[at].Split("\r\n"), values = labels[at + 1].Split("\r\n");
+        Dictionary<string, string> stats = new Dictionary<string, string>();
+        string section = "";
+        for (int i = 0; i < names.Length; i++)
+            if (!names[i].StartsWith(" ")) section = names[i];
+            else stats[section + ":" + names[i].Trim()] = values[i];
+        return stats;
+    }
+
+    static int FreePort()
+    {
+        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
+        l.Start();
+        int port = ((IPEndPoint)l.LocalEndpoint).Port;
+        l.Stop();
+        return port;
+    }
+}
