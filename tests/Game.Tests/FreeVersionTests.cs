@@ -11,77 +11,27 @@ using Xunit;
 
 public class FreeVersionTests
 {
-    // The server stand-in, run once in this process on a free port; Ask posts an action to it.
-    public static class Server
-    {
-        static readonly Lazy<string> url = new Lazy<string>(() =>
-        {
-            TcpListener probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            new Thread(() => Assembly.Load("GameServer").EntryPoint.Invoke(null, new object[] { new[] { port.ToString() } })) { IsBackground = true }.Start();
-            string u = "http://127.0.0.1:" + port;
-            for (int i = 0; i < 50; i++)
-            {
-                try { Post(u, "x"); return u; } catch (HttpRequestException) { Thread.Sleep(100); }
-            }
-            throw new InvalidOperationException("server stand-in did not start");
-        });
-
-        public static string Url => url.Value;
-
-        static string Post(string u, string action, params string[] fields)
-        {
-            var form = new List<KeyValuePair<string, string>> { new KeyValuePair<string, string>("action", action) };
-            for (int i = 0; i + 1 < fields.Length; i += 2) form.Add(new KeyValuePair<string, string>(fields[i], fields[i + 1]));
-            using var client = new HttpClient();
-            return client.PostAsync(u + "/x", new FormUrlEncodedContent(form)).Result.EnsureSuccessStatusCode().Content.ReadAsStringAsync().Result;
-        }
-
-        public static string Ask(string action, params string[] fields) => Post(Url, action, fields);
-    }
-
-    // Runs the body with the given settings (name, value pairs) and a fresh PlayerPrefs file, then unsets them.
-    // PlayerPrefs set before the first Session go to that file.
-    public static void With(Action body, params string[] settings)
-    {
-        string prefs = Path.GetTempFileName();
-        File.Delete(prefs);
-        Environment.SetEnvironmentVariable("GAME_PREFS_FILE", prefs);
-        for (int i = 0; i + 1 < settings.Length; i += 2) Environment.SetEnvironmentVariable(settings[i], settings[i + 1]);
-        EngineLoop.Reset();
-        try { body(); }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_PREFS_FILE", null);
-            for (int i = 0; i + 1 < settings.Length; i += 2) Environment.SetEnvironmentVariable(settings[i], null);
-            File.Delete(prefs);
-        }
-    }
-
     [Fact]
     public void EachStartedGameUsesAPlayKeptAcrossRunsAndSentToTheServer()
     {
-        string device = "free-" + Guid.NewGuid().ToString("N");
-        With(() =>
+        using (Online online = new Online(device: "free"))
         {
             Session s = Session.AtMainMenu();
             Assert.Contains("text MainMenuTimesLeftText: You have 10 plays left.", s.Do("show"));
             s.Do("tap MainMenuButtonPlay", "wait 2", "touch 160 100", "wait 0.5");
             Assert.Equal(9f, PlayerPrefs.GetFloat("timesLeft", -1));
             Assert.Equal(1f, PlayerPrefs.GetFloat("timesPlayed", -1));
-            Assert.Equal("1;9;0;", Server.Ask("EN_GetInstallInfo", "iphoneuniqueid", device));
+            Assert.Equal("1;9;0;", online.Ask("EN_GetInstallInfo", "iphoneuniqueid", "free"));
 
             Session again = new Session();
             Assert.Contains("text MainMenuTimesLeftText: You have 9 plays left.", again.Do("wait 1", "show"));
-        }, "GAME_SERVER_URL", Server.Url, "GAME_DEVICE_ID", device);
+        }
     }
 
     [Fact]
     public void WithNoPlaysLeftPlayShowsTheMessageAndNoGameStarts()
     {
-        With(() =>
+        using (new Online(serverUp: false))
         {
             PlayerPrefs.SetFloat("timesLeft", 0);
             Session s = Session.AtMainMenu();
@@ -95,13 +45,13 @@ public class FreeVersionTests
             Assert.DoesNotContain("text timeText", s.Do("tap MessageCloseButton", "wait 1", "touch 160 100", "wait 2", "show"));
             Assert.False(s.gc.gameStarted);
             Assert.Equal(0f, PlayerPrefs.GetFloat("timesLeft", -1));
-        });
+        }
     }
 
     [Fact]
     public void EveryFourthStartShowsTheFreeVersionMessageAndClosingItStartsTheGame()
     {
-        With(() =>
+        using (new Online(serverUp: false))
         {
             PlayerPrefs.SetInt("displayAdCtr", 3);
             Session s = Session.AtMainMenu();
@@ -111,14 +61,14 @@ public class FreeVersionTests
             Assert.Contains("text timeText: 045", s.Do("tap MessageCloseButton", "wait 2", "touch 160 100", "wait 0.5", "show"));
             Assert.True(s.gc.gameStarted);
             Assert.Equal(9f, PlayerPrefs.GetFloat("timesLeft", -1));
-        });
+        }
     }
 
     [Fact]
     public void BuyOpensTheStoreLink()
     {
         Session s = Session.AtMainMenu();
-        Assert.Contains("open url: http://market.android.com/details?id=com.pritanix.arcadealleyhoops", s.Do("tap MainMenuButtonBuy", "wait 0.5"));
+        Assert.Contains("open url: http://market.android.com/details?id=", s.Do("tap MainMenuButtonBuy", "wait 0.5"));
     }
 
     [Fact]

@@ -1,10 +1,6 @@
 using System;
 using System.Collections.Generic;
-using System.Diagnostics;
 using System.Linq;
-using System.Net;
-using System.Net.Http;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
@@ -48,31 +44,17 @@ public class HighScoresTests
     [Fact]
     public void AGameSubmittedAtGameOverIsListedByTheGlobalTabs()
     {
-        int port = FreePort();
-        using Process server = Process.Start(new ProcessStartInfo("dotnet", $"\"{AppContext.BaseDirectory}GameServer.dll\" {port}") { RedirectStandardOutput = true });
-        try
-        {
-            Assert.StartsWith("listening", server.StandardOutput.ReadLine());
-            string url = "http://127.0.0.1:" + port;
-            using (HttpClient http = new HttpClient())
-                http.Send(new HttpRequestMessage(HttpMethod.Post, url) { Content = new FormUrlEncodedContent(new Dictionary<string, string> {
-                    { "action", "EN_InsertScore" }, { "score", "90" }, { "gameusername", "Zed" }, { "iphoneuniqueid", "another" } }) }).EnsureSuccessStatusCode();
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
-            Session s = Session.AtMainMenu();
-            Play(s, "GameSelectionButtonInTheBonus", 3, 5);
-            Assert.True(s.gc.IsGlobalHighScore);
-            string today = DateTime.UtcNow.ToString("MM/dd/yyyy");
-            string screen = Open(s, "MainMenuButtonGlobalHS");
-            Assert.Contains("label: 1. Zed\nlabel: 90\nlabel: " + today + "\nlabel: 2. Player1\nlabel: 20\nlabel: " + today + "\n", screen);
-            Assert.DoesNotContain("Retrieving Data", screen);
-            Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: 0 hours ago\n", s.Do("click Last 24 Hr", "wait 0.5", "show"));
-            Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: " + today + "\n", s.Do("click Last Week", "wait 0.5", "show"));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            server.Kill();
-        }
+        using Online online = new Online();
+        online.Ask("EN_InsertScore", "score", "90", "gameusername", "Zed", "iphoneuniqueid", "another");
+        Session s = Session.AtMainMenu();
+        Play(s, "GameSelectionButtonInTheBonus", 3, 5);
+        Assert.True(s.gc.IsGlobalHighScore);
+        string today = DateTime.UtcNow.ToString("MM/dd/yyyy");
+        string screen = Open(s, "MainMenuButtonGlobalHS");
+        Assert.Contains("label: 1. Zed\nlabel: 90\nlabel: " + today + "\nlabel: 2. Player1\nlabel: 20\nlabel: " + today + "\n", screen);
+        Assert.DoesNotContain("Retrieving Data", screen);
+        Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: 0 hours ago\n", s.Do("click Last 24 Hr", "wait 0.5", "show"));
+        Assert.Contains("label: 2. Player1\nlabel: 20\nlabel: " + today + "\n", s.Do("click Last Week", "wait 0.5", "show"));
     }
 
     [Fact]
@@ -113,14 +95,5 @@ public class HighScoresTests
             if (!names[i].StartsWith(" ")) section = names[i];
             else stats[section + ":" + names[i].Trim()] = values[i];
         return stats;
-    }
-
-    static int FreePort()
-    {
-        TcpListener l = new TcpListener(IPAddress.Loopback, 0);
-        l.Start();
-        int port = ((IPEndPoint)l.LocalEndpoint).Port;
-        l.Stop();
-        return port;
     }
 }

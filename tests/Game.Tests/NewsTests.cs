@@ -1,56 +1,10 @@
 using System;
-using System.Diagnostics;
 using System.IO;
-using System.Net;
-using System.Net.Sockets;
 using UnityEngine;
 using Xunit;
 
 public class NewsTests
 {
-    // The PlayerPrefs in a file of their own and, online, the server stand-in as its own process
-    // on a free port with the game's WWW setting pointed at it; all undone on Dispose.
-    sealed class Online : IDisposable
-    {
-        readonly Process server;
-        readonly string prefs = Path.GetTempFileName(), newsDir;
-        public readonly string url;
-
-        public Online(bool serverUp = true, bool withNews = true)
-        {
-            Environment.SetEnvironmentVariable("GAME_PREFS_FILE", prefs);
-            if (!serverUp) return;
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            string dir = AppContext.BaseDirectory;
-            if (!withNews)
-            {
-                // A copy of the stand-in whose news.txt lists no items.
-                dir = newsDir = Directory.CreateTempSubdirectory().FullName;
-                foreach (string f in new[] { "GameServer.dll", "GameServer.deps.json", "GameServer.runtimeconfig.json" })
-                    File.Copy(Path.Combine(AppContext.BaseDirectory, f), Path.Combine(dir, f));
-                File.WriteAllText(Path.Combine(dir, "news.txt"), "# no news\n");
-            }
-            server = Process.Start(new ProcessStartInfo("dotnet", $"\"{Path.Combine(dir, "GameServer.dll")}\" {port}")
-                { RedirectStandardOutput = true, UseShellExecute = false });
-            while (server.StandardOutput.ReadLine() is string line && !line.StartsWith("listening on")) { }
-            url = "http://127.0.0.1:" + port;
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", url);
-        }
-
-        public void Dispose()
-        {
-            Environment.SetEnvironmentVariable("GAME_SERVER_URL", null);
-            Environment.SetEnvironmentVariable("GAME_PREFS_FILE", null);
-            server?.Kill();
-            server?.WaitForExit();
-            File.Delete(prefs);
-            if (newsDir != null) Directory.Delete(newsDir, true);
-        }
-    }
-
     // A player who started the game once (its first run shows the auto-score notice and asks for
     // no news) a day ago, so that self-showing news may pop up now.
     static void StartedOnceADayAgo()
@@ -102,7 +56,7 @@ public class NewsTests
     [InlineData(true)]
     public void WithoutServerNewsTheNewsButtonShowsTheDefaultItem(bool serverWithoutNews)
     {
-        using Online online = new Online(serverUp: serverWithoutNews, withNews: false);
+        using Online online = new Online(serverUp: serverWithoutNews, news: "# no news\n");
         StartedOnceADayAgo();
         Session s = new Session();
         Assert.Matches(@"MessageTexture\[MessageNewsTexture(MoreStuff|DefaultAndroid)\]", s.Do("wait 2", "tap MainMenuButtonNewsIcon", "wait 1", "show"));

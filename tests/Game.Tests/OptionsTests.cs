@@ -16,8 +16,6 @@ public class OptionsTests
         s.Do("tap OptionsButtonClose", "wait 1", "tap MainMenuButtonPlay", "wait 2", "touch 160 100", "wait 4",
             "swipe 160 50 160 200", "wait 0.2", "basket 3", "wait 47", "show");
 
-    static bool OnGlobalBoard(string name) => FreeVersionTests.Server.Ask("EN_GetGlobalHighScoresAllTime").Contains(name + ";");
-
     [Fact]
     public void OptionsOpensTheOptionsScreenAndBackReturnsToTheMainMenu()
     {
@@ -36,30 +34,30 @@ public class OptionsTests
     public void TheTypedNameIsCutTo15SavedAndUsedForTheNextHighScore()
     {
         string name = "N" + Guid.NewGuid().ToString("N").Substring(0, 14);
-        FreeVersionTests.With(() =>
+        using (Online online = new Online(device: name))
         {
             Session s = AtOptions();
             Assert.Contains("text OptionsNameEntry: " + name, s.Do("tap OptionsNameEntryBackground", "wait 0.5", "type " + name + "xyz", "wait 0.5", "show"));
             Assert.Equal(name, PlayerPrefs.GetString("lastPlayerName", ""));
             Assert.Contains("text GameOverHighScoreText: 010", BackAndPlayAGame(s));
             Assert.Equal(name, PlayerPrefs.GetString("HS" + s.gc.GMInTheBonus + "_Name1", ""));
-            Assert.True(OnGlobalBoard(name));
-        }, "GAME_SERVER_URL", FreeVersionTests.Server.Url, "GAME_DEVICE_ID", name);
+            Assert.Contains(name + ";", online.Ask("EN_GetGlobalHighScoresAllTime"));
+        }
     }
 
     [Fact]
     public void WithAutoSubmitOffNoScoreGoesToTheGlobalBoard()
     {
         string name = "S" + Guid.NewGuid().ToString("N").Substring(0, 14);
-        FreeVersionTests.With(() =>
+        using (Online online = new Online(device: name))
         {
             Session s = AtOptions();
             s.gc.PlayerName = name;
             Assert.Contains("OptionsButtonScoreSubmitOff[ButtonTextureOffLit]", s.Do("tap OptionsButtonScoreSubmitOff", "wait 0.5", "show"));
             Assert.Equal(0f, PlayerPrefs.GetFloat("ScoreSubmitAuto", -1));
             Assert.Contains("text GameOverHighScoreText: 010", BackAndPlayAGame(s));
-            Assert.False(OnGlobalBoard(name));
-        }, "GAME_SERVER_URL", FreeVersionTests.Server.Url, "GAME_DEVICE_ID", name);
+            Assert.DoesNotContain(name + ";", online.Ask("EN_GetGlobalHighScoresAllTime"));
+        }
     }
 
     [Fact]
