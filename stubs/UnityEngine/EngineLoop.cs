@@ -80,8 +80,7 @@ namespace UnityEngine
                 if (!b.started || !IsLive(b) || !b.enabled || Method(b.GetType(), "OnGUI") == null) continue;
                 GUI.BeginOnGUI();
                 Call(b, "OnGUI");
-                try { GUI.EndOnGUI(); }
-                catch (Exception e) { LogException(e); }
+                GUI.EndOnGUI(LogException);
             }
             GUI.drawnLastFrame = GUI.drawn;
             GUI.pendingClick = null;

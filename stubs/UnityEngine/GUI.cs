@@ -43,6 +43,7 @@ namespace UnityEngine
             pendingClick = null;
             drawn = new List<Drawn>();
             drawnLastFrame = new List<Drawn>();
+            windows.Clear();
             BeginOnGUI();
         }
 
@@ -53,8 +54,14 @@ namespace UnityEngine
             return abs;
         }
 
-        static bool Clicked(Rect abs) =>
-            pendingClick is Vector2 p && abs.Contains(p) && clip.Contains(p);
+        // As in Unity, the first button under the click takes it (the event is used), so a
+        // button drawn in its place in the same pass does not fire too.
+        static bool Clicked(Rect abs)
+        {
+            if (!(pendingClick is Vector2 p && abs.Contains(p) && clip.Contains(p))) return false;
+            pendingClick = null;
+            return true;
+        }
 
         static string NameOf(Texture t) => t != null ? t.name : null;
 
@@ -89,8 +96,10 @@ namespace UnityEngine
             offset = new Vector2(abs.x, abs.y);
         }
 
-        /// Records the window; as in Unity, func(id) is called after the OnGUI that asked for the
-        /// window has returned (EndOnGUI), inside the window's rect.
+        static readonly List<(int id, Rect rect, WindowFunction func)> windows = new List<(int, Rect, WindowFunction)>();
+
+        /// Records the window; as in Unity, func(id) is called after the OnGUI that asked for it
+        /// returns (EndOnGUI), inside the window's rect.
         public static Rect Window(int id, Rect clientRect, WindowFunction func, string text)
         {
             Record("Window", clientRect, text);
@@ -98,9 +107,8 @@ namespace UnityEngine
             return clientRect;
         }
 
-        static readonly List<(int id, Rect rect, WindowFunction func)> windows = new List<(int, Rect, WindowFunction)>();
-
-        internal static void EndOnGUI()
+        /// Calls the window functions asked for by the OnGUI just run; log gets what one throws.
+        internal static void EndOnGUI(System.Action<System.Exception> log)
         {
             var asked = windows.ToArray();
             windows.Clear();
@@ -108,7 +116,8 @@ namespace UnityEngine
             {
                 BeginOnGUI();
                 Enter(w.rect);
-                w.func?.Invoke(w.id);
+                try { w.func?.Invoke(w.id); }
+                catch (System.Exception e) { log(e); }
             }
         }
     }
