@@ -34,7 +34,7 @@ public class Game
 
     void Frames(int count) { for (int i = 0; i < count; i++) EngineLoop.RunFrame(); }
 
-    void Touch(Vector2 at, TouchPhase phase) { Input.touches = new List<Touch> { new Touch(at, phase) }; Frames(1); }
+    void Touch(Vector2 at, TouchPhase phase, Vector2 delta = default) { Input.touches = new List<Touch> { new Touch(at, phase) { deltaPosition = delta } }; Frames(1); }
 
     void Release() { Input.touches = new List<Touch>(); Frames(1); }
 
@@ -64,15 +64,23 @@ public class Game
             case "swipe":
                 Vector2 from = new Vector2(F(n[0]), F(n[1])), to = new Vector2(F(n[2]), F(n[3]));
                 Touch(from, TouchPhase.Began);
-                for (int i = 1; i <= 4; i++) Touch(from + (to - from) * (i / 4f), TouchPhase.Moved);
+                for (int i = 1; i <= 4; i++) Touch(from + (to - from) * (i / 4f), TouchPhase.Moved, (to - from) * 0.25f);
                 Release();
                 break;
             case "click":
-                GUI.Drawn item = GUI.drawnLastFrame.Where(d => d.text == arg).OrderBy(d => d.kind == "Button" ? 0 : 1).FirstOrDefault();
-                if (item == null) { output.WriteLine("nothing drawn reads " + arg); break; }
-                Vector2 at = new Vector2(item.rect.x + item.rect.width / 2, item.rect.y + item.rect.height / 2);
+                // click X Y: a point in GUI coordinates (origin top left), for a button with no text.
+                Vector2 at;
+                if (n.Length == 2 && float.TryParse(n[0], NumberStyles.Float, CultureInfo.InvariantCulture, out float cx) && float.TryParse(n[1], NumberStyles.Float, CultureInfo.InvariantCulture, out float cy))
+                    at = new Vector2(cx, cy);
+                else
+                {
+                    GUI.Drawn item = GUI.drawnLastFrame.Where(d => d.text == arg).OrderBy(d => d.kind == "Button" ? 0 : 1).FirstOrDefault();
+                    if (item == null) { output.WriteLine("nothing drawn reads " + arg); break; }
+                    at = new Vector2(item.rect.x + item.rect.width / 2, item.rect.y + item.rect.height / 2);
+                }
                 GUI.pendingClick = at;
                 Touch(new Vector2(at.x, Screen.height - at.y), TouchPhase.Began);
+                Touch(new Vector2(at.x, Screen.height - at.y), TouchPhase.Ended);
                 Release();
                 break;
             case "type":
@@ -93,7 +101,7 @@ public class Game
             case "quit":
                 return false;
             default:
-                output.WriteLine("commands: tap NAME | touch X Y | swipe X1 Y1 X2 Y2 | click TEXT | type TEXT | wait SECONDS | basket HOOP | show | quit");
+                output.WriteLine("commands: tap NAME | touch X Y | swipe X1 Y1 X2 Y2 | click TEXT | click X Y | type TEXT | wait SECONDS | basket HOOP | show | quit");
                 break;
         }
         return true;
