@@ -102,6 +102,12 @@ public static class Scene
         game.progressWheel = scripts[typeof(AnimationScript)].transform;
         game.progressWheel.gameObject.AddComponent(typeof(Renderer));
         game.PrizesDisplay = scripts[typeof(PrizesMenu)].transform;
+        // The prize screens' inspector values: the list's window under the title and ticket
+        // total, one 308 px screen high (loadPrizes), and its overscroll margin and spring.
+        PrizesMenu prizesMenu = (PrizesMenu)scripts[typeof(PrizesMenu)];
+        prizesMenu.GlobalWindowRect = new Rect(0, 96, 320, 308);
+        prizesMenu.scrollMargin = 50;
+        prizesMenu.marginSpringiness = 400;
         game.HighScoresDisplayAndroid = scripts[typeof(HighScoresMenu)].transform;
         GameObject preview = new GameObject("ballImage");
         Child(preview.transform, "Sphere01").gameObject.AddComponent(typeof(Renderer));
