@@ -652,7 +652,7 @@ public partial class GameController : MonoBehaviour{
 		// The selling price is added to lifetime tickets and truncated to int. The method always
 		// reports success.
 		TotalTicketsAllTime = (int)(TotalTicketsAllTime + sellingPrice);
-		PlayerPrefs.SetFloat("TotalTicketsAllTime", TotalTicketsAllTime);
+		PlayerPrefs.SetInt("TotalTicketsAllTime", TotalTicketsAllTime);
 
 		return true;
 	}

@@ -365,7 +365,7 @@ public partial class GameController : UnityEngine.MonoBehaviour
 		if(TotalTicketsAllTime > 99999)
 		{
 			TotalTicketsAllTime = 99999;
-			PlayerPrefs.SetFloat("TotalTicketsAllTime", TotalTicketsAllTime);
+			PlayerPrefs.SetInt("TotalTicketsAllTime", TotalTicketsAllTime);
 		}
 		showMainMenu(true, true);
 		GameSelectionButtonOldSchool.texture = GameSelectionOSOff;
@@ -728,9 +728,7 @@ public partial class GameController : UnityEngine.MonoBehaviour
 		// Tickets are subtracted with no balance check, so any affordability test must happen
 		// before this call or the total can go negative.
 		TotalTicketsAllTime -= int.Parse(prizeInfo[prizeTicketsToBuy]);
-		// This total is saved with SetFloat while Start seeds it with SetInt, so the same key can
-		// hold either type depending on which path wrote it last.
-		PlayerPrefs.SetFloat("TotalTicketsAllTime", TotalTicketsAllTime);	
+		PlayerPrefs.SetInt("TotalTicketsAllTime", TotalTicketsAllTime);	
 		thePrizeWasBought = true;
 		string updatedTicketAmt = TotalTicketsAllTime.ToString();
 		// Totals with an even digit count (2, 4 or 6 digits) get two leading spaces, so 50 shows
