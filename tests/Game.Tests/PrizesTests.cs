@@ -1,5 +1,4 @@
 using System;
-using System.IO;
 using System.Linq;
 using UnityEngine;
 using Xunit;
@@ -22,52 +21,43 @@ public class PrizesTests
     [Fact]
     public void BuyingSellingAndUsingPrizesKeepsTicketsAndLootAcrossARestart()
     {
-        string prefs = Path.GetTempFileName();
-        Environment.SetEnvironmentVariable("GAME_PREFS_FILE", prefs);
-        try
-        {
-            Session s = Session.AtMainMenu();
-            string shop = s.Do("tap MainMenuButtonPrizes", "wait 1", "show");
-            Assert.Contains("label:   1000", shop);
-            Assert.Contains("label: Chinese Yo-Yo\nlabel: 75 tickets", shop.Replace("\r", ""));
-            Assert.Contains("label: Rainbow Ball\nlabel: 400 tickets", shop.Replace("\r", ""));
-            Assert.Contains("label: A yo-yo that walks the dog and then some.", s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "show"));
-            s.Do("click No Thanks", "wait 0.1");
-            Buy(s, "Chinese Yo-Yo");
-            Buy(s, "Rainbow Ball");
-            Assert.Contains("button: Not Enough Tickets", s.Do(Cell("On The Farm"), "wait 0.3", "show"));
-            s.Do("click Not Enough Tickets", "wait 0.1");
-            Assert.Contains("label: 525", s.Do("show"));
-            Assert.Equal("1~0~0~0", PlayerPrefs.GetString("Prize2", ""));
-            Assert.Equal("0~0~0~0", PlayerPrefs.GetString("Prize10", ""));
+        using Online online = new Online(serverUp: false);
+        Session s = Session.AtMainMenu();
+        string shop = s.Do("tap MainMenuButtonPrizes", "wait 1", "show");
+        Assert.Contains("label:   1000", shop);
+        Assert.Contains("label: Chinese Yo-Yo\nlabel: 75 tickets", shop.Replace("\r", ""));
+        Assert.Contains("label: Rainbow Ball\nlabel: 400 tickets", shop.Replace("\r", ""));
+        Assert.Contains("label: A yo-yo that walks the dog and then some.", s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "show"));
+        s.Do("click No Thanks", "wait 0.1");
+        Buy(s, "Chinese Yo-Yo");
+        Buy(s, "Rainbow Ball");
+        Assert.Contains("button: Not Enough Tickets", s.Do(Cell("On The Farm"), "wait 0.3", "show"));
+        s.Do("click Not Enough Tickets", "wait 0.1");
+        Assert.Contains("label: 525", s.Do("show"));
+        Assert.Equal("1~0~0~0", PlayerPrefs.GetString("Prize2", ""));
+        Assert.Equal("0~0~0~0", PlayerPrefs.GetString("Prize10", ""));
 
-            // Close, then the loot: sell the yo-yo back for half (37), make the ball the default.
-            Assert.Contains("text MainMenuTotalTicketsAllTime: 525", s.Do("click 290 30", "wait 1.5", "show"));
-            string loot = s.Do("tap MainMenuButtonPurchasedPrizes", "wait 1", "show");
-            Assert.Contains("label: Chinese Yo-Yo", loot);
-            Assert.Contains("label: Rainbow Ball", loot);
-            s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "click Sell", "click Yes", "wait 2.2");
-            Assert.Contains("label: Choose how you want to use this ball.", s.Do(Cell("Rainbow Ball"), "wait 0.3", "click Use", "show"));
-            s.Do("click Save", "wait 0.1", "click Close", "click 290 30", "wait 1.5");
-            Assert.Equal("1~1~1~1", PlayerPrefs.GetString("Prize3", ""));
-            Assert.Equal("1~1~0~0", PlayerPrefs.GetString("Prize1", ""));
+        // Close, then the loot: sell the yo-yo back for half (37), make the ball the default.
+        Assert.Contains("text MainMenuTotalTicketsAllTime: 525", s.Do("click 290 30", "wait 1.5", "show"));
+        string loot = s.Do("tap MainMenuButtonPurchasedPrizes", "wait 1", "show");
+        Assert.Contains("label: Chinese Yo-Yo", loot);
+        Assert.Contains("label: Rainbow Ball", loot);
+        s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "click Sell", "click Yes", "wait 2.2");
+        Assert.Contains("label: Choose how you want to use this ball.", s.Do(Cell("Rainbow Ball"), "wait 0.3", "click Use", "show"));
+        s.Do("click Save", "wait 0.1", "click Close", "click 290 30", "wait 1.5");
+        Assert.Equal("1~1~1~1", PlayerPrefs.GetString("Prize3", ""));
+        Assert.Equal("1~1~0~0", PlayerPrefs.GetString("Prize1", ""));
 
-            // The start again on the same file.
-            s = Session.AtMainMenu();
-            Assert.Contains("text MainMenuTotalTicketsAllTime: 562", s.Do("show"));
-            loot = s.Do("tap MainMenuButtonPurchasedPrizes", "wait 1", "show");
-            Assert.Contains("label: Tickets: 562", loot);
-            Assert.Contains("label: Rainbow Ball", loot);
-            Assert.DoesNotContain("Chinese Yo-Yo", loot);
-            string game = s.Do("click 290 30", "wait 1.5", "tap GameSelectionButtonInTheBonus", "wait 0.5", "tap MainMenuButtonPlay", "wait 2", "show");
-            Assert.Contains("text ballImageDesc: Rainbow Ball", game);
-            Assert.Equal(562, PlayerPrefs.GetInt("TotalTicketsAllTime", 0));
-        }
-        finally
-        {
-            Environment.SetEnvironmentVariable("GAME_PREFS_FILE", null);
-            File.Delete(prefs);
-        }
+        // The start again on the same file.
+        s = Session.AtMainMenu();
+        Assert.Contains("text MainMenuTotalTicketsAllTime: 562", s.Do("show"));
+        loot = s.Do("tap MainMenuButtonPurchasedPrizes", "wait 1", "show");
+        Assert.Contains("label: Tickets: 562", loot);
+        Assert.Contains("label: Rainbow Ball", loot);
+        Assert.DoesNotContain("Chinese Yo-Yo", loot);
+        string game = s.Do("click 290 30", "wait 1.5", "tap GameSelectionButtonInTheBonus", "wait 0.5", "tap MainMenuButtonPlay", "wait 2", "show");
+        Assert.Contains("text ballImageDesc: Rainbow Ball", game);
+        Assert.Equal(562, PlayerPrefs.GetInt("TotalTicketsAllTime", 0));
     }
 
     // The other kinds of prize: a machine skin is the next game's machine; extra seconds are
