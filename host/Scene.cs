@@ -204,6 +204,7 @@ public static class Scene
             return go.transform;
         }
         Component c = go.AddComponent(t);
+        if (growing.Contains(field)) ((GrowIt)go.GetComponent(typeof(GrowIt))).myTexture = c as GUITexture;
         // The controller's screen elements start hidden: each screen of the game shows its own.
         if (hidden && c is Behaviour b && (c is GUITexture || c is GUIText)) b.enabled = false;
         if (c is GUITexture tex)
