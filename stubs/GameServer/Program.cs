@@ -5,20 +5,16 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.IO;
-using System.IO.Compression;
 using System.Linq;
 using System.Net;
-using System.Security.Cryptography;
 using System.Text;
 using System.Threading;
 
 string portText = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
 int port = int.TryParse(portText, out int p) ? p : 5080;
-string password = Environment.GetEnvironmentVariable("GAME_SERVER_PASSWORD");
-string expectedHash = string.IsNullOrEmpty(password) ? null
-    : Convert.ToHexStringLower(MD5.HashData(Encoding.UTF8.GetBytes(password)));
 string newsFile = Path.Combine(AppContext.BaseDirectory, "news.txt");
-byte[] blankPng = BlankPng(64, 64);
+// A blank 1 x 1 white image: the placeholder for every news picture.
+byte[] blankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
 
 var installs = new Dictionary<string, string[]>();   // iphoneuniqueid -> AddInfo1 (times played), AddInfo2 (times left), AddInfo3
 var users = new Dictionary<string, User>();          // user key -> user
@@ -63,8 +59,6 @@ string Answer(Dictionary<string, string> f, string baseUrl)
     string Field(string name) => f.TryGetValue(name, out string v) ? v : string.Empty;
     string action = Field("action");
     if (action.Length == 0) return "Error - no action";
-    if (expectedHash != null && !string.Equals(Field("hash"), expectedHash, StringComparison.OrdinalIgnoreCase))
-        return "Error - bad hash";
     DateTime now = DateTime.UtcNow;
     switch (action)
     {
@@ -181,45 +175,6 @@ static void Send(HttpListenerContext context, byte[] body, string contentType)
     context.Response.ContentLength64 = body.Length;
     context.Response.OutputStream.Write(body);
     context.Response.Close();
-}
-
-// A plain white RGB PNG, used as the placeholder for every image.
-static byte[] BlankPng(int width, int height)
-{
-    var pixels = new MemoryStream();
-    using (var z = new ZLibStream(pixels, CompressionLevel.Optimal, leaveOpen: true))
-        for (int y = 0; y < height; y++)
-        {
-            z.WriteByte(0);
-            z.Write(Enumerable.Repeat((byte)255, width * 3).ToArray());
-        }
-    var png = new MemoryStream();
-    png.Write(new byte[] { 137, 80, 78, 71, 13, 10, 26, 10 });
-    byte[] header = new byte[13];
-    System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header, width);
-    System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(header.AsSpan(4), height);
-    header[8] = 8; header[9] = 2;
-    Chunk(png, "IHDR", header);
-    Chunk(png, "IDAT", pixels.ToArray());
-    Chunk(png, "IEND", Array.Empty<byte>());
-    return png.ToArray();
-
-    static void Chunk(Stream s, string type, byte[] data)
-    {
-        byte[] typed = Encoding.ASCII.GetBytes(type).Concat(data).ToArray();
-        byte[] number = new byte[4];
-        System.Buffers.Binary.BinaryPrimitives.WriteInt32BigEndian(number, data.Length);
-        s.Write(number);
-        s.Write(typed);
-        uint crc = 0xFFFFFFFF;
-        foreach (byte b in typed)
-        {
-            crc ^= b;
-            for (int k = 0; k < 8; k++) crc = (crc & 1) != 0 ? (crc >> 1) ^ 0xEDB88320 : crc >> 1;
-        }
-        System.Buffers.Binary.BinaryPrimitives.WriteUInt32BigEndian(number, ~crc);
-        s.Write(number);
-    }
 }
 
 class User { public string Name, ImageUrl; public int Score; }
