@@ -29,17 +29,13 @@ namespace UnityEngine
     public class Font : Object
     {
         public Material material = new Material();
-        public int size;
     }
 
-    public class TextAsset : Object
-    {
-        public string text = "";
-    }
+    public class TextAsset : Object { }
 
     public class AudioClip : Object
     {
-        /// Seconds; set by whoever makes the clip.
+        /// Seconds; stays 0 (no clip has sound here).
         public float length;
     }
 
@@ -76,8 +72,7 @@ namespace UnityEngine
 
     public class LineRenderer : Renderer
     {
-        public Color startColor = Color.white, endColor = Color.white;
-        public void SetColors(Color start, Color end) { startColor = start; endColor = end; }
+        public void SetColors(Color start, Color end) { }
     }
 
     public class ParticleEmitter : Component
@@ -132,7 +127,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Collider collider;
-        public Vector3 point;
         public float distance;
         public Transform transform => collider != null ? collider.transform : null;
     }
@@ -151,7 +145,7 @@ namespace UnityEngine
                 Vector3 o = ray.origin;
                 if (System.Math.Abs(o.x - p.x) > c.size.x / 2 || System.Math.Abs(o.y - p.y) > c.size.y / 2) continue;
                 if (p.z < o.z || p.z > o.z + maxDistance) continue;
-                hits.Add(new RaycastHit { collider = c, point = new Vector3(o.x, o.y, p.z), distance = p.z - o.z });
+                hits.Add(new RaycastHit { collider = c, distance = p.z - o.z });
             }
             return hits.OrderBy(h => h.distance).ToArray();
         }
@@ -168,8 +162,6 @@ namespace UnityEngine
     public class Collision
     {
         public Collider collider;
-        public Collision() { }
-        public Collision(Collider collider) { this.collider = collider; }
     }
 
     public class Rigidbody : Component

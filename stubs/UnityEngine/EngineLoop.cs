@@ -26,7 +26,7 @@ namespace UnityEngine
         internal bool running;         // inside a step (guards re-entry)
     }
 
-    /// Drives the frame: see the host contract. Everything is deterministic (30 frames per game second).
+    /// Runs each frame: time, Start, Update, coroutines, OnGUI, then delayed Destroy. Everything is deterministic (30 frames per game second).
     public static class EngineLoop
     {
         public const int FramesPerSecond = 30;
@@ -50,8 +50,7 @@ namespace UnityEngine
             {
                 if (b.started || !IsLive(b) || !b.enabled) continue;
                 b.started = true;
-                object r = Call(b, "Start");
-                if (r is IEnumerator e) StartCoroutine(b, e);
+                Call(b, "Start");
             }
 
             // 3. Update
@@ -206,7 +205,6 @@ namespace UnityEngine
 
         /// max excluded; returns min when max <= min.
         public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
-        public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
     }
 
     public static class Debug

@@ -15,7 +15,6 @@ namespace UnityEngine
             public string kind;
             public Rect rect;
             public string text;
-            public override string ToString() => kind + " " + rect + " \"" + text + "\"";
         }
 
         public delegate void WindowFunction(int id);
@@ -129,7 +128,6 @@ namespace UnityEngine
 
     public class GUIStyle
     {
-        public string name = "";
         public Font font;
         public GUIStyleState normal = new GUIStyleState();
 
@@ -148,15 +146,15 @@ namespace UnityEngine
     {
         readonly Dictionary<string, GUIStyle> styles = new Dictionary<string, GUIStyle>();
         public Font font;
-        public GUIStyle button = new GUIStyle { name = "button" };
-        public GUIStyle label = new GUIStyle { name = "label" };
+        public GUIStyle button = new GUIStyle();
+        public GUIStyle label = new GUIStyle();
         public GUISettings settings = new GUISettings();
 
         /// The style of that name, created on first ask.
         public GUIStyle FindStyle(string styleName)
         {
             if (styleName == null) return null;
-            if (!styles.TryGetValue(styleName, out var s)) styles[styleName] = s = new GUIStyle { name = styleName };
+            if (!styles.TryGetValue(styleName, out var s)) styles[styleName] = s = new GUIStyle();
             return s;
         }
     }
@@ -182,7 +180,6 @@ namespace UnityEngine
 
         /// As in Unity, whether or not it is enabled.
         public bool HitTest(Vector3 screenPosition, Camera camera) => screenRect.Contains(screenPosition);
-        public bool HitTest(Vector3 screenPosition) => screenRect.Contains(screenPosition);
     }
 
     public class GUIText : GUIElement

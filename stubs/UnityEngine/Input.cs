@@ -11,10 +11,9 @@ namespace UnityEngine
         public Vector2 position;
         public Vector2 deltaPosition;
         public TouchPhase phase;
-        public int fingerId;
         public Touch(Vector2 position, TouchPhase phase)
         {
-            this.position = position; this.phase = phase; deltaPosition = Vector2.zero; fingerId = 0;
+            this.position = position; this.phase = phase; deltaPosition = Vector2.zero;
         }
     }
 
@@ -61,11 +60,10 @@ namespace UnityEngine
 
         public string text;
         public bool done;
-        public iPhoneKeyboardType type;
 
         public static iPhoneKeyboard Open(string text, iPhoneKeyboardType keyboardType)
         {
-            return lastOpened = new iPhoneKeyboard { text = text ?? "", type = keyboardType };
+            return lastOpened = new iPhoneKeyboard { text = text ?? "" };
         }
     }
 

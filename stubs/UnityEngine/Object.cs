@@ -19,8 +19,6 @@ namespace UnityEngine
 
         public override string ToString() => name + " (" + GetType().Name + ")";
 
-        public static void Destroy(Object obj) => Destroy(obj, 0f);
-
         /// Destroys obj at the end of the frame in which t seconds have passed (EngineLoop step 6).
         public static void Destroy(Object obj, float t)
         {
@@ -54,15 +52,10 @@ namespace UnityEngine
             EngineLoop.SweepCoroutines();
         }
 
-        /// Live objects of the type on active GameObjects (components, or GameObjects themselves).
+        /// Live components of the type on active GameObjects.
         public static Object[] FindObjectsOfType(Type type)
         {
-            IEnumerable<Object> found;
-            if (typeof(GameObject).IsAssignableFrom(type))
-                found = EngineLoop.gameObjects.Where(g => g.activeInHierarchy);
-            else
-                found = EngineLoop.components.Where(c => c && c.gameObject != null && c.gameObject.activeInHierarchy && type.IsInstanceOfType(c));
-            var list = found.ToList();
+            var list = EngineLoop.components.Where(c => c && c.gameObject != null && c.gameObject.activeInHierarchy && type.IsInstanceOfType(c)).ToList();
             var arr = (Object[])Array.CreateInstance(type, list.Count);
             for (int i = 0; i < list.Count; i++) arr[i] = list[i];
             return arr;
@@ -73,7 +66,6 @@ namespace UnityEngine
         public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
         {
             GameObject srcGo = original as GameObject ?? (original as Component)?.gameObject;
-            if (srcGo == null) throw new ArgumentException("Instantiate: not a GameObject or component", nameof(original));
             var map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             GameObject copy = CloneTree(srcGo, null, map);
             copy.name = srcGo.name + "(Clone)";
@@ -148,10 +140,6 @@ namespace UnityEngine
 
         public Transform transform => _transform;
         public Renderer renderer => GetComponent<Renderer>();
-        public Collider collider => GetComponent<Collider>();
-        public Rigidbody rigidbody => GetComponent<Rigidbody>();
-        public GUIText guiText => GetComponent<GUIText>();
-        public GUITexture guiTexture => GetComponent<GUITexture>();
 
         public bool activeSelf => activeSelfRaw;
         public bool activeInHierarchy
@@ -164,8 +152,8 @@ namespace UnityEngine
             }
         }
 
-        /// Unity 3 property: reads activeInHierarchy, sets this object only.
-        public bool active { get => activeInHierarchy; set => SetActive(value); }
+        /// Unity 3 property: sets this object only.
+        public bool active { set => SetActive(value); }
 
         public void SetActive(bool value)
         {
@@ -197,19 +185,11 @@ namespace UnityEngine
             return c;
         }
 
-        public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
-
         public Component GetComponent(Type type) => components.FirstOrDefault(type.IsInstanceOfType);
         public T GetComponent<T>() where T : Component => (T)GetComponent(typeof(T));
 
-        /// By the simple class name of the component (or of one of its base classes).
-        public Component GetComponent(string type)
-        {
-            foreach (var c in components)
-                for (Type t = c.GetType(); t != null && t != typeof(Object); t = t.BaseType)
-                    if (t.Name == type) return c;
-            return null;
-        }
+        /// By the simple class name of the component.
+        public Component GetComponent(string type) => components.FirstOrDefault(c => c.GetType().Name == type);
 
         /// Components of the type on this object and its descendants that are active in the hierarchy.
         public Component[] GetComponentsInChildren(Type type)
@@ -239,9 +219,9 @@ namespace UnityEngine
         [NonSerialized] internal GameObject go;
 
         public GameObject gameObject => go;
-        public Transform transform => go?.transform;
-        public override string name { get => go?.name; set { if (go != null) go.name = value; } }
-        public string tag { get => go?.tag; set => go.tag = value; }
+        public Transform transform => go.transform;
+        public override string name { get => go.name; set => go.name = value; }
+        public string tag { get => go.tag; set => go.tag = value; }
 
         public Renderer renderer => GetComponent<Renderer>();
         public Collider collider => GetComponent<Collider>();
@@ -250,14 +230,13 @@ namespace UnityEngine
         public GUITexture guiTexture => GetComponent<GUITexture>();
         public ParticleEmitter particleEmitter => GetComponent<ParticleEmitter>();
 
-        public Component GetComponent(Type type) => go?.GetComponent(type);
-        public T GetComponent<T>() where T : Component => go?.GetComponent<T>();
-        public Component GetComponent(string type) => go?.GetComponent(type);
-        public Component[] GetComponentsInChildren(Type type) =>
-            go != null ? go.GetComponentsInChildren(type) : (Component[])Array.CreateInstance(type, 0);
+        public Component GetComponent(Type type) => go.GetComponent(type);
+        public T GetComponent<T>() where T : Component => go.GetComponent<T>();
+        public Component GetComponent(string type) => go.GetComponent(type);
+        public Component[] GetComponentsInChildren(Type type) => go.GetComponentsInChildren(type);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         [NonSerialized] internal readonly List<Transform> children = new List<Transform>();
         [NonSerialized] Transform _parent;
@@ -296,21 +275,8 @@ namespace UnityEngine
             p?.children.Add(this);
         }
 
-        public int childCount => children.Count;
-        public Transform GetChild(int i) => children[i];
-        public IEnumerator GetEnumerator() => children.ToArray().GetEnumerator();
-
-        /// A direct child by name, or a path "a/b" of names.
-        public Transform Find(string path)
-        {
-            Transform t = this;
-            foreach (var part in path.Split('/'))
-            {
-                t = t.children.FirstOrDefault(c => c.name == part);
-                if (t == null) return null;
-            }
-            return t;
-        }
+        /// A direct child by name.
+        public Transform Find(string name) => children.FirstOrDefault(c => c.name == name);
 
         public void LookAt(Vector3 worldPosition)
         {

@@ -85,9 +85,7 @@ namespace UnityEngine
         public static void SetFloat(string key, float value) => Set(key, value);
         public static void SetString(string key, string value) => Set(key, value ?? "");
         public static int GetInt(string key, int defaultValue) => Get(key, defaultValue);
-        public static int GetInt(string key) => Get(key, 0);
         public static float GetFloat(string key, float defaultValue) => Get(key, defaultValue);
-        public static float GetFloat(string key) => Get(key, 0f);
         public static string GetString(string key, string defaultValue) => Get(key, defaultValue);
         public static string GetString(string key) => Get(key, "");
         public static bool HasKey(string key) => Values.ContainsKey(key);

@@ -25,7 +25,6 @@ namespace UnityEngine
         public string text = "";
         public string error;
         public byte[] bytes = new byte[0];
-        public bool isDone;
 
         public WWW(string url) : this(url, null) { }
 
@@ -51,7 +50,6 @@ namespace UnityEngine
             {
                 error = "Could not connect: " + e.Message;
             }
-            finally { isDone = true; }
         }
 
         static string Rebase(string url, string server)
