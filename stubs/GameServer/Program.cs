@@ -10,8 +10,7 @@ using System.Net;
 using System.Text;
 using System.Threading;
 
-string portText = args.Length > 0 ? args[0] : Environment.GetEnvironmentVariable("GAME_SERVER_PORT");
-int port = int.TryParse(portText, out int p) ? p : 5080;
+int port = args.Length > 0 && int.TryParse(args[0], out int p) ? p : 5080;
 string newsFile = Path.Combine(AppContext.BaseDirectory, "news.txt");
 // A blank 1 x 1 white image: the placeholder for every news picture.
 byte[] blankPng = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAAEAAAABCAIAAACQd1PeAAAADElEQVR4nGP4//8/AAX+Av4N70a4AAAAAElFTkSuQmCC");
@@ -97,7 +96,6 @@ string Answer(Dictionary<string, string> f, string baseUrl)
         {
             string key = UserKey(Field("fbid"), Field("iphoneuniqueid"));
             if (!users.TryGetValue(key, out User user)) users[key] = user = new User();
-            user.Name = DisplayName(Field("gameusername"), Field("fbname"));
             user.ImageUrl = Clean(Field("imageurl"));
             if (action != "EN_UpdateUserInfo")
             {
@@ -177,5 +175,5 @@ static void Send(HttpListenerContext context, byte[] body, string contentType)
     context.Response.Close();
 }
 
-class User { public string Name, ImageUrl; public int Score; }
+class User { public string ImageUrl; public int Score; }
 class Score { public int Id; public string Key, Name; public int Value; public DateTime Time; }
