@@ -173,7 +173,7 @@ public static class Scene
             {
                 // A field named after a group ("MainMenuButtonPlay" in "MainMenuGroup") is placed in it.
                 string prefix = groupOf.Keys.FirstOrDefault(k => f.Name.StartsWith(k));
-                Transform group = unusedByCode.Contains(f.Name) ? null : prefix != null ? groups.First(g => g.name == groupOf[prefix]) : groups.Where(g => g != null && f.Name.StartsWith(g.name.Substring(0, g.name.Length - 5)) && g.name.Length > 5)
+                Transform group = unusedByCode.Contains(f.Name) ? null : prefix != null ? groups.First(g => g.name == groupOf[prefix]) : groups.Where(g => f.Name.StartsWith(g.name.Substring(0, g.name.Length - 5)))
                     .OrderByDescending(g => g.name.Length).FirstOrDefault();
                 f.SetValue(mb, Make(t, f.Name, group, mb is GameController && !alwaysShown.Contains(f.Name)));
             }

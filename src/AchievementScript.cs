@@ -4,7 +4,7 @@ using UnityEngine;
 
 [Serializable]
 public class AchievementScript : MonoBehaviour
-{   //the achievement banner (the pieces of GameController.AchievementGroup) and the achievement table
+{   //the achievement banner (its own GUIText and GUITexture) and the achievement table
 
 	public GUITexture achievementBackground; // banner panel
 	public GUIText achievementText;          // banner text
@@ -53,11 +53,10 @@ public class AchievementScript : MonoBehaviour
 		new[] { "Social Butterfly", "Post to Facebook from the game.", "Posted to Facebook from the game!", "SocialButterfly", "10" },
 	};
 
-	// A number outside 1 to 31 gets the empty row 0.
+	// achievementNo is 1 to 31. The row is the table's own: callers only read it.
 	public virtual string[] getAchievementInfo(int achievementNo)
 	{
-		if (achievementNo < 0 || achievementNo >= achievementTable.Length) achievementNo = 0;
-		return (string[])achievementTable[achievementNo].Clone();
+		return achievementTable[achievementNo];
 	}
 
 	// Called once from GameController.Start, after setupGraphicsResolution has scaled the banner.

@@ -8,16 +8,14 @@ public class AnimationScript : MonoBehaviour
 
 	public Vector3 rotationStep = new Vector3(0, 0, -12); // degrees turned each step: 30 steps a second give one turn a second
 	public float stepTime = 1f / 30;
-	private bool animating;
-	private int runCtr; // each run gets a number, so a second start ends the first loop instead of doubling the speed
+	private int runCtr; // numbers the runs: a new start or stopAnimation moves it on, which ends the running loop (so a second start does not double the speed)
 
 	// The caller shows the wheel's renderer and starts this; the wheel turns until stopAnimation is called.
 	public virtual IEnumerator runAnimation()
 	{
 		runCtr++;
 		int thisRun = runCtr;
-		animating = true;
-		while (animating && thisRun == runCtr)
+		while (thisRun == runCtr)
 		{
 			transform.Rotate(rotationStep);
 			yield return new WaitForSeconds(stepTime);
@@ -27,6 +25,6 @@ public class AnimationScript : MonoBehaviour
 	// The running loop ends at its next step; hiding the wheel is left to the caller.
 	public virtual void stopAnimation()
 	{
-		animating = false;
+		runCtr++;
 	}
 }

@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using UnityEngine;
 
 [Serializable]
@@ -71,11 +70,10 @@ public class PrizeScript : MonoBehaviour
 
 	private static readonly string[] emptyRow = { "", "", "0", "0", "0", "0", "0" };
 
-	// A number outside 0 to 44 gets an empty row.
+	// prizeNo is 0 to 44. The row is the table's own: callers only read it.
 	public virtual string[] getPrizeInfo(int prizeNo)
 	{
-		if (prizeNo < 0 || prizeNo >= prizeTable.Length) return (string[])emptyRow.Clone();
-		return (string[])prizeTable[prizeNo].Clone();
+		return prizeTable[prizeNo];
 	}
 
 	// getPrizePacks asks for every prize number, so numbers past the 3 packs get an empty row.
