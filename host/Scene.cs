@@ -108,6 +108,12 @@ public static class Scene
         prizesMenu.GlobalWindowRect = new Rect(0, 96, 320, 308);
         prizesMenu.scrollMargin = 50;
         prizesMenu.marginSpringiness = 400;
+        // The high scores screen's: the list's window below its title, close and tab buttons
+        // (the lowest end at 94), down to the foot of the screen, with the same margin and spring.
+        HighScoresMenu highScoresMenu = (HighScoresMenu)scripts[typeof(HighScoresMenu)];
+        highScoresMenu.GlobalWindowRect = new Rect(0, 96, 320, 384);
+        highScoresMenu.scrollMargin = 50;
+        highScoresMenu.marginSpringiness = 400;
         game.HighScoresDisplayAndroid = scripts[typeof(HighScoresMenu)].transform;
         GameObject preview = new GameObject("ballImage");
         Child(preview.transform, "Sphere01").gameObject.AddComponent(typeof(Renderer));

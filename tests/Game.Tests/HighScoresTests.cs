@@ -30,6 +30,13 @@ public class HighScoresTests
         string screen = Open(s, "MainMenuButtonLocalHS");
         Assert.Contains("label: 1. Ann\nlabel: 30\nlabel: 01/02/2013\nlabel: 2. Player1\nlabel: 20\nlabel: " + date + "\nlabel: 3. Bob\nlabel: 10\n", screen);
         Assert.Contains("label: 1. Empty\nlabel: 0\n", s.Do("click Old School", "wait 0.5", "show"));
+
+        // Dragged up past its end, the list moves, then springs back to its last row.
+        HighScoresMenu menu = s.gc.HighScoresMenuScript;
+        s.Do("swipe 160 200 160 300");
+        Assert.InRange(menu.scrollVector, -180, -131);
+        s.Do("wait 2");
+        Assert.Equal(-130, menu.scrollVector, 0);
     }
 
     [Fact]
