@@ -61,19 +61,18 @@ public partial class GameController : MonoBehaviour {
                     foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 15, ky.achievementBullseye)) yield return wait;
                     foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 20, ky.achievementHighRoller)) yield return wait;
                     foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 24, ky.achievementHotShot)) yield return wait;
-                    // This award is done inline, not through AwardAchievementSteps. It waits for
-                    // the banner before saving, and it sets the flag only after starting the
-                    // banner.
+                    // This award is done inline, not through AwardAchievementSteps, but it too is
+                    // saved and flagged before waiting for the banner.
                     if (ky.TotalScore >= 28 && ky.achievements[ky.achievementSharpShooter] == 0) {
+                        PlayerPrefs.SetInt("achievement" + ky.achievementSharpShooter, 1);
+                        ky.currentAchievement = ky.achievementSharpShooter;
+                        ky.achievements[ky.achievementSharpShooter] = 1;
                         ku = 0;
                         while (ky.AchievementControlScript.showingAchievement && ku < 21) {
                             yield return new WaitForSeconds(0.5f);
                             ku++;
                         }
                         ky.AchievementControlScript.StartCoroutine_Auto(ky.AchievementControlScript.showAchievement(ky.achievementSharpShooter));
-                        PlayerPrefs.SetInt("achievement" + ky.achievementSharpShooter, 1);
-                        ky.currentAchievement = ky.achievementSharpShooter;
-                        ky.achievements[ky.achievementSharpShooter] = 1;
                     }
                     // The counter goes up by this shot's points on every shot in this mode,
                     // whether or not the award below can be granted.

@@ -74,18 +74,16 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                 }
                 this.AchievementControlScript.StartCoroutine_Auto(this.AchievementControlScript.showAchievement((int)this.achievementHotShot));
             }
-            // Unlike the others, this one is marked earned only after the wait. A run overlapping
-            // this wait can show it twice.
             if (!((float)this.TotalScore < (float)28) && this.achievements[(int)this.achievementSharpShooter] == 0) {
+                UnityEngine.PlayerPrefs.SetInt("achievement" + (object)this.achievementSharpShooter, 1);
+                this.currentAchievement = this.achievementSharpShooter;
+                this.achievements[(int)this.achievementSharpShooter] = 1;
                 achievementLoopCtr = 0;
                 while (this.AchievementControlScript.showingAchievement && achievementLoopCtr < 21) {
                     yield return new UnityEngine.WaitForSeconds(0.5f);
                     achievementLoopCtr++;
                 }
                 this.AchievementControlScript.StartCoroutine_Auto(this.AchievementControlScript.showAchievement((int)this.achievementSharpShooter));
-                UnityEngine.PlayerPrefs.SetInt("achievement" + (object)this.achievementSharpShooter, 1);
-                this.currentAchievement = this.achievementSharpShooter;
-                this.achievements[(int)this.achievementSharpShooter] = 1;
             }
             // Points are added to the clean-sweep tally. The tally is reset only when the money
             // ball scores, and the award needs exactly 6 at that moment.
