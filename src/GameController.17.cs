@@ -510,8 +510,8 @@ public partial class GameController : MonoBehaviour
                     case 3:
                         controller.ChatMessage.enabled = false;
                         controller.isShowingChatMessage = false;
-                        // The current ChatMessageShown value is written back to PlayerPrefs as a
-                        // float.
+                        // The tip is marked shown and saved to PlayerPrefs as a float.
+                        controller.ChatMessageShown = 1;
                         PlayerPrefs.SetFloat("ChatMessageShown", controller.ChatMessageShown);
                         YieldDefault(1);
                         break;

@@ -612,6 +612,7 @@ public partial class GameController : MonoBehaviour
         yield return new WaitForSeconds(1.2f);
         ChatMessage.enabled = false;
         isShowingChatMessage = false;
+        ChatMessageShown = 1;
         PlayerPrefs.SetFloat("ChatMessageShown", ChatMessageShown);
     }
 
