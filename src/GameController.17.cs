@@ -729,7 +729,7 @@ public partial class GameController : MonoBehaviour
                             facebookInset = controller.GameOverButtonFacebook.pixelInset;
                             facebookInset.y = facebookY;
                             controller.GameOverButtonFacebook.pixelInset = facebookInset;
-                            facebookX = 145 * controller.screenHeightMod;
+                            facebookX = 145 * controller.screenWidthMod;
                             facebookXInset = controller.GameOverButtonFacebook.pixelInset;
                             facebookXInset.x = facebookX;
                             controller.GameOverButtonFacebook.pixelInset = facebookXInset;
@@ -762,7 +762,7 @@ public partial class GameController : MonoBehaviour
                                 viewerMenuInset = controller.GameOverButtonMenu.pixelInset;
                                 viewerMenuInset.x = viewerMenuX;
                                 controller.GameOverButtonMenu.pixelInset = viewerMenuInset;
-                                viewerFacebookX = 195 * controller.screenHeightMod;
+                                viewerFacebookX = 195 * controller.screenWidthMod;
                                 viewerFacebookInset = controller.GameOverButtonFacebook.pixelInset;
                                 viewerFacebookInset.x = viewerFacebookX;
                                 controller.GameOverButtonFacebook.pixelInset = viewerFacebookInset;
