@@ -693,6 +693,8 @@ public partial class GameController : UnityEngine.MonoBehaviour
 				Color tempRGB = textureToChange.color;
 				tempRGB.b = newHueValue;
 				textureToChange.color = tempRGB;
+				// Taps during the tint are ignored too, so none of them saves the zeroed value.
+				lastClickTime = Time.realtimeSinceStartup + 0.35f;
 				yield return new WaitForSeconds(0.35f);				
 				float originalHueValue = holdButtonColor;
 				Color tempRGB2 = textureToChange.color;
