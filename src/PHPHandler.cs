@@ -25,26 +25,26 @@ public class PHPHandler : MonoBehaviour
 	
 	public virtual  void SetupDBInfo()
 	{	
-		PHPHandlerURL = "http://www.fenvariastudios.com/DB/phpAAHiOS.php";
+		PHPHandlerURL = "https://www.fenvariastudios.com/DB/phpAAHiOS.php";
 		TORRELIOGameID = "215100000022";
 	
 		// Free
 		if (GameControllerScript.isFreeVersion)
 		{
-			PHPHandlerURL = "http://www.fenvariastudios.com/DB/phpAAHiOSFree.php";
+			PHPHandlerURL = "https://www.fenvariastudios.com/DB/phpAAHiOSFree.php";
 			TORRELIOGameID = "215100000023";
 			
 			// Android Free
 			if (GameControllerScript.isAndroidVersion)
 			{
-				PHPHandlerURL = "http://www.fenvariastudios.com/DB/phpAAHAndroidFree.php";
+				PHPHandlerURL = "https://www.fenvariastudios.com/DB/phpAAHAndroidFree.php";
 				TORRELIOGameID = "215100000021";
 			}
 		} 
 		// Full Android version
 		else if (GameControllerScript.isAndroidVersion)
 		{
-				PHPHandlerURL = "http://www.fenvariastudios.com/DB/phpAAHAndroid.php";
+				PHPHandlerURL = "https://www.fenvariastudios.com/DB/phpAAHAndroid.php";
 				TORRELIOGameID = "215100000020";
 		}
 	}
@@ -337,6 +337,7 @@ public class PHPHandler : MonoBehaviour
 	    // hash bytes
 	    MD5CryptoServiceProvider md5 = new MD5CryptoServiceProvider();
 	    byte[] hashBytes = md5.ComputeHash(bytes);
+	    md5.Clear();
 
 	    // Convert the hashed bytes to a string (base 16)
 	    string hashString = "";
