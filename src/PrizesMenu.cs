@@ -919,7 +919,10 @@ public class PrizesMenu : MonoBehaviour
                                 // The countdown starts only when the sale succeeds. It reloads the
                                 // prize lists and closes the panel when done.
                                 if (GameControllerScript.sellPrize(prizeSubscript, _amountToSell))
+                                {
+                                    showItemPurchased = true;
                                     StartCoroutine_Auto(updateTicketCounterForSale((int)_amountToSell, _startingCount));
+                                }
                             }
 
                         if (GUI.Button(new Rect(156 * screenWidthMod, 234 * screenHeightMod, 80 * screenWidthMod, 30 * screenHeightMod), "No", insideButton1Style))

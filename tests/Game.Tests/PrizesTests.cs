@@ -37,12 +37,14 @@ public class PrizesTests
         Assert.Equal("1~0~0~0", PlayerPrefs.GetString("Prize2", ""));
         Assert.Equal("0~0~0~0", PlayerPrefs.GetString("Prize10", ""));
 
-        // Close, then the loot: sell the yo-yo back for half (37), make the ball the default.
+        // Close, then the loot: sell the yo-yo back for half (37), once though Yes is pressed
+        // again while the counter runs; make the ball the default.
         Assert.Contains("text MainMenuTotalTicketsAllTime: 525", s.Do("click 290 30", "wait 1.5", "show"));
         string loot = s.Do("tap MainMenuButtonPurchasedPrizes", "wait 1", "show");
         Assert.Contains("label: Chinese Yo-Yo", loot);
         Assert.Contains("label: Rainbow Ball", loot);
-        s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "click Sell", "click Yes", "wait 2.2");
+        Assert.Contains("label: Item sold!", s.Do(Cell("Chinese Yo-Yo"), "wait 0.3", "click Sell", "click Yes", "wait 0.5", "show"));
+        s.Do("click Yes", "wait 2");
         Assert.Contains("label: Choose how you want to use this ball.", s.Do(Cell("Rainbow Ball"), "wait 0.3", "click Use", "show"));
         s.Do("click Save", "wait 0.1", "click Close", "click 290 30", "wait 1.5");
         Assert.Equal("1~1~1~1", PlayerPrefs.GetString("Prize3", ""));
