@@ -631,10 +631,10 @@ public class HighScoresMenu : MonoBehaviour
 		achievementLocArray = new Vector2[num3];
 		int num5 = 0;
 		// The outer loop steps y by 64 and the inner loop steps x by 64. This makes index = row *
-		// 8 + column. The offsets num and num2 are both 0, so they add nothing.
-		while (num5 < xFrames)
+		// 4 + column. The offsets num and num2 are both 0, so they add nothing.
+		while (num5 < yFrames)
 		{
-			for (int i = 0; i < yFrames; i++)
+			for (int i = 0; i < xFrames; i++)
 			{
 				achievementLocArray[num4] = new Vector2((float)(i * achievementImageSizeX) + num, (float)(num5 * achievementImageSizeY) + num2);
 				num4++;

@@ -75,6 +75,14 @@ public class HighScoresTests
         Assert.Equal(30, s.gc.HighScoresMenuScript.achievementsArray.Count(a => a != ""));
         Assert.Equal(new[] { "Baller" }, s.gc.HighScoresMenuScript.achievementsArray.Select((a, i) => a == "1" ? s.gc.HighScoresMenuScript.otherInfoArray1[i] : null).Where(n => n != null));
 
+        // The icon sheet has 4 columns and 8 rows. Baller, earned, shows its own cell 2 (first
+        // row, third column); Old School, locked, shows the last cell 31, a column right and 7 rows down.
+        HighScoresMenu hs = s.gc.HighScoresMenuScript;
+        float cell = hs.achievementImageSizeX / 1.25f * hs.imageMapWidthModifier;
+        Vector2 lockedFromBaller = IconOffset("Old School") - IconOffset("Baller");
+        Assert.Equal(1 * cell, lockedFromBaller.x, 3);
+        Assert.Equal(7 * cell, lockedFromBaller.y, 3);
+
         Dictionary<string, string> stats = Stats(s.Do("click Stats", "wait 0.5", "show"));
         Assert.Equal("1", stats["Totals For All Games - Old School:Games Played"]);
         Assert.Equal("50", stats["Totals For All Games - Old School:Score"]);
@@ -88,6 +96,15 @@ public class HighScoresTests
         Assert.DoesNotContain("button: Stats", menu);
         Assert.False(s.gc.HighScoresDisplayAndroid.gameObject.activeSelf);
         Assert.Contains("MainMenuButtonPlay", menu);
+    }
+
+    // How far the sheet is drawn left of and above an achievement's name: its icon's cell.
+    static Vector2 IconOffset(string name)
+    {
+        var drawn = GUI.drawnLastFrame;
+        int at = drawn.FindIndex(d => d.kind == "Label" && d.text == name);
+        Rect icon = drawn.Skip(at).First(d => d.kind == "Texture").rect;
+        return new Vector2(drawn[at].rect.x - icon.x, drawn[at].rect.y - icon.y);
     }
 
     // The stats screen's names and values, two labels whose lines pair up: "section:row" -> value.
