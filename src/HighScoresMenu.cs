@@ -1104,7 +1104,7 @@ public class HighScoresMenu : MonoBehaviour
 				}
 			}
 		}
-		if (num == 0f)
+		if (num == 0f && !flag)
 		{
 			windowTextStrMessage = "No records found.";
 		}
