@@ -60,14 +60,14 @@ public class AchievementScript : MonoBehaviour
 	}
 
 	// Called once from GameController.Start, after setupGraphicsResolution has scaled the banner.
-	// The icon sheet is the one the achievements list uses: 8 columns by 4 rows of 64 px cells,
+	// The icon sheet is the one the achievements list uses: 4 columns by 8 rows of 64 px cells,
 	// cell n-1 for achievement n. The icon's material is expected to have a texture scale of
-	// (0.125, 0.25), so a cell's offset is its column / 8 and, counted from the bottom, its row / 4.
+	// (0.25, 0.125), so a cell's offset is its column / 4 and, counted from the bottom, its row / 8.
 	public virtual void setupFrames()
 	{
 		frames = new Vector2[32];
 		for (int i = 0; i < frames.Length; i++)
-			frames[i] = new Vector2((i % 8) * 0.125f, 1 - (i / 8 + 1) * 0.25f);
+			frames[i] = new Vector2((i % 4) * 0.25f, 1 - (i / 4 + 1) * 0.125f);
 		showBanner(false, string.Empty, -1);
 		showingAchievement = false;
 	}
