@@ -84,9 +84,9 @@ public class GrowIt : MonoBehaviour
                 Rect inset = myTexture.pixelInset;
                 inset.width = inset.width + moveStep;
                 myTexture.pixelInset = inset;
-                // The check uses the grow direction, not the step sign. If the inset already
-                // starts past the target, it is snapped on the first pass.
-                if ((!growing && myTexture.pixelInset.width <= finishPixelInsetWidth) || (growing && myTexture.pixelInset.width >= finishPixelInsetWidth))
+                // The check follows the step's sign, so an inset that starts at the target is
+                // snapped on the first pass, and one that starts past it is stepped back to it.
+                if ((moveDir < 0 && myTexture.pixelInset.width <= finishPixelInsetWidth) || (moveDir > 0 && myTexture.pixelInset.width >= finishPixelInsetWidth))
                 {
                     inset = myTexture.pixelInset;
                     inset.width = finishPixelInsetWidth;
@@ -111,7 +111,7 @@ public class GrowIt : MonoBehaviour
                     inset.y = inset.y - moveStep;
                     myTexture.pixelInset = inset;
                 }
-                if ((!growing && myTexture.pixelInset.height <= finishPixelInsetHeight) || (growing && myTexture.pixelInset.height >= finishPixelInsetHeight))
+                if ((moveDir < 0 && myTexture.pixelInset.height <= finishPixelInsetHeight) || (moveDir > 0 && myTexture.pixelInset.height >= finishPixelInsetHeight))
                 {
                     inset = myTexture.pixelInset;
                     inset.height = finishPixelInsetHeight;

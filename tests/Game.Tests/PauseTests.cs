@@ -31,6 +31,18 @@ public class PauseTests
         Assert.Contains("text scoreText: 010", s.Do("show"));
     }
 
+    // The scene gives the panel one size to start and end at, so a second pause finds it grown
+    // already; it stays at that size.
+    [Fact]
+    public void EveryPauseShowsThePanelAtTheSameSize()
+    {
+        Session s = InAGame("GameSelectionButtonInTheBonus");
+        s.Do("tap GamePauseButton", "wait 2");
+        Rect first = s.gc.GamePausedBackground.pixelInset;
+        s.Do("tap GamePauseButton", "wait 2", "tap GamePauseButton", "wait 2");
+        Assert.Equal(first, s.gc.GamePausedBackground.pixelInset);
+    }
+
     [Fact]
     public void RestartStartsTheSameModeAfresh()
     {
