@@ -58,6 +58,8 @@ public class ScoreboardMessage : MonoBehaviour
     public Font fontNormal;
 
     string messageType;
+    // Counts the messages shown, so a small-to-large effect stops once a newer message replaces it.
+    int messageNumber;
     bool IsForiPad;
     public GameController GameControllerScript;
 
@@ -230,6 +232,7 @@ public class ScoreboardMessage : MonoBehaviour
         }
 
         messageType = "Scrolling";
+        messageNumber++;
         // Scrolling is switched off while the fields are reset so Update never sees a half-updated
         // state.
         scrollMessageText = false;
@@ -261,6 +264,7 @@ public class ScoreboardMessage : MonoBehaviour
     {//- show a message that stays in center of scoreboard
 
         messageType = "Static";
+        messageNumber++;
         scrollMessageText = false;
         loopCurrentMessage = false;
         stopMessageInCenter = false;
@@ -289,11 +293,14 @@ public class ScoreboardMessage : MonoBehaviour
         timeStep = smallToLargeTime/timeDelay;
 
         int messageCount = newMessage.Length;
+        int myMessageNumber = messageNumber;
         messageGUIText.text = string.Empty;
         messageGUIText.pixelOffset = new Vector2(startingPixelOffset, messageGUIText.pixelOffset.y);
 
         while (timeDelay > 0) {
             yield return new WaitForSeconds(timeStep);
+            // A newer message has replaced this one: only the normal font is put back.
+            if (myMessageNumber != messageNumber) { messageGUIText.font = fontNormal; yield break; }
             messageGUIText.text = newMessage;
 
             if (timeDelay == 3) {
