@@ -377,10 +377,10 @@ using System.Collections;
 					{
 						starLeftTop1.renderer.enabled = lightOff;
 						starLeftTop2.renderer.enabled = lightOn;
-						starRight2.renderer.enabled = lightOff;
+						starRightTop2.renderer.enabled = lightOff;
 						starLeftTop1Off.renderer.enabled = !lightOff;
 						starLeftTop2Off.renderer.enabled = !lightOn;
-						starRight2Off.renderer.enabled = !lightOff;
+						starRightTop2Off.renderer.enabled = !lightOff;
 					}
 					else if ( switchVar4 == 8 )
 					{
