@@ -209,22 +209,22 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class eb : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowLocalHighscoresGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameController self;
 
-        public eb(GameController self_)
+        public ShowLocalHighscoresGenerator(GameController self_)
         {
             self = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.eb.ec(self);
+            return new GameController.ShowLocalHighscoresGenerator.Enumerator(self);
         }
 
         [Serializable]
-        internal sealed class ec : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int alpha;
 
@@ -232,7 +232,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public ec(GameController self_)
+            public Enumerator(GameController self_)
             {
                 self = self_;
             }
@@ -279,13 +279,13 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ed : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowMovingTargetOverEffectGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int machineType;
 
         internal GameController self;
 
-        public ed(int machineType, GameController self_)
+        public ShowMovingTargetOverEffectGenerator(int machineType, GameController self_)
         {
             this.machineType = machineType;
             self = self_;
@@ -293,11 +293,11 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ed.ee(machineType, self);
+            return new GameController.ShowMovingTargetOverEffectGenerator.Enumerator(machineType, self);
         }
 
         [Serializable]
-        internal sealed class ee : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int currentMachine;
 
@@ -305,7 +305,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public ee(int machineType, GameController self_)
+            public Enumerator(int machineType, GameController self_)
             {
                 this.machineType = machineType;
                 self = self_;
@@ -396,28 +396,28 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ef : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowNewsGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameController self;
 
-        public ef(GameController self_)
+        public ShowNewsGenerator(GameController self_)
         {
             self = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ef.eg(self);
+            return new GameController.ShowNewsGenerator.Enumerator(self);
         }
 
         [Serializable]
-        internal sealed class eg : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int waitCount;
 
             internal GameController self;
 
-            public eg(GameController self_)
+            public Enumerator(GameController self_)
             {
                 self = self_;
             }
@@ -486,26 +486,26 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class eh : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowNoMorePlaysMessageGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameController self;
 
-        public eh(GameController self_)
+        public ShowNoMorePlaysMessageGenerator(GameController self_)
         {
             self = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.eh.ei(self);
+            return new GameController.ShowNoMorePlaysMessageGenerator.Enumerator(self);
         }
 
         [Serializable]
-        internal sealed class ei : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal GameController self;
 
-            public ei(GameController self_)
+            public Enumerator(GameController self_)
             {
                 self = self_;
             }
@@ -545,7 +545,7 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ej : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowProgressWheelGenerator : GenericGenerator<WaitForSeconds>
     {
         internal bool timedDisplay;
 
@@ -555,7 +555,7 @@ public partial class GameController : MonoBehaviour
 
         internal GameController self;
 
-        public ej(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
+        public ShowProgressWheelGenerator(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
         {
             this.timedDisplay = timedDisplay;
             this.displayLength = displayLength;
@@ -565,11 +565,11 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ej.ek(timedDisplay, displayLength, wheelYPos, self);
+            return new GameController.ShowProgressWheelGenerator.Enumerator(timedDisplay, displayLength, wheelYPos, self);
         }
 
         [Serializable]
-        internal sealed class ek : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal float yPos;
 
@@ -583,7 +583,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public ek(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
+            public Enumerator(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
             {
                 this.timedDisplay = timedDisplay;
                 this.displayLength = displayLength;
@@ -626,22 +626,22 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class el : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowTheCountdownGenerator : GenericGenerator<WaitForSeconds>
     {
         internal GameController self;
 
-        public el(GameController self_)
+        public ShowTheCountdownGenerator(GameController self_)
         {
             self = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.el.em(self);
+            return new GameController.ShowTheCountdownGenerator.Enumerator(self);
         }
 
         [Serializable]
-        internal sealed class em : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal float countdown;
 
@@ -649,7 +649,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public em(GameController self_)
+            public Enumerator(GameController self_)
             {
                 self = self_;
             }
@@ -759,7 +759,7 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class en : GenericGenerator<WaitForSeconds>
+    internal sealed class ShowTicketsWonGenerator : GenericGenerator<WaitForSeconds>
     {
         internal int ticketCount;
 
@@ -767,7 +767,7 @@ public partial class GameController : MonoBehaviour
 
         internal GameController self;
 
-        public en(int ticketCount, int startingTicketCount, GameController self_)
+        public ShowTicketsWonGenerator(int ticketCount, int startingTicketCount, GameController self_)
         {
             this.ticketCount = ticketCount;
             this.startingTicketCount = startingTicketCount;
@@ -776,11 +776,11 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.en.eo(ticketCount, startingTicketCount, self);
+            return new GameController.ShowTicketsWonGenerator.Enumerator(ticketCount, startingTicketCount, self);
         }
 
         [Serializable]
-        internal sealed class eo : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal int increment;
 
@@ -802,7 +802,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public eo(int ticketCount, int startingTicketCount, GameController self_)
+            public Enumerator(int ticketCount, int startingTicketCount, GameController self_)
             {
                 this.ticketCount = ticketCount;
                 this.startingTicketCount = startingTicketCount;
@@ -914,7 +914,7 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed class ep : GenericGenerator<WaitForSeconds>
+    internal sealed class SlideMessageGroupGenerator : GenericGenerator<WaitForSeconds>
     {
         internal string dir;
 
@@ -922,7 +922,7 @@ public partial class GameController : MonoBehaviour
 
         internal GameController self;
 
-        public ep(string dir, bool playSoundUponCompletion, GameController self_)
+        public SlideMessageGroupGenerator(string dir, bool playSoundUponCompletion, GameController self_)
         {
             this.dir = dir;
             this.playSoundUponCompletion = playSoundUponCompletion;
@@ -931,11 +931,11 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ep.eq(dir, playSoundUponCompletion, self);
+            return new GameController.SlideMessageGroupGenerator.Enumerator(dir, playSoundUponCompletion, self);
         }
 
         [Serializable]
-        internal sealed class eq : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal SlideIt slider;
 
@@ -945,7 +945,7 @@ public partial class GameController : MonoBehaviour
 
             internal GameController self;
 
-            public eq(string dir, bool playSoundUponCompletion, GameController self_)
+            public Enumerator(string dir, bool playSoundUponCompletion, GameController self_)
             {
                 this.dir = dir;
                 this.playSoundUponCompletion = playSoundUponCompletion;

@@ -495,10 +495,10 @@ public virtual System.Collections.IEnumerator showTheCountdown(){
 }
 
 /// <summary>
-/// Counts the tickets won up on the game-over screen (generator en).
+/// Counts the tickets won up on the game-over screen (ShowTicketsWonGenerator).
 /// </summary>
 public virtual System.Collections.IEnumerator showTicketsWon(int ticketCount, int startingTicketCount){
-	return new en(ticketCount, startingTicketCount, this).GetEnumerator();
+	return new ShowTicketsWonGenerator(ticketCount, startingTicketCount, this).GetEnumerator();
 }
 
 public virtual void skinMachineAndBall() {
