@@ -211,16 +211,16 @@ public partial class GameController : MonoBehaviour
     [Serializable]
     internal sealed class ShowLocalHighscoresGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal GameController self;
+        internal GameController controller;
 
         public ShowLocalHighscoresGenerator(GameController self_)
         {
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowLocalHighscoresGenerator.Enumerator(self);
+            return new GameController.ShowLocalHighscoresGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -230,11 +230,11 @@ public partial class GameController : MonoBehaviour
 
             internal Color buttonColor;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(GameController self_)
             {
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -248,30 +248,30 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        self.MenuButtonPressed = false;
+                        controller.MenuButtonPressed = false;
                         // The mode is passed as its string form, and the bonus mode is the one
                         // always requested here, whichever mode was last played.
-                        self.retrieveHighScores(self.GMInTheBonus.ToString());
+                        controller.retrieveHighScores(controller.GMInTheBonus.ToString());
                         YieldDefault(1);
                         return false;
                     default:
                         // The top emitter is fired only when the reference is set, since this can
                         // run while no emitter is assigned.
-                        if (self.topEmitter)
+                        if (controller.topEmitter)
                         {
-                            self.fireTopEmitter(false, "tickets");
+                            controller.fireTopEmitter(false, "tickets");
                         }
-                        self.enableFields(self.HighScoresLocalGroup, true);
+                        controller.enableFields(controller.HighScoresLocalGroup, true);
                         // The button back starts fully transparent, with alpha 0, before the group
                         // slides forward.
                         alpha = 0;
-                        buttonColor = self.HighScoresLocalButtonBack.color;
+                        buttonColor = controller.HighScoresLocalButtonBack.color;
                         buttonColor.a = alpha;
-                        self.HighScoresLocalButtonBack.color = buttonColor;
-                        self.slideObject(self.HighScoresLocalGroup, "forward", true);
+                        controller.HighScoresLocalButtonBack.color = buttonColor;
+                        controller.slideObject(controller.HighScoresLocalGroup, "forward", true);
                         // The mode switches immediately, not after the delay, so other code
                         // already sees the high-scores mode during the one-second slide.
-                        self.CurrentGameMode = self.GMHighScores;
+                        controller.CurrentGameMode = controller.GMHighScores;
                         return Yield(2, new WaitForSeconds(1));
                 }
             }
@@ -283,17 +283,17 @@ public partial class GameController : MonoBehaviour
     {
         internal int machineType;
 
-        internal GameController self;
+        internal GameController controller;
 
         public ShowMovingTargetOverEffectGenerator(int machineType, GameController self_)
         {
             this.machineType = machineType;
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowMovingTargetOverEffectGenerator.Enumerator(machineType, self);
+            return new GameController.ShowMovingTargetOverEffectGenerator.Enumerator(machineType, controller);
         }
 
         [Serializable]
@@ -303,12 +303,12 @@ public partial class GameController : MonoBehaviour
 
             internal int machineType;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(int machineType, GameController self_)
             {
                 this.machineType = machineType;
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -326,64 +326,64 @@ public partial class GameController : MonoBehaviour
                     case 3:
                     case 4:
                     case 5:
-                        self.movingTargetParticleEmitter.emit = false;
+                        controller.movingTargetParticleEmitter.emit = false;
                         YieldDefault(1);
                         return false;
                     default:
                         currentMachine = machineType;
                         // The normal machine has no effect and finishes at once.
-                        if (currentMachine == self.prizeMachineNormal)
+                        if (currentMachine == controller.prizeMachineNormal)
                         {
                             YieldDefault(1);
                             return false;
                         }
 
-                        if (currentMachine == self.prizeMachineOnTheFarm)
+                        if (currentMachine == controller.prizeMachineOnTheFarm)
                         {
-                            self.movingTargetParticleEmitter.enabled = true;
+                            controller.movingTargetParticleEmitter.enabled = true;
                             // If the emitter cannot be configured for this machine type, the
                             // coroutine stops. The emitter is already enabled at that point but
                             // never starts emitting.
-                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            if (!controller.setParticleEmitterForMovingTarget(machineType))
                             {
                                 return false;
                             }
-                            self.movingTargetParticleEmitter.emit = true;
+                            controller.movingTargetParticleEmitter.emit = true;
                             // Only the farm machine plays a sound with its burst.
-                            self.playAudioClip(self.cowPieAudio, Vector3.zero, self.SoundFXVolume, false);
+                            controller.playAudioClip(controller.cowPieAudio, Vector3.zero, controller.SoundFXVolume, false);
                             return Yield(2, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == self.prizeMachineMummysTomb)
+                        if (currentMachine == controller.prizeMachineMummysTomb)
                         {
-                            self.movingTargetParticleEmitter.enabled = true;
-                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            controller.movingTargetParticleEmitter.enabled = true;
+                            if (!controller.setParticleEmitterForMovingTarget(machineType))
                             {
                                 return false;
                             }
-                            self.movingTargetParticleEmitter.emit = true;
+                            controller.movingTargetParticleEmitter.emit = true;
                             return Yield(3, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == self.prizeMachineGraveyard)
+                        if (currentMachine == controller.prizeMachineGraveyard)
                         {
-                            self.movingTargetParticleEmitter.enabled = true;
-                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            controller.movingTargetParticleEmitter.enabled = true;
+                            if (!controller.setParticleEmitterForMovingTarget(machineType))
                             {
                                 return false;
                             }
-                            self.movingTargetParticleEmitter.emit = true;
+                            controller.movingTargetParticleEmitter.emit = true;
                             return Yield(4, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == self.prizeMachineDarkForest)
+                        if (currentMachine == controller.prizeMachineDarkForest)
                         {
-                            self.movingTargetParticleEmitter.enabled = true;
-                            if (!self.setParticleEmitterForMovingTarget(machineType))
+                            controller.movingTargetParticleEmitter.enabled = true;
+                            if (!controller.setParticleEmitterForMovingTarget(machineType))
                             {
                                 return false;
                             }
-                            self.movingTargetParticleEmitter.emit = true;
+                            controller.movingTargetParticleEmitter.emit = true;
                             return Yield(5, new WaitForSeconds(0.3f));
                         }
 
@@ -398,16 +398,16 @@ public partial class GameController : MonoBehaviour
     [Serializable]
     internal sealed class ShowNewsGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal GameController self;
+        internal GameController controller;
 
         public ShowNewsGenerator(GameController self_)
         {
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowNewsGenerator.Enumerator(self);
+            return new GameController.ShowNewsGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -415,11 +415,11 @@ public partial class GameController : MonoBehaviour
         {
             internal int waitCount;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(GameController self_)
             {
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -433,7 +433,7 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        self.MenuButtonPressed = false;
+                        controller.MenuButtonPressed = false;
                         break;
                     case 3:
                         waitCount += 1;
@@ -442,42 +442,42 @@ public partial class GameController : MonoBehaviour
                         waitCount = default(int);
                         // Credits are closed first so the two panels do not overlap. Their closing
                         // runs as its own coroutine, in parallel with this one.
-                        if (self.showingCredits)
+                        if (controller.showingCredits)
                         {
-                            self.StartCoroutine_Auto(self.closeCredits());
+                            controller.StartCoroutine_Auto(controller.closeCredits());
                         }
-                        self.showingNews = true;
+                        controller.showingNews = true;
                         // The news type is compared to the string "1", which is the only value
                         // that changes the third field flag.
-                        if (self.MessageNewsType == "1")
+                        if (controller.MessageNewsType == "1")
                         {
-                            self.enableMessageGroupFields(true, false, true);
+                            controller.enableMessageGroupFields(true, false, true);
                         }
                         else
                         {
-                            self.enableMessageGroupFields(true, false, false);
+                            controller.enableMessageGroupFields(true, false, false);
                         }
-                        self.StartCoroutine_Auto(self.slideMessageGroup("forward", false));
-                        if (self.loadingNews)
+                        controller.StartCoroutine_Auto(controller.slideMessageGroup("forward", false));
+                        if (controller.loadingNews)
                         {
-                            self.setupMessageGroup("Loading...", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "News", string.Empty, null);
+                            controller.setupMessageGroup("Loading...", string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, "News", string.Empty, null);
                         }
                         return Yield(2, new WaitForSeconds(0.5f));
                 }
 
                 // Polls every 0.5 s while news is loading, for at most 50 polls, about 25 s after
                 // the first wait. After that it stops waiting whether or not loading has finished.
-                if (self.loadingNews && waitCount < 50)
+                if (controller.loadingNews && waitCount < 50)
                 {
                     return Yield(3, new WaitForSeconds(0.5f));
                 }
                 // News is filled in only if the player is still on the main menu and loading
                 // succeeded. If they left the menu or loading failed or timed out, the panel keeps
                 // its "Loading..." text.
-                if (self.CurrentGameMode == self.GMMainMenu && self.newsLoaded)
+                if (controller.CurrentGameMode == controller.GMMainMenu && controller.newsLoaded)
                 {
-                    self.MessageDoNotShowAgainCheckbox.texture = self.MessageDoNotShowAgainCheckboxUnchecked;
-                    self.setupMessageGroup(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, self.MessageNewsAction, self.MessageNewsTexture);
+                    controller.MessageDoNotShowAgainCheckbox.texture = controller.MessageDoNotShowAgainCheckboxUnchecked;
+                    controller.setupMessageGroup(string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, string.Empty, controller.MessageNewsAction, controller.MessageNewsTexture);
                 }
                 YieldDefault(1);
                 return false;
@@ -488,26 +488,26 @@ public partial class GameController : MonoBehaviour
     [Serializable]
     internal sealed class ShowNoMorePlaysMessageGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal GameController self;
+        internal GameController controller;
 
         public ShowNoMorePlaysMessageGenerator(GameController self_)
         {
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowNoMorePlaysMessageGenerator.Enumerator(self);
+            return new GameController.ShowNoMorePlaysMessageGenerator.Enumerator(controller);
         }
 
         [Serializable]
         internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(GameController self_)
             {
-                self = self_;
+                controller = self_;
             }
 
             public override bool MoveNext()
@@ -517,27 +517,27 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        self.MenuButtonPressed = false;
+                        controller.MenuButtonPressed = false;
                         YieldDefault(1);
                         return false;
                     default:
                         // Guards against a second copy of the message being shown at once. The
                         // flag is not cleared anywhere in this code.
-                        if (self.isShowingNoMorePlaysMessage)
+                        if (controller.isShowingNoMorePlaysMessage)
                         {
                             return false;
                         }
-                        self.isShowingNoMorePlaysMessage = true;
-                        if (self.showingCredits)
+                        controller.isShowingNoMorePlaysMessage = true;
+                        if (controller.showingCredits)
                         {
-                            self.StartCoroutine_Auto(self.closeCredits());
+                            controller.StartCoroutine_Auto(controller.closeCredits());
                         }
                         // The menu button is held as pressed for 1 second while the panel slides
                         // in, then released in state 2.
-                        self.MenuButtonPressed = true;
-                        self.enableMessageGroupFields(true, false, false);
-                        self.setupMessageGroup("You have no more plays left.", "If you like the free", "version of Arcade Alley Hoops", "please buy the full version", "by touching here.", string.Empty, "Buy Game?", self.BuyAction, null);
-                        self.StartCoroutine_Auto(self.slideMessageGroup("forward", false));
+                        controller.MenuButtonPressed = true;
+                        controller.enableMessageGroupFields(true, false, false);
+                        controller.setupMessageGroup("You have no more plays left.", "If you like the free", "version of Arcade Alley Hoops", "please buy the full version", "by touching here.", string.Empty, "Buy Game?", controller.BuyAction, null);
+                        controller.StartCoroutine_Auto(controller.slideMessageGroup("forward", false));
                         return Yield(2, new WaitForSeconds(1));
                 }
             }
@@ -553,19 +553,19 @@ public partial class GameController : MonoBehaviour
 
         internal float wheelYPos;
 
-        internal GameController self;
+        internal GameController controller;
 
         public ShowProgressWheelGenerator(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
         {
             this.timedDisplay = timedDisplay;
             this.displayLength = displayLength;
             this.wheelYPos = wheelYPos;
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowProgressWheelGenerator.Enumerator(timedDisplay, displayLength, wheelYPos, self);
+            return new GameController.ShowProgressWheelGenerator.Enumerator(timedDisplay, displayLength, wheelYPos, controller);
         }
 
         [Serializable]
@@ -581,14 +581,14 @@ public partial class GameController : MonoBehaviour
 
             internal float wheelYPos;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(bool timedDisplay, float displayLength, float wheelYPos, GameController self_)
             {
                 this.timedDisplay = timedDisplay;
                 this.displayLength = displayLength;
                 this.wheelYPos = wheelYPos;
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -603,17 +603,17 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        self.progressWheelScript.stopAnimation();
-                        self.progressWheel.renderer.enabled = false;
+                        controller.progressWheelScript.stopAnimation();
+                        controller.progressWheel.renderer.enabled = false;
                         YieldDefault(1);
                         return false;
                     default:
-                        self.progressWheel.renderer.enabled = true;
+                        controller.progressWheel.renderer.enabled = true;
                         yPos = wheelYPos;
-                        wheelPosition = self.progressWheel.transform.position;
+                        wheelPosition = controller.progressWheel.transform.position;
                         wheelPosition.y = yPos;
-                        self.progressWheel.transform.position = wheelPosition;
-                        self.progressWheelScript.StartCoroutine_Auto(self.progressWheelScript.runAnimation());
+                        controller.progressWheel.transform.position = wheelPosition;
+                        controller.progressWheelScript.StartCoroutine_Auto(controller.progressWheelScript.runAnimation());
                         if (timedDisplay)
                         {
                             return Yield(2, new WaitForSeconds(displayLength));
@@ -628,16 +628,16 @@ public partial class GameController : MonoBehaviour
     [Serializable]
     internal sealed class ShowTheCountdownGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal GameController self;
+        internal GameController controller;
 
         public ShowTheCountdownGenerator(GameController self_)
         {
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowTheCountdownGenerator.Enumerator(self);
+            return new GameController.ShowTheCountdownGenerator.Enumerator(controller);
         }
 
         [Serializable]
@@ -647,11 +647,11 @@ public partial class GameController : MonoBehaviour
 
             internal float currentCount;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(GameController self_)
             {
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -666,41 +666,41 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        self.flashMachine(false);
+                        controller.flashMachine(false);
                         return Yield(3, new WaitForSeconds(0.5f));
                     case 3:
-                        self.flashMachine(true);
+                        controller.flashMachine(true);
                         // The count decrements here only after a full off/on blink. When the count
                         // reaches 1 the blink is skipped and it decrements directly inside the
                         // loop.
                         countdown -= 1;
                         break;
                     case 4:
-                        self.flashMachine(false);
+                        controller.flashMachine(false);
                         return Yield(5, new WaitForSeconds(0.5f));
                     case 5:
-                        self.flashMachine(true);
-                        self.machineLightingScript.setmachineIsOn(true);
-                        self.machineLightingScript.StartCoroutine_Auto(self.machineLightingScript.flashMachineLightsForGame());
-                        self.restartingGame = false;
-                        if (self.CurrentGameMode == self.GMThreePointShootout)
+                        controller.flashMachine(true);
+                        controller.machineLightingScript.setmachineIsOn(true);
+                        controller.machineLightingScript.StartCoroutine_Auto(controller.machineLightingScript.flashMachineLightsForGame());
+                        controller.restartingGame = false;
+                        if (controller.CurrentGameMode == controller.GMThreePointShootout)
                         {
-                            self.StartCoroutine_Auto(self.flash3PTShootoutMessage(true, string.Empty));
+                            controller.StartCoroutine_Auto(controller.flash3PTShootoutMessage(true, string.Empty));
                         }
-                        else if (self.CurrentGameMode == self.GMInTheBonus)
+                        else if (controller.CurrentGameMode == controller.GMInTheBonus)
                         {
-                            self.StartCoroutine_Auto(self.flashBonusMessage(true));
+                            controller.StartCoroutine_Auto(controller.flashBonusMessage(true));
                         }
                         else
                         {
-                            self.StartCoroutine_Auto(self.flashOldSchoolMessage(true));
+                            controller.StartCoroutine_Auto(controller.flashOldSchoolMessage(true));
                         }
                         YieldDefault(1);
                         return false;
                     default:
                         countdown = 3f;
-                        self.flashMachine(true);
-                        self.StartCoroutine_Auto(self.moveHoopsIntoPlace());
+                        controller.flashMachine(true);
+                        controller.StartCoroutine_Auto(controller.moveHoopsIntoPlace());
                         break;
                 }
 
@@ -711,15 +711,15 @@ public partial class GameController : MonoBehaviour
                     // so the equality tests match whole numbers reliably.
                     if (currentCount == 3)
                     {
-                        self.displayStaticMessage(true, "READY", Color.red, false, 0.8f);
+                        controller.displayStaticMessage(true, "READY", Color.red, false, 0.8f);
                     }
                     else if (currentCount == 2)
                     {
-                        self.displayStaticMessage(true, "SET", Color.yellow, false, 0.8f);
+                        controller.displayStaticMessage(true, "SET", Color.yellow, false, 0.8f);
                     }
                     else if (currentCount == 1)
                     {
-                        self.displayStaticMessage(true, "GO", Color.green, false, 0.8f);
+                        controller.displayStaticMessage(true, "GO", Color.green, false, 0.8f);
                     }
                     // GO, at a count of 1, gets no blink. The loop drops to 0 at once and setup
                     // starts while GO is still displayed.
@@ -732,24 +732,24 @@ public partial class GameController : MonoBehaviour
 
                 // These are separate ifs, not else-ifs, but the game mode can equal only one of
                 // the three values, so at most one setup runs.
-                if (self.CurrentGameMode == self.GMThreePointShootout)
+                if (controller.CurrentGameMode == controller.GMThreePointShootout)
                 {
-                    self.currentHighScoreDisplay = self.GMThreePointShootout;
-                    self.sendMessageToHoops("setupForThreePointShootout", false, 1, string.Empty);
-                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                    controller.currentHighScoreDisplay = controller.GMThreePointShootout;
+                    controller.sendMessageToHoops("setupForThreePointShootout", false, 1, string.Empty);
+                    controller.machineDarkenBackground.renderer.enabled = controller.showDarkBackground;
                 }
-                if (self.CurrentGameMode == self.GMInTheBonus)
+                if (controller.CurrentGameMode == controller.GMInTheBonus)
                 {
-                    self.currentHighScoreDisplay = self.GMInTheBonus;
-                    self.sendMessageToHoops("setupForInTheBonus", false, 0, string.Empty);
-                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                    controller.currentHighScoreDisplay = controller.GMInTheBonus;
+                    controller.sendMessageToHoops("setupForInTheBonus", false, 0, string.Empty);
+                    controller.machineDarkenBackground.renderer.enabled = controller.showDarkBackground;
                 }
-                if (self.CurrentGameMode == self.GMOldSchool)
+                if (controller.CurrentGameMode == controller.GMOldSchool)
                 {
-                    self.oldSchoolGameMode = self.OSGameModeNormal;
-                    self.currentHighScoreDisplay = self.GMOldSchool;
-                    self.sendMessageToHoops("setupForOldSchool", false, self.oldSchoolGameMode, string.Empty);
-                    self.machineDarkenBackground.renderer.enabled = self.showDarkBackground;
+                    controller.oldSchoolGameMode = controller.OSGameModeNormal;
+                    controller.currentHighScoreDisplay = controller.GMOldSchool;
+                    controller.sendMessageToHoops("setupForOldSchool", false, controller.oldSchoolGameMode, string.Empty);
+                    controller.machineDarkenBackground.renderer.enabled = controller.showDarkBackground;
                 }
                 // States 4 and 5 give a final 0.5 s off/on blink. The machine lights and the mode
                 // banner then start, and restartingGame is cleared.
@@ -765,18 +765,18 @@ public partial class GameController : MonoBehaviour
 
         internal int startingTicketCount;
 
-        internal GameController self;
+        internal GameController controller;
 
         public ShowTicketsWonGenerator(int ticketCount, int startingTicketCount, GameController self_)
         {
             this.ticketCount = ticketCount;
             this.startingTicketCount = startingTicketCount;
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.ShowTicketsWonGenerator.Enumerator(ticketCount, startingTicketCount, self);
+            return new GameController.ShowTicketsWonGenerator.Enumerator(ticketCount, startingTicketCount, controller);
         }
 
         [Serializable]
@@ -800,13 +800,13 @@ public partial class GameController : MonoBehaviour
 
             internal int startingTicketCount;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(int ticketCount, int startingTicketCount, GameController self_)
             {
                 this.ticketCount = ticketCount;
                 this.startingTicketCount = startingTicketCount;
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -836,8 +836,8 @@ public partial class GameController : MonoBehaviour
                         delay = default(float);
                         text = null;
                         ticketsThisGame = startingTicketCount;
-                        ticketsAllTime = self.TotalTicketsAllTime;
-                        self.isTotallingTickets = true;
+                        ticketsAllTime = controller.TotalTicketsAllTime;
+                        controller.isTotallingTickets = true;
                         // With 10 tickets or fewer, the count goes up one ticket per tick.
                         // Otherwise it takes 10 ticks of ticketCount / 10, using integer division
                         // before rounding. For example, 57 tickets gives an increment of 5, and
@@ -855,7 +855,7 @@ public partial class GameController : MonoBehaviour
                         }
                         // The this-game field is reset to "0" here, but the first tick immediately
                         // shows startingTicketCount instead.
-                        self.GameOverTotalTicketsThisGame.text = "0";
+                        controller.GameOverTotalTicketsThisGame.text = "0";
                         step = 0;
                         break;
                 }
@@ -871,42 +871,42 @@ public partial class GameController : MonoBehaviour
                 {
                     text = "  " + text;
                 }
-                self.GameOverTotalTicketsThisGame.text = text;
+                controller.GameOverTotalTicketsThisGame.text = text;
                 text = ticketsAllTime.ToString();
                 if (text.Length == 2 || text.Length == 4 || text.Length == 6)
                 {
                     text = "  " + text;
                 }
-                self.GameOverTotalTicketsAllTime.text = text;
-                self.playAudioClip(self.clickAudio, Vector3.zero, self.SoundFXVolume, false);
+                controller.GameOverTotalTicketsAllTime.text = text;
+                controller.playAudioClip(controller.clickAudio, Vector3.zero, controller.SoundFXVolume, false);
                 return Yield(2, new WaitForSeconds(delay));
             }
 
             private bool FinishTotalling()
             {
-                self.playAudioClip(self.clickAudio, Vector3.zero, self.SoundFXVolume, false);
-                self.TotalTicketsThisGame = startingTicketCount + ticketCount;
+                controller.playAudioClip(controller.clickAudio, Vector3.zero, controller.SoundFXVolume, false);
+                controller.TotalTicketsThisGame = startingTicketCount + ticketCount;
                 // The all-time total is taken from the stored value plus ticketCount, not from the
                 // animated running count, so rounding in the increment never carries into the
                 // saved total.
-                self.TotalTicketsAllTime += ticketCount;
+                controller.TotalTicketsAllTime += ticketCount;
                 // Saved at once so the total survives the app quitting.
-                PlayerPrefs.SetInt("TotalTicketsAllTime", self.TotalTicketsAllTime);
-                text = self.TotalTicketsAllTime.ToString();
+                PlayerPrefs.SetInt("TotalTicketsAllTime", controller.TotalTicketsAllTime);
+                text = controller.TotalTicketsAllTime.ToString();
                 if (text.Length == 2 || text.Length == 4 || text.Length == 6)
                 {
                     text = "  " + text;
                 }
-                self.GameOverTotalTicketsAllTime.text = text;
-                text = self.TotalTicketsThisGame.ToString();
+                controller.GameOverTotalTicketsAllTime.text = text;
+                text = controller.TotalTicketsThisGame.ToString();
                 if (text.Length == 2 || text.Length == 4 || text.Length == 6)
                 {
                     text = "  " + text;
                 }
-                self.GameOverTotalTicketsThisGame.text = text;
+                controller.GameOverTotalTicketsThisGame.text = text;
                 // Cleared last so that anything waiting on this flag sees the final figures
                 // already displayed.
-                self.isTotallingTickets = false;
+                controller.isTotallingTickets = false;
                 YieldDefault(1);
                 return false;
             }
@@ -920,18 +920,18 @@ public partial class GameController : MonoBehaviour
 
         internal bool playSoundUponCompletion;
 
-        internal GameController self;
+        internal GameController controller;
 
         public SlideMessageGroupGenerator(string dir, bool playSoundUponCompletion, GameController self_)
         {
             this.dir = dir;
             this.playSoundUponCompletion = playSoundUponCompletion;
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.SlideMessageGroupGenerator.Enumerator(dir, playSoundUponCompletion, self);
+            return new GameController.SlideMessageGroupGenerator.Enumerator(dir, playSoundUponCompletion, controller);
         }
 
         [Serializable]
@@ -943,13 +943,13 @@ public partial class GameController : MonoBehaviour
 
             internal bool playSoundUponCompletion;
 
-            internal GameController self;
+            internal GameController controller;
 
             public Enumerator(string dir, bool playSoundUponCompletion, GameController self_)
             {
                 this.dir = dir;
                 this.playSoundUponCompletion = playSoundUponCompletion;
-                self = self_;
+                controller = self_;
             }
 
             /// <summary>
@@ -966,18 +966,18 @@ public partial class GameController : MonoBehaviour
                     case 2:
                         // This prevents two dark overlays from stacking when the main background
                         // is already shown.
-                        if (!self.DarkBackground.enabled)
+                        if (!controller.DarkBackground.enabled)
                         {
-                            self.MessageDarkBackground.enabled = true;
+                            controller.MessageDarkBackground.enabled = true;
                         }
                         YieldDefault(1);
                         return false;
                     default:
-                        slider = (SlideIt)self.MessageGroup.GetComponent("SlideIt");
+                        slider = (SlideIt)controller.MessageGroup.GetComponent("SlideIt");
                         if (dir == "back")
                         {
-                            slider.StartCoroutine_Auto(slider.slideBack(self.clickAudio, self.SoundFXVolume, playSoundUponCompletion));
-                            self.MessageDarkBackground.enabled = false;
+                            slider.StartCoroutine_Auto(slider.slideBack(controller.clickAudio, controller.SoundFXVolume, playSoundUponCompletion));
+                            controller.MessageDarkBackground.enabled = false;
                         }
                         // Any direction other than "forward", including "back" after it has
                         // started its slide, ends the coroutine here.
@@ -986,8 +986,8 @@ public partial class GameController : MonoBehaviour
                             YieldDefault(1);
                             return false;
                         }
-                        self.MessageDarkBackground.enabled = false;
-                        slider.StartCoroutine_Auto(slider.slideForward(self.clickAudio, self.SoundFXVolume, playSoundUponCompletion));
+                        controller.MessageDarkBackground.enabled = false;
+                        slider.StartCoroutine_Auto(slider.slideForward(controller.clickAudio, controller.SoundFXVolume, playSoundUponCompletion));
                         return Yield(2, new WaitForSeconds(0.5f));
                 }
             }
