@@ -299,8 +299,6 @@ public partial class GameController : MonoBehaviour
         [Serializable]
         internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal int currentMachine;
-
             internal int machineType;
 
             internal GameController controller;
@@ -330,15 +328,14 @@ public partial class GameController : MonoBehaviour
                         YieldDefault(1);
                         return false;
                     default:
-                        currentMachine = machineType;
                         // The normal machine has no effect and finishes at once.
-                        if (currentMachine == controller.prizeMachineNormal)
+                        if (machineType == controller.prizeMachineNormal)
                         {
                             YieldDefault(1);
                             return false;
                         }
 
-                        if (currentMachine == controller.prizeMachineOnTheFarm)
+                        if (machineType == controller.prizeMachineOnTheFarm)
                         {
                             controller.movingTargetParticleEmitter.enabled = true;
                             // If the emitter cannot be configured for this machine type, the
@@ -354,7 +351,7 @@ public partial class GameController : MonoBehaviour
                             return Yield(2, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == controller.prizeMachineMummysTomb)
+                        if (machineType == controller.prizeMachineMummysTomb)
                         {
                             controller.movingTargetParticleEmitter.enabled = true;
                             if (!controller.setParticleEmitterForMovingTarget(machineType))
@@ -365,7 +362,7 @@ public partial class GameController : MonoBehaviour
                             return Yield(3, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == controller.prizeMachineGraveyard)
+                        if (machineType == controller.prizeMachineGraveyard)
                         {
                             controller.movingTargetParticleEmitter.enabled = true;
                             if (!controller.setParticleEmitterForMovingTarget(machineType))
@@ -376,7 +373,7 @@ public partial class GameController : MonoBehaviour
                             return Yield(4, new WaitForSeconds(0.3f));
                         }
 
-                        if (currentMachine == controller.prizeMachineDarkForest)
+                        if (machineType == controller.prizeMachineDarkForest)
                         {
                             controller.movingTargetParticleEmitter.enabled = true;
                             if (!controller.setParticleEmitterForMovingTarget(machineType))
@@ -571,8 +568,6 @@ public partial class GameController : MonoBehaviour
         [Serializable]
         internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal float yPos;
-
             internal Vector3 wheelPosition;
 
             internal bool timedDisplay;
@@ -609,9 +604,8 @@ public partial class GameController : MonoBehaviour
                         return false;
                     default:
                         controller.progressWheel.renderer.enabled = true;
-                        yPos = wheelYPos;
                         wheelPosition = controller.progressWheel.transform.position;
-                        wheelPosition.y = yPos;
+                        wheelPosition.y = wheelYPos;
                         controller.progressWheel.transform.position = wheelPosition;
                         controller.progressWheelScript.StartCoroutine_Auto(controller.progressWheelScript.runAnimation());
                         if (timedDisplay)
@@ -644,8 +638,6 @@ public partial class GameController : MonoBehaviour
         internal sealed class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             internal float countdown;
-
-            internal float currentCount;
 
             internal GameController controller;
 
@@ -706,18 +698,17 @@ public partial class GameController : MonoBehaviour
 
                 while (countdown > 0)
                 {
-                    currentCount = countdown;
                     // The count is a float, but it starts at 3 and drops by exactly 1 each time,
                     // so the equality tests match whole numbers reliably.
-                    if (currentCount == 3)
+                    if (countdown == 3)
                     {
                         controller.displayStaticMessage(true, "READY", Color.red, false, 0.8f);
                     }
-                    else if (currentCount == 2)
+                    else if (countdown == 2)
                     {
                         controller.displayStaticMessage(true, "SET", Color.yellow, false, 0.8f);
                     }
-                    else if (currentCount == 1)
+                    else if (countdown == 1)
                     {
                         controller.displayStaticMessage(true, "GO", Color.green, false, 0.8f);
                     }
