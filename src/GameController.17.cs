@@ -3,11 +3,11 @@ using System.Collections;
 
 public partial class GameController : MonoBehaviour
 {
-    internal sealed partial class dg : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class RestartGameBackgroundSoundGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dg.Enumerator(rv, rw);
+            return new GameController.RestartGameBackgroundSoundGenerator.Enumerator(rv, rw);
         }
 
         [System.Serializable]
@@ -56,18 +56,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class di : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ResumeGameGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public di(GameController self_)
+        public ResumeGameGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.di.Enumerator(controller);
+            return new GameController.ResumeGameGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -108,13 +108,13 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dk : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class SetNextBasketForMovingTargetGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal bool startingBonus;
 
         internal GameController controller;
 
-        public dk(bool startingBonus, GameController self_)
+        public SetNextBasketForMovingTargetGenerator(bool startingBonus, GameController self_)
         {
             this.startingBonus = startingBonus;
             controller = self_;
@@ -122,7 +122,7 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dk.Enumerator(startingBonus, controller);
+            return new GameController.SetNextBasketForMovingTargetGenerator.Enumerator(startingBonus, controller);
         }
 
         [System.Serializable]
@@ -215,18 +215,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dm : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class SetupGameCenterGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dm(GameController self_)
+        public SetupGameCenterGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dm.Enumerator(controller);
+            return new GameController.SetupGameCenterGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -317,18 +317,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dp : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class SetupHoopsForDoubleBonusGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dp(GameController self_)
+        public SetupHoopsForDoubleBonusGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dp.Enumerator(controller);
+            return new GameController.SetupHoopsForDoubleBonusGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -391,18 +391,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dr : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ShowAutoScoreSubmitMessageGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dr(GameController self_)
+        public ShowAutoScoreSubmitMessageGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dr.Enumerator(controller);
+            return new GameController.ShowAutoScoreSubmitMessageGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -453,18 +453,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dt : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ShowChatMessageHoldGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dt(GameController self_)
+        public ShowChatMessageHoldGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dt.Enumerator(controller);
+            return new GameController.ShowChatMessageHoldGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -522,18 +522,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dv : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ShowFreeVersionMessageGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dv(GameController self_)
+        public ShowFreeVersionMessageGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dv.Enumerator(controller);
+            return new GameController.ShowFreeVersionMessageGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -576,18 +576,18 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed class dx : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed class ShowGameOverGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal GameController controller;
 
-        public dx(GameController self_)
+        public ShowGameOverGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dx.Enumerator(controller);
+            return new GameController.ShowGameOverGenerator.Enumerator(controller);
         }
 
         [System.Serializable]
@@ -852,7 +852,7 @@ public partial class GameController : MonoBehaviour
     }
 
     [System.Serializable]
-    internal sealed partial class dz : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
+    internal sealed partial class ShowGroupGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds>
     {
         internal Transform objectGroup;
 
@@ -860,7 +860,7 @@ public partial class GameController : MonoBehaviour
 
         internal string dir;
 
-        public dz(Transform objectGroup, GUITexture objectToShow, string dir)
+        public ShowGroupGenerator(Transform objectGroup, GUITexture objectToShow, string dir)
         {
             this.objectGroup = objectGroup;
             this.objectToShow = objectToShow;
@@ -869,11 +869,11 @@ public partial class GameController : MonoBehaviour
 
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.dz.ea(objectGroup, objectToShow, dir);
+            return new GameController.ShowGroupGenerator.Enumerator(objectGroup, objectToShow, dir);
         }
 
         [System.Serializable]
-        internal sealed partial class ea : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
             internal Vector2 uf;
 
@@ -983,7 +983,7 @@ public partial class GameController : MonoBehaviour
 
             internal string wg;
 
-            public ea(Transform objectGroup, GUITexture objectToShow, string dir)
+            public Enumerator(Transform objectGroup, GUITexture objectToShow, string dir)
             {
                 we = objectGroup;
                 wf = objectToShow;

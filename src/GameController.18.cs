@@ -4,9 +4,9 @@ using UnityEngine;
 
 public partial class GameController : MonoBehaviour
 {
-    internal sealed partial class dz : GenericGenerator<WaitForSeconds>
+    internal sealed partial class ShowGroupGenerator : GenericGenerator<WaitForSeconds>
     {
-        internal sealed partial class ea : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
+        internal sealed partial class Enumerator : GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator
         {
             /// <summary>
             /// Button-pulse state machine. States: 1 finished, 2 grow tick, 3 shrink tick, 4

@@ -850,7 +850,7 @@ public partial class GameController : MonoBehaviour
 	//====================================
 	public virtual IEnumerator showGameOver()
 	{
-		return new dx(this).GetEnumerator();
+		return new ShowGameOverGenerator(this).GetEnumerator();
 	}
 
 	//====================================

@@ -659,11 +659,11 @@ public partial class GameController : MonoBehaviour
     }
 
     /// <summary>
-    /// Pulses objectToShow in the group and, going back, shrinks it away (generator dz).
+    /// Pulses objectToShow in the group and, going back, shrinks it away (ShowGroupGenerator).
     /// </summary>
     public virtual IEnumerator showGroup(Transform objectGroup, GUITexture objectToShow, string dir, bool playSoundUponCompletion)
     {
-        return new dz(objectGroup, objectToShow, dir).GetEnumerator();
+        return new ShowGroupGenerator(objectGroup, objectToShow, dir).GetEnumerator();
     }
 
     public virtual void showHappyHolidaysMessage()

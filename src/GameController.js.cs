@@ -664,10 +664,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed partial class dg : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed partial class RestartGameBackgroundSoundGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal float rv;
         internal GameController rw;
-        public dg(float delayTime, GameController self_) {
+        public RestartGameBackgroundSoundGenerator(float delayTime, GameController self_) {
             rv = delayTime;
             rw = self_;
         }
