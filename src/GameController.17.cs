@@ -7,7 +7,7 @@ public partial class GameController : MonoBehaviour
     {
         public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator()
         {
-            return new GameController.RestartGameBackgroundSoundGenerator.Enumerator(rv, rw);
+            return new GameController.RestartGameBackgroundSoundGenerator.Enumerator(delayTime, controller);
         }
 
         [System.Serializable]

@@ -665,11 +665,11 @@ public partial class GameController : UnityEngine.MonoBehaviour {
 
     [System.Serializable]
     internal sealed partial class RestartGameBackgroundSoundGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-        internal float rv;
-        internal GameController rw;
+        internal float delayTime;
+        internal GameController controller;
         public RestartGameBackgroundSoundGenerator(float delayTime, GameController self_) {
-            rv = delayTime;
-            rw = self_;
+            this.delayTime = delayTime;
+            controller = self_;
         }
     }
 }
