@@ -875,119 +875,119 @@ public partial class GameController : MonoBehaviour
         [System.Serializable]
         internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds>, System.Collections.IEnumerator
         {
-            internal Vector2 uf;
+            internal Vector2 originalSize;
 
-            internal float ug;
+            internal float tickCount;
 
-            internal float uh;
+            internal float originalX;
 
-            internal float ui;
+            internal float originalY;
 
-            internal Vector2 uj;
+            internal Vector2 targetSize;
 
-            internal float uk;
+            internal float widthStep;
 
-            internal float ul;
+            internal float heightStep;
 
-            internal int um;
+            internal int forwardY;
 
-            internal Vector3 un;
+            internal Vector3 forwardPosition;
 
-            internal float uo;
+            internal float growWidth;
 
-            internal Rect up;
+            internal Rect growWidthInset;
 
-            internal float uq;
+            internal float growHeight;
 
-            internal Rect ur;
+            internal Rect growHeightInset;
 
-            internal float us;
+            internal float growX;
 
-            internal Rect ut;
+            internal Rect growXInset;
 
-            internal float uu;
+            internal float growY;
 
-            internal Rect uv;
+            internal Rect growYInset;
 
-            internal float uw;
+            internal float shrinkWidth;
 
-            internal Rect ux;
+            internal Rect shrinkWidthInset;
 
-            internal float uy;
+            internal float shrinkHeight;
 
-            internal Rect uz;
+            internal Rect shrinkHeightInset;
 
-            internal float va;
+            internal float shrinkX;
 
-            internal Rect vb;
+            internal Rect shrinkXInset;
 
-            internal float vc;
+            internal float shrinkY;
 
-            internal Rect vd;
+            internal Rect shrinkYInset;
 
-            internal float ve;
+            internal float restoreWidth;
 
-            internal Rect vf;
+            internal Rect restoreWidthInset;
 
-            internal float vg;
+            internal float restoreHeight;
 
-            internal Rect vh;
+            internal Rect restoreHeightInset;
 
-            internal float vi;
+            internal float restoreX;
 
-            internal Rect vj;
+            internal Rect restoreXInset;
 
-            internal float vk;
+            internal float restoreY;
 
-            internal Rect vl;
+            internal Rect restoreYInset;
 
-            internal float vm;
+            internal float slideBackWidth;
 
-            internal Rect vn;
+            internal Rect slideBackWidthInset;
 
-            internal float vo;
+            internal float slideBackHeight;
 
-            internal Rect vp;
+            internal Rect slideBackHeightInset;
 
-            internal float vq;
+            internal float slideBackX;
 
-            internal Rect vr;
+            internal Rect slideBackXInset;
 
-            internal float vs;
+            internal float slideBackY;
 
-            internal Rect vt;
+            internal Rect slideBackYInset;
 
-            internal int vu;
+            internal int backY;
 
-            internal Vector3 vv;
+            internal Vector3 backPosition;
 
-            internal float vw;
+            internal float finalWidth;
 
-            internal Rect vx;
+            internal Rect finalWidthInset;
 
-            internal float vy;
+            internal float finalHeight;
 
-            internal Rect vz;
+            internal Rect finalHeightInset;
 
-            internal float wa;
+            internal float finalX;
 
-            internal Rect wb;
+            internal Rect finalXInset;
 
-            internal float wc;
+            internal float finalY;
 
-            internal Rect wd;
+            internal Rect finalYInset;
 
-            internal Transform we;
+            internal Transform objectGroup;
 
-            internal GUITexture wf;
+            internal GUITexture objectToShow;
 
-            internal string wg;
+            internal string dir;
 
             public Enumerator(Transform objectGroup, GUITexture objectToShow, string dir)
             {
-                we = objectGroup;
-                wf = objectToShow;
-                wg = dir;
+                this.objectGroup = objectGroup;
+                this.objectToShow = objectToShow;
+                this.dir = dir;
             }
         }
     }

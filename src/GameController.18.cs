@@ -10,8 +10,8 @@ public partial class GameController : MonoBehaviour
         {
             /// <summary>
             /// Button-pulse state machine. States: 1 finished, 2 grow tick, 3 shrink tick, 4
-            /// slide-back tick, anything else is the first call. ug counts ticks within the current
-            /// phase and is bumped before re-entering that phase's step method.
+            /// slide-back tick, anything else is the first call. tickCount counts ticks within the
+            /// current phase and is bumped before re-entering that phase's step method.
             /// </summary>
             public override bool MoveNext()
             {
@@ -20,41 +20,42 @@ public partial class GameController : MonoBehaviour
                     case 1:
                         return false;
                     case 2:
-                        ug += 1;
+                        tickCount += 1;
                         return GrowStep();
                     case 3:
-                        ug += 1;
+                        tickCount += 1;
                         return ShrinkStep();
                     case 4:
-                        ug += 1;
+                        tickCount += 1;
                         return SlideBackStep();
                     default:
                         // The original inset size and position are captured here so every phase
                         // can restore them exactly afterwards, instead of relying on the per-tick
                         // deltas summing back to zero in floating point.
-                        uf = default(Vector2);
-                        ug = default(float);
-                        uf.x = wf.pixelInset.width;
-                        uf.y = wf.pixelInset.height;
-                        uh = wf.pixelInset.x;
-                        ui = wf.pixelInset.y;
+                        originalSize = default(Vector2);
+                        tickCount = default(float);
+                        originalSize.x = objectToShow.pixelInset.width;
+                        originalSize.y = objectToShow.pixelInset.height;
+                        originalX = objectToShow.pixelInset.x;
+                        originalY = objectToShow.pixelInset.y;
                         // Target is 110% of the original size, reached in 10 equal deltas. For
-                        // example, a 200x100 inset gives uj = 220x110, uk = 2 and ul = 1 per tick.
-                        uj = uf * 1.1f;
-                        uk = (uj.x - uf.x) / 10;
-                        ul = (uj.y - uf.y) / 10;
+                        // example, a 200x100 inset gives targetSize = 220x110, widthStep = 2 and
+                        // heightStep = 1 per tick.
+                        targetSize = originalSize * 1.1f;
+                        widthStep = (targetSize.x - originalSize.x) / 10;
+                        heightStep = (targetSize.y - originalSize.y) / 10;
                         // Only the exact string "forward" moves the transform to y = 0 and pulses.
                         // Any other value skips the pulse and goes straight to the slide-back
                         // check.
-                        if (wg == "forward")
+                        if (dir == "forward")
                         {
                             // Moving the transform to y = 0 happens before the first grow tick, so
                             // the button is at that height for the whole animation.
-                            um = 0;
-                            un = we.position;
-                            un.y = um;
-                            we.position = un;
-                            ug = 0;
+                            forwardY = 0;
+                            forwardPosition = objectGroup.position;
+                            forwardPosition.y = forwardY;
+                            objectGroup.position = forwardPosition;
+                            tickCount = 0;
                             return GrowStep();
                         }
                         return StartSlideBack();
@@ -65,31 +66,32 @@ public partial class GameController : MonoBehaviour
             {
                 // Grows for 5 ticks of 0.05 s each, which reaches 50% of the way to the 110%
                 // target, so the peak is about 105% of the original size.
-                if (ug < 5)
+                if (tickCount < 5)
                 {
-                    uo = wf.pixelInset.width + uk;
-                    up = wf.pixelInset;
-                    up.width = uo;
-                    wf.pixelInset = up;
-                    uq = wf.pixelInset.height + ul;
-                    ur = wf.pixelInset;
-                    ur.height = uq;
-                    wf.pixelInset = ur;
+                    growWidth = objectToShow.pixelInset.width + widthStep;
+                    growWidthInset = objectToShow.pixelInset;
+                    growWidthInset.width = growWidth;
+                    objectToShow.pixelInset = growWidthInset;
+                    growHeight = objectToShow.pixelInset.height + heightStep;
+                    growHeightInset = objectToShow.pixelInset;
+                    growHeightInset.height = growHeight;
+                    objectToShow.pixelInset = growHeightInset;
                     // Shifting x and y by half of each delta keeps the inset centred while it
                     // grows.
-                    us = wf.pixelInset.x - uk / 2;
-                    ut = wf.pixelInset;
-                    ut.x = us;
-                    wf.pixelInset = ut;
-                    uu = wf.pixelInset.y - ul / 2;
-                    uv = wf.pixelInset;
-                    uv.y = uu;
-                    wf.pixelInset = uv;
-                    // Execution resumes in state 2, which increments ug and re-enters this method.
+                    growX = objectToShow.pixelInset.x - widthStep / 2;
+                    growXInset = objectToShow.pixelInset;
+                    growXInset.x = growX;
+                    objectToShow.pixelInset = growXInset;
+                    growY = objectToShow.pixelInset.y - heightStep / 2;
+                    growYInset = objectToShow.pixelInset;
+                    growYInset.y = growY;
+                    objectToShow.pixelInset = growYInset;
+                    // Execution resumes in state 2, which increments tickCount and re-enters this
+                    // method.
                     return Yield(2, new WaitForSeconds(0.05f));
                 }
                 // The counter is reset so the shrink phase also gets exactly 5 ticks.
-                ug = 0;
+                tickCount = 0;
                 return ShrinkStep();
             }
 
@@ -97,44 +99,44 @@ public partial class GameController : MonoBehaviour
             {
                 // Mirrors the grow phase with the signs reversed, so after 5 ticks the size and
                 // position are back near the original values.
-                if (ug < 5)
+                if (tickCount < 5)
                 {
-                    uw = wf.pixelInset.width - uk;
-                    ux = wf.pixelInset;
-                    ux.width = uw;
-                    wf.pixelInset = ux;
-                    uy = wf.pixelInset.height - ul;
-                    uz = wf.pixelInset;
-                    uz.height = uy;
-                    wf.pixelInset = uz;
-                    va = wf.pixelInset.x + uk / 2;
-                    vb = wf.pixelInset;
-                    vb.x = va;
-                    wf.pixelInset = vb;
-                    vc = wf.pixelInset.y + ul / 2;
-                    vd = wf.pixelInset;
-                    vd.y = vc;
-                    wf.pixelInset = vd;
+                    shrinkWidth = objectToShow.pixelInset.width - widthStep;
+                    shrinkWidthInset = objectToShow.pixelInset;
+                    shrinkWidthInset.width = shrinkWidth;
+                    objectToShow.pixelInset = shrinkWidthInset;
+                    shrinkHeight = objectToShow.pixelInset.height - heightStep;
+                    shrinkHeightInset = objectToShow.pixelInset;
+                    shrinkHeightInset.height = shrinkHeight;
+                    objectToShow.pixelInset = shrinkHeightInset;
+                    shrinkX = objectToShow.pixelInset.x + widthStep / 2;
+                    shrinkXInset = objectToShow.pixelInset;
+                    shrinkXInset.x = shrinkX;
+                    objectToShow.pixelInset = shrinkXInset;
+                    shrinkY = objectToShow.pixelInset.y + heightStep / 2;
+                    shrinkYInset = objectToShow.pixelInset;
+                    shrinkYInset.y = shrinkY;
+                    objectToShow.pixelInset = shrinkYInset;
                     return Yield(3, new WaitForSeconds(0.05f));
                 }
                 // Snaps size and position back to the captured originals, which cancels any float
                 // drift left by the ten add and subtract ticks.
-                ve = uf.x;
-                vf = wf.pixelInset;
-                vf.width = ve;
-                wf.pixelInset = vf;
-                vg = uf.y;
-                vh = wf.pixelInset;
-                vh.height = vg;
-                wf.pixelInset = vh;
-                vi = uh;
-                vj = wf.pixelInset;
-                vj.x = vi;
-                wf.pixelInset = vj;
-                vk = ui;
-                vl = wf.pixelInset;
-                vl.y = vk;
-                wf.pixelInset = vl;
+                restoreWidth = originalSize.x;
+                restoreWidthInset = objectToShow.pixelInset;
+                restoreWidthInset.width = restoreWidth;
+                objectToShow.pixelInset = restoreWidthInset;
+                restoreHeight = originalSize.y;
+                restoreHeightInset = objectToShow.pixelInset;
+                restoreHeightInset.height = restoreHeight;
+                objectToShow.pixelInset = restoreHeightInset;
+                restoreX = originalX;
+                restoreXInset = objectToShow.pixelInset;
+                restoreXInset.x = restoreX;
+                objectToShow.pixelInset = restoreXInset;
+                restoreY = originalY;
+                restoreYInset = objectToShow.pixelInset;
+                restoreYInset.y = restoreY;
+                objectToShow.pixelInset = restoreYInset;
                 return StartSlideBack();
             }
 
@@ -142,9 +144,9 @@ public partial class GameController : MonoBehaviour
             {
                 // The slide-back phase runs only for the exact string "back". The "forward" path
                 // also reaches this check after shrinking, but it then goes to Finish.
-                if (wg == "back")
+                if (dir == "back")
                 {
-                    ug = 0;
+                    tickCount = 0;
                     return SlideBackStep();
                 }
                 return Finish();
@@ -155,46 +157,46 @@ public partial class GameController : MonoBehaviour
                 // Shrinks for 10 ticks below the original size, down to about 90%, still centred.
                 // It then moves the transform to y = 10 and restores the original inset, so the
                 // button is already back at full size when it is shown again.
-                if (ug < 10)
+                if (tickCount < 10)
                 {
-                    vm = wf.pixelInset.width - uk;
-                    vn = wf.pixelInset;
-                    vn.width = vm;
-                    wf.pixelInset = vn;
-                    vo = wf.pixelInset.height - ul;
-                    vp = wf.pixelInset;
-                    vp.height = vo;
-                    wf.pixelInset = vp;
-                    vq = wf.pixelInset.x + uk / 2;
-                    vr = wf.pixelInset;
-                    vr.x = vq;
-                    wf.pixelInset = vr;
-                    vs = wf.pixelInset.y + ul / 2;
-                    vt = wf.pixelInset;
-                    vt.y = vs;
-                    wf.pixelInset = vt;
+                    slideBackWidth = objectToShow.pixelInset.width - widthStep;
+                    slideBackWidthInset = objectToShow.pixelInset;
+                    slideBackWidthInset.width = slideBackWidth;
+                    objectToShow.pixelInset = slideBackWidthInset;
+                    slideBackHeight = objectToShow.pixelInset.height - heightStep;
+                    slideBackHeightInset = objectToShow.pixelInset;
+                    slideBackHeightInset.height = slideBackHeight;
+                    objectToShow.pixelInset = slideBackHeightInset;
+                    slideBackX = objectToShow.pixelInset.x + widthStep / 2;
+                    slideBackXInset = objectToShow.pixelInset;
+                    slideBackXInset.x = slideBackX;
+                    objectToShow.pixelInset = slideBackXInset;
+                    slideBackY = objectToShow.pixelInset.y + heightStep / 2;
+                    slideBackYInset = objectToShow.pixelInset;
+                    slideBackYInset.y = slideBackY;
+                    objectToShow.pixelInset = slideBackYInset;
                     return Yield(4, new WaitForSeconds(0.05f));
                 }
-                vu = 10;
-                vv = we.position;
-                vv.y = vu;
-                we.position = vv;
-                vw = uf.x;
-                vx = wf.pixelInset;
-                vx.width = vw;
-                wf.pixelInset = vx;
-                vy = uf.y;
-                vz = wf.pixelInset;
-                vz.height = vy;
-                wf.pixelInset = vz;
-                wa = uh;
-                wb = wf.pixelInset;
-                wb.x = wa;
-                wf.pixelInset = wb;
-                wc = ui;
-                wd = wf.pixelInset;
-                wd.y = wc;
-                wf.pixelInset = wd;
+                backY = 10;
+                backPosition = objectGroup.position;
+                backPosition.y = backY;
+                objectGroup.position = backPosition;
+                finalWidth = originalSize.x;
+                finalWidthInset = objectToShow.pixelInset;
+                finalWidthInset.width = finalWidth;
+                objectToShow.pixelInset = finalWidthInset;
+                finalHeight = originalSize.y;
+                finalHeightInset = objectToShow.pixelInset;
+                finalHeightInset.height = finalHeight;
+                objectToShow.pixelInset = finalHeightInset;
+                finalX = originalX;
+                finalXInset = objectToShow.pixelInset;
+                finalXInset.x = finalX;
+                objectToShow.pixelInset = finalXInset;
+                finalY = originalY;
+                finalYInset = objectToShow.pixelInset;
+                finalYInset.y = finalY;
+                objectToShow.pixelInset = finalYInset;
                 return Finish();
             }
 
