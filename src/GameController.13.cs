@@ -24,18 +24,18 @@ public partial class GameController : MonoBehaviour {
         }
         AchievementControlScript.StartCoroutine_Auto(AchievementControlScript.showAchievement(achievement));
     }
-    internal sealed partial class aa : Boo.Lang.GenericGenerator<WaitForSeconds> {
-        internal float kr; internal BallScript ks; internal bool kt; internal GameController kz;
-        public aa(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
-            kr = curScoreAmt; ks = curBallScript; kt = checkBallScript; kz = self_;
+    internal sealed partial class CheckForAchievementGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal float curScoreAmt; internal BallScript curBallScript; internal bool checkBallScript; internal GameController controller;
+        public CheckForAchievementGenerator(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
+            this.curScoreAmt = curScoreAmt; this.curBallScript = curBallScript; this.checkBallScript = checkBallScript; controller = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-            return new ab(kr, ks, kt, kz);
+            return new Enumerator(curScoreAmt, curBallScript, checkBallScript, controller);
         }
-        internal sealed partial class ab : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
-            internal int ku; internal float kv; internal BallScript kw; internal bool kx; internal GameController ky;
-            public ab(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
-                kv = curScoreAmt; kw = curBallScript; kx = checkBallScript; ky = self_;
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+            internal int achievementLoopCtr; internal float curScoreAmt; internal BallScript curBallScript; internal bool checkBallScript; internal GameController controller;
+            public Enumerator(float curScoreAmt, BallScript curBallScript, bool checkBallScript, GameController self_) {
+                this.curScoreAmt = curScoreAmt; this.curBallScript = curBallScript; this.checkBallScript = checkBallScript; controller = self_;
             }
             private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
             public override bool MoveNext() {
@@ -55,69 +55,69 @@ public partial class GameController : MonoBehaviour {
             private System.Collections.Generic.IEnumerator<WaitForSeconds> CheckAchievements() {
                 // The held mode is checked as well as the current one, so a check that runs while
                 // the game is paused still counts for the mode that was in play.
-                if (ky.CurrentGameMode == ky.GMThreePointShootout || ky.holdGameModeForPause == ky.GMThreePointShootout) {
+                if (controller.CurrentGameMode == controller.GMThreePointShootout || controller.holdGameModeForPause == controller.GMThreePointShootout) {
                     // The thresholds rise from 15 to 20 to 24, so one score can unlock several of
                     // these in a row, each banner waiting for the one before it.
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 15, ky.achievementBullseye)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 20, ky.achievementHighRoller)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 24, ky.achievementHotShot)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 15, controller.achievementBullseye)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 20, controller.achievementHighRoller)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 24, controller.achievementHotShot)) yield return wait;
                     // This award is done inline, not through AwardAchievementSteps, but it too is
                     // saved and flagged before waiting for the banner.
-                    if (ky.TotalScore >= 28 && ky.achievements[ky.achievementSharpShooter] == 0) {
-                        PlayerPrefs.SetInt("achievement" + ky.achievementSharpShooter, 1);
-                        ky.currentAchievement = ky.achievementSharpShooter;
-                        ky.achievements[ky.achievementSharpShooter] = 1;
-                        ku = 0;
-                        while (ky.AchievementControlScript.showingAchievement && ku < 21) {
+                    if (controller.TotalScore >= 28 && controller.achievements[controller.achievementSharpShooter] == 0) {
+                        PlayerPrefs.SetInt("achievement" + controller.achievementSharpShooter, 1);
+                        controller.currentAchievement = controller.achievementSharpShooter;
+                        controller.achievements[controller.achievementSharpShooter] = 1;
+                        achievementLoopCtr = 0;
+                        while (controller.AchievementControlScript.showingAchievement && achievementLoopCtr < 21) {
                             yield return new WaitForSeconds(0.5f);
-                            ku++;
+                            achievementLoopCtr++;
                         }
-                        ky.AchievementControlScript.StartCoroutine_Auto(ky.AchievementControlScript.showAchievement(ky.achievementSharpShooter));
+                        controller.AchievementControlScript.StartCoroutine_Auto(controller.AchievementControlScript.showAchievement(controller.achievementSharpShooter));
                     }
                     // The counter goes up by this shot's points on every shot in this mode,
                     // whether or not the award below can be granted.
-                    ky.cleanSweepCtr = (int)(ky.cleanSweepCtr + kv);
+                    controller.cleanSweepCtr = (int)(controller.cleanSweepCtr + curScoreAmt);
                     // The counter is checked only when the current ball is the money ball, the
-                    // money ball number is positive, kx is set, and the achievement is still
+                    // money ball number is positive, checkBallScript is set, and the achievement is still
                     // locked. The counter is then reset whether or not it reached exactly 6.
-                    if (!(ky.achievements[ky.achievementCleanSweep] != 0 || !kx || kw.ballNumber != ky.moneyBallNumber || ky.moneyBallNumber <= 0)) {
-                        foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.cleanSweepCtr == 6, ky.achievementCleanSweep)) yield return wait;
-                        ky.cleanSweepCtr = 0;
+                    if (!(controller.achievements[controller.achievementCleanSweep] != 0 || !checkBallScript || curBallScript.ballNumber != controller.moneyBallNumber || controller.moneyBallNumber <= 0)) {
+                        foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.cleanSweepCtr == 6, controller.achievementCleanSweep)) yield return wait;
+                        controller.cleanSweepCtr = 0;
                     }
                 }
                 // Six rising thresholds from 100 to 1500, checked from lowest to highest, so one
                 // high score can unlock several achievements one after another.
-                if (ky.CurrentGameMode == ky.GMInTheBonus || ky.holdGameModeForPause == ky.GMInTheBonus) {
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 100, ky.achievementBonusBaby)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 250, ky.achievementRockinAndRollin)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 500, ky.achievementLightsOut)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 800, ky.achievementAlleyAce)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 1100, ky.achievementRollingThunder)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 1500, ky.achievementArcadeAlleyHoopsMVP)) yield return wait;
+                if (controller.CurrentGameMode == controller.GMInTheBonus || controller.holdGameModeForPause == controller.GMInTheBonus) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 100, controller.achievementBonusBaby)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 250, controller.achievementRockinAndRollin)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 500, controller.achievementLightsOut)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 800, controller.achievementAlleyAce)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 1100, controller.achievementRollingThunder)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 1500, controller.achievementArcadeAlleyHoopsMVP)) yield return wait;
                 }
-                if (ky.CurrentGameMode == ky.GMOldSchool || ky.holdGameModeForPause == ky.GMOldSchool) {
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 50, ky.achievementBaller)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 100, ky.achievementOldSchool)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 150, ky.achievementShootingStar)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 175, ky.achievementHoopsHero)) yield return wait;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.TotalScore >= 200, ky.achievementOldSchoolLegend)) yield return wait;
-                    // This one depends on kx and on kw.totalPoints, not on TotalScore.
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(kx && kw.totalPoints >= 12, ky.achievementTriplePlay)) yield return wait;
+                if (controller.CurrentGameMode == controller.GMOldSchool || controller.holdGameModeForPause == controller.GMOldSchool) {
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 50, controller.achievementBaller)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 100, controller.achievementOldSchool)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 150, controller.achievementShootingStar)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 175, controller.achievementHoopsHero)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.TotalScore >= 200, controller.achievementOldSchoolLegend)) yield return wait;
+                    // This one depends on checkBallScript and on curBallScript.totalPoints, not on TotalScore.
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(checkBallScript && curBallScript.totalPoints >= 12, controller.achievementTriplePlay)) yield return wait;
                 }
                 // Streaks are tracked only in these two modes. A shot worth anything other than 3
                 // resets the three-point streak, and anything other than 6 resets the six-point
                 // streak.
-                if (ky.CurrentGameMode == ky.GMOldSchool || ky.holdGameModeForPause == ky.GMOldSchool || ky.CurrentGameMode == ky.GMInTheBonus || ky.holdGameModeForPause == ky.GMInTheBonus) {
-                    if (kv == 3) ky.threePtBasketCtr = ky.threePtBasketCtr + 1; else ky.threePtBasketCtr = 0;
+                if (controller.CurrentGameMode == controller.GMOldSchool || controller.holdGameModeForPause == controller.GMOldSchool || controller.CurrentGameMode == controller.GMInTheBonus || controller.holdGameModeForPause == controller.GMInTheBonus) {
+                    if (curScoreAmt == 3) controller.threePtBasketCtr = controller.threePtBasketCtr + 1; else controller.threePtBasketCtr = 0;
                     // The test is exactly 6, so the achievement is granted only at the sixth
                     // basket in a row. Longer streaks do not trigger it again, and it stays
                     // unlocked anyway.
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.threePtBasketCtr == 6, ky.achievement3PtSpecialist)) yield return wait;
-                    if (kv == 6) ky.sixPtBasketCtr = ky.sixPtBasketCtr + 1; else ky.sixPtBasketCtr = 0;
-                    foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.sixPtBasketCtr == 6, ky.achievementSixGun)) yield return wait;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.threePtBasketCtr == 6, controller.achievement3PtSpecialist)) yield return wait;
+                    if (curScoreAmt == 6) controller.sixPtBasketCtr = controller.sixPtBasketCtr + 1; else controller.sixPtBasketCtr = 0;
+                    foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.sixPtBasketCtr == 6, controller.achievementSixGun)) yield return wait;
                 }
                 // Checked in every mode, after all the mode-specific checks.
-                foreach (WaitForSeconds wait in ky.AwardAchievementSteps(ky.scoredBallCtr >= 20, ky.achievementRampItUp)) yield return wait;
+                foreach (WaitForSeconds wait in controller.AwardAchievementSteps(controller.scoredBallCtr >= 20, controller.achievementRampItUp)) yield return wait;
             }
         }
     }
