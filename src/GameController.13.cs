@@ -122,20 +122,20 @@ public partial class GameController : MonoBehaviour {
         }
     }
     [System.Serializable]
-    internal sealed class ac : Boo.Lang.GenericGenerator<WaitForSeconds> {
+    internal sealed class CheckForAchievementBombsAwayGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
         internal GameController controller;
-        public ac(GameController self_) {
+        public CheckForAchievementBombsAwayGenerator(GameController self_) {
             this.controller = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-            return new ad(controller);
+            return new Enumerator(controller);
         }
         [System.Serializable]
-        internal sealed class ad : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
             internal int bonusPoints;
             internal GameController controller;
             private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
-            public ad(GameController self_) {
+            public Enumerator(GameController self_) {
                 this.controller = self_;
             }
             public override bool MoveNext() {
@@ -164,19 +164,19 @@ public partial class GameController : MonoBehaviour {
         }
     }
     [System.Serializable]
-    internal sealed class ae : Boo.Lang.GenericGenerator<WaitForSeconds> {
+    internal sealed class CheckForAchievementSpellShotGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
         internal GameController controller;
-        public ae(GameController self_) {
+        public CheckForAchievementSpellShotGenerator(GameController self_) {
             this.controller = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-            return new af(controller);
+            return new Enumerator(controller);
         }
         [System.Serializable]
-        internal sealed class af : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
             internal GameController controller;
             private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
-            public af(GameController self_) {
+            public Enumerator(GameController self_) {
                 this.controller = self_;
             }
             public override bool MoveNext() {
@@ -208,19 +208,19 @@ public partial class GameController : MonoBehaviour {
         }
     }
     [System.Serializable]
-    internal sealed class ag : Boo.Lang.GenericGenerator<WaitForSeconds> {
+    internal sealed class CheckForAchievementRainbowGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
         internal GameController controller;
-        public ag(GameController self_) {
+        public CheckForAchievementRainbowGenerator(GameController self_) {
             this.controller = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-            return new ah(controller);
+            return new Enumerator(controller);
         }
         [System.Serializable]
-        internal sealed class ah : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
             internal GameController controller;
             private System.Collections.Generic.IEnumerator<WaitForSeconds> steps;
-            public ah(GameController self_) {
+            public Enumerator(GameController self_) {
                 this.controller = self_;
             }
             public override bool MoveNext() {
