@@ -250,21 +250,21 @@ public partial class GameController : MonoBehaviour {
         }
     }
     [System.Serializable]
-    internal sealed partial class ai : Boo.Lang.GenericGenerator<WaitForSeconds> {
-        internal GameController lj;
-        public ai(GameController self_) {
-            this.lj = self_;
+    internal sealed partial class CheckForAchievementSpiritGenerator : Boo.Lang.GenericGenerator<WaitForSeconds> {
+        internal GameController controller;
+        public CheckForAchievementSpiritGenerator(GameController self_) {
+            this.controller = self_;
         }
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator() {
-            return new aj(lj);
+            return new Enumerator(controller);
         }
         [System.Serializable]
-        internal sealed partial class aj : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, System.Collections.IEnumerator {
             internal int lk;
             internal int ll;
-            internal GameController lm;
-            public aj(GameController self_) {
-                this.lm = self_;
+            internal GameController controller;
+            public Enumerator(GameController self_) {
+                this.controller = self_;
             }
             // The generator has no steps of its own: it ends on its first MoveNext.
             public override bool MoveNext() {
