@@ -858,7 +858,7 @@ public partial class GameController : MonoBehaviour
 	//====================================
 	public virtual IEnumerator gameNoLongerInBonus()
 	{
-		return new cs(this).GetEnumerator();
+		return new GameNoLongerInBonusGenerator(this).GetEnumerator();
 	}
 
 	//=========================================

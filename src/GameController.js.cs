@@ -1,19 +1,19 @@
 public partial class GameController : UnityEngine.MonoBehaviour {
-    internal sealed partial class cs :
+    internal sealed partial class GameNoLongerInBonusGenerator :
         Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
-        internal GameController qz;
-        public cs(GameController self_) => qz = self_;
-        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new ct(qz);
+        internal GameController controller;
+        public GameNoLongerInBonusGenerator(GameController self_) => controller = self_;
+        public override System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> GetEnumerator() => new Enumerator(controller);
         internal sealed partial class
-            ct : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds
+            Enumerator : Boo.Lang.GenericGeneratorEnumerator<UnityEngine.WaitForSeconds
             >, System.Collections.IEnumerator {
-            internal float qm, qn, qp, qq, qu, qw;
-            internal int qo, qs;
-            internal UnityEngine.Color qr;
-            internal BallScript qt;
-            internal UnityEngine.Vector3 qv, qx;
-            internal GameController qy;
-            public ct(GameController self_) => qy = self_;
+            internal float hoopIndex, spellShotBonusPoints, displayTime, rainbowBonusPoints, startX, currentHoopStartX;
+            internal int letterIndex, beamHoopIndex;
+            internal UnityEngine.Color messageColor;
+            internal BallScript ballScript;
+            internal UnityEngine.Vector3 hoopPosition, currentHoopPosition;
+            internal GameController controller;
+            public Enumerator(GameController self_) => controller = self_;
             private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> bonusSteps;
 
             public override bool MoveNext() {
@@ -35,365 +35,365 @@ public partial class GameController : UnityEngine.MonoBehaviour {
             }
 
             private System.Collections.Generic.IEnumerator<UnityEngine.WaitForSeconds> runBonusOver() {
-                qm = default(float);
-                qy.gameInBonus = false;
-                qy.cannotScoreBasket = true;
-                qy.ballImageScriptObj.setBallType(qy.currentDefaultBallType, true);
-                qy.disableBalls();
+                hoopIndex = default(float);
+                controller.gameInBonus = false;
+                controller.cannotScoreBasket = true;
+                controller.ballImageScriptObj.setBallType(controller.currentDefaultBallType, true);
+                controller.disableBalls();
                 // The dark background is shown inverted from its setting during the sequence and
                 // set back to showDarkBackground just before the bonus jingle.
-                qy.machineDarkenBackground.renderer.enabled = !qy.showDarkBackground;
-                qy.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
-                qy.draggingBall = false;
+                controller.machineDarkenBackground.renderer.enabled = !controller.showDarkBackground;
+                controller.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
+                controller.draggingBall = false;
                 // Pausing and blocking scoring and pausing here keeps the player out of play
                 // during the staged waits. All three are released together at the very end, after
                 // every bonus branch has finished.
-                qy.updatePause(true, false, false);
-                qy.cannotPauseGame = true;
-                if (qy.isPlayingBonusAudio) {
-                    qy.bonusSoundAudioSource.Pause();
-                    qy.isPlayingBonusAudio = false;
+                controller.updatePause(true, false, false);
+                controller.cannotPauseGame = true;
+                if (controller.isPlayingBonusAudio) {
+                    controller.bonusSoundAudioSource.Pause();
+                    controller.isPlayingBonusAudio = false;
                 }
                 // A collection is forced while the game is paused and scoring is blocked, where a
                 // stall is not seen mid-play.
                 System.GC.Collect();
-                qy.flashingLights = false;
-                if (qy.bonusType == 1) {
-                    qy.StartCoroutine_Auto(qy.checkForAchievementBombsAway());
+                controller.flashingLights = false;
+                if (controller.bonusType == 1) {
+                    controller.StartCoroutine_Auto(controller.checkForAchievementBombsAway());
                     // bonusTotalPoints is reused: going in it is taken from TotalScore, coming out
                     // it holds the difference. If it held the score at bonus start, 1200, and
                     // TotalScore is now 1500, it becomes 300 and the message reads "300 BONUS
                     // PTS!".
-                    qy.bonusTotalPoints = (qy.TotalScore - qy.bonusTotalPoints);
-                    qy.StartCoroutine_Auto(
-                        qy.flashMessage((qy.bonusTotalPoints + " BONUS PTS!"),
+                    controller.bonusTotalPoints = (controller.TotalScore - controller.bonusTotalPoints);
+                    controller.StartCoroutine_Auto(
+                        controller.flashMessage((controller.bonusTotalPoints + " BONUS PTS!"),
                             2, UnityEngine.Color.green));
-                    qy.hoopScriptArray[1].StartCoroutine_Auto(
-                        qy.hoopScriptArray[1].showDoubleBonusOverEffect((int)
-                            qy.currentMachineSkin));
-                    qy.hoopScriptArray[1].inBonus(false);
-                    if (qy.currentMachineSkin == qy.prizeMachineOnTheFarm) {
-                        qy.playAudioClip(qy.cowPieAudio, UnityEngine.Vector3.zero
-                            , qy.SoundFXVolume, false);
+                    controller.hoopScriptArray[1].StartCoroutine_Auto(
+                        controller.hoopScriptArray[1].showDoubleBonusOverEffect((int)
+                            controller.currentMachineSkin));
+                    controller.hoopScriptArray[1].inBonus(false);
+                    if (controller.currentMachineSkin == controller.prizeMachineOnTheFarm) {
+                        controller.playAudioClip(controller.cowPieAudio, UnityEngine.Vector3.zero
+                            , controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                     }
                     // The five hoops, indices 1 to 5, are closed one after another with 0.2
                     // seconds between them, so the effect runs across the machine. Index 0 is
                     // never touched here.
                     yield return new UnityEngine.WaitForSeconds(0.2f);
-                    qy.hoopScriptArray[2].StartCoroutine_Auto(
-                        qy.hoopScriptArray[2].showDoubleBonusOverEffect((int)
-                            qy.currentMachineSkin));
-                    qy.hoopScriptArray[2].inBonus(false);
-                    if (qy.currentMachineSkin == qy.prizeMachineOnTheFarm) {
-                        qy.playAudioClip(qy.cowPieAudio, UnityEngine.Vector3.zero
-                            , qy.SoundFXVolume, false);
+                    controller.hoopScriptArray[2].StartCoroutine_Auto(
+                        controller.hoopScriptArray[2].showDoubleBonusOverEffect((int)
+                            controller.currentMachineSkin));
+                    controller.hoopScriptArray[2].inBonus(false);
+                    if (controller.currentMachineSkin == controller.prizeMachineOnTheFarm) {
+                        controller.playAudioClip(controller.cowPieAudio, UnityEngine.Vector3.zero
+                            , controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                     }
                     yield return new UnityEngine.WaitForSeconds(0.2f);
-                    qy.hoopScriptArray[3].StartCoroutine_Auto(
-                        qy.hoopScriptArray[3].showDoubleBonusOverEffect((int)
-                            qy.currentMachineSkin));
-                    qy.hoopScriptArray[3].inBonus(false);
-                    if (qy.currentMachineSkin == qy.prizeMachineOnTheFarm) {
-                        qy.playAudioClip(qy.cowPieAudio, UnityEngine.Vector3.zero
-                            , qy.SoundFXVolume, false);
+                    controller.hoopScriptArray[3].StartCoroutine_Auto(
+                        controller.hoopScriptArray[3].showDoubleBonusOverEffect((int)
+                            controller.currentMachineSkin));
+                    controller.hoopScriptArray[3].inBonus(false);
+                    if (controller.currentMachineSkin == controller.prizeMachineOnTheFarm) {
+                        controller.playAudioClip(controller.cowPieAudio, UnityEngine.Vector3.zero
+                            , controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                     }
                     yield return new UnityEngine.WaitForSeconds(0.2f);
-                    qy.hoopScriptArray[4].StartCoroutine_Auto(
-                        qy.hoopScriptArray[4].showDoubleBonusOverEffect((int)
-                            qy.currentMachineSkin));
-                    qy.hoopScriptArray[4].inBonus(false);
-                    if (qy.currentMachineSkin == qy.prizeMachineOnTheFarm) {
-                        qy.playAudioClip(qy.cowPieAudio, UnityEngine.Vector3.zero
-                            , qy.SoundFXVolume, false);
+                    controller.hoopScriptArray[4].StartCoroutine_Auto(
+                        controller.hoopScriptArray[4].showDoubleBonusOverEffect((int)
+                            controller.currentMachineSkin));
+                    controller.hoopScriptArray[4].inBonus(false);
+                    if (controller.currentMachineSkin == controller.prizeMachineOnTheFarm) {
+                        controller.playAudioClip(controller.cowPieAudio, UnityEngine.Vector3.zero
+                            , controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                     }
                     yield return new UnityEngine.WaitForSeconds(0.2f);
-                    qy.hoopScriptArray[5].StartCoroutine_Auto(
-                        qy.hoopScriptArray[5].showDoubleBonusOverEffect((int)
-                            qy.currentMachineSkin));
-                    qy.hoopScriptArray[5].inBonus(false);
-                    if (qy.currentMachineSkin == qy.prizeMachineOnTheFarm) {
-                        qy.playAudioClip(qy.cowPieAudio, UnityEngine.Vector3.zero
-                            , qy.SoundFXVolume, false);
+                    controller.hoopScriptArray[5].StartCoroutine_Auto(
+                        controller.hoopScriptArray[5].showDoubleBonusOverEffect((int)
+                            controller.currentMachineSkin));
+                    controller.hoopScriptArray[5].inBonus(false);
+                    if (controller.currentMachineSkin == controller.prizeMachineOnTheFarm) {
+                        controller.playAudioClip(controller.cowPieAudio, UnityEngine.Vector3.zero
+                            , controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                     }
                     // Zero or negative bonus points get the boo; only a positive total gets the
                     // cheer.
-                    if (qy.bonusTotalPoints > 0) {
-                        qy.playAudioClip(qy.crowdCheerAudio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                    if (controller.bonusTotalPoints > 0) {
+                        controller.playAudioClip(controller.crowdCheerAudio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.crowdBoo, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.crowdBoo, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                     }
                     yield return new UnityEngine.WaitForSeconds(1.5f);
-                    qy.sendMessageToHoops("setSirenImage", true, 0, "normal");
-                    qy.sendMessageToHoops("resetBasket", false, 0, string.Empty);
-                    qy.sendMessageToHoops("resetPointValue", false, 0,
+                    controller.sendMessageToHoops("setSirenImage", true, 0, "normal");
+                    controller.sendMessageToHoops("resetBasket", false, 0, string.Empty);
+                    controller.sendMessageToHoops("resetPointValue", false, 0,
                         string.Empty);
                 }
-                if (qy.bonusType == 2) {
-                    qn = default(float);
+                if (controller.bonusType == 2) {
+                    spellShotBonusPoints = default(float);
                     // Spell-shot pays nothing unless at least three hoops were reached; with 3 or
                     // more the fixed spellShotCompletedBonus is added once.
-                    if (qy.spellShotHoopCtr < 3) {
-                        qy.sendMessageToHoops("darkenHoop", false, 0, string.Empty
+                    if (controller.spellShotHoopCtr < 3) {
+                        controller.sendMessageToHoops("darkenHoop", false, 0, string.Empty
                         );
-                        qy.playAudioClip(qy.spellShotShotMade,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
-                        qy.bonusSoundAudioSource.Pause();
-                        qy.displayStaticMessage(true, "NO BONUS PTS!",
+                        controller.playAudioClip(controller.spellShotShotMade,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
+                        controller.bonusSoundAudioSource.Pause();
+                        controller.displayStaticMessage(true, "NO BONUS PTS!",
                             UnityEngine.Color.red, false, 0);
-                        qy.playAudioClip(qy.crowdBoo, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.crowdBoo, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                         yield return new UnityEngine.WaitForSeconds(1.5f);
                     } else {
-                        qy.TotalScore = (qy.TotalScore + qy.spellShotCompletedBonus);
-                        qn += qy.spellShotCompletedBonus;
-                        qm = 1;
-                        // qm is a float used as a loop counter and cast to int for indexing; the
+                        controller.TotalScore = (controller.TotalScore + controller.spellShotCompletedBonus);
+                        spellShotBonusPoints += controller.spellShotCompletedBonus;
+                        hoopIndex = 1;
+                        // hoopIndex is a float used as a loop counter and cast to int for indexing; the
                         // loop covers hoops 1 to 5.
-                        for (; qm < 6; qm += 1) { qy.hoopScriptArray[(int)qm].darkenHoop(); }
+                        for (; hoopIndex < 6; hoopIndex += 1) { controller.hoopScriptArray[(int)hoopIndex].darkenHoop(); }
                         yield return new UnityEngine.WaitForSeconds(1);
                         // Hoops light in the order of spellShotLetterArray, not hoop order. Each
                         // matching hoop costs 0.3 seconds, so five matches add 1.5 seconds before
                         // the score is shown.
-                        for (qo = 0; qo < qy.spellShotLetterArray.Length; qo++) {
-                            for (qm = 1; qm < 6; qm += 1) {
-                                if (qy.hoopScriptArray[(int)qm].currentSpellShotLetter ==
-                                    qy.spellShotLetterArray[qo]) {
-                                    qy.hoopScriptArray[(int)qm].lightenHoop();
-                                    qy.playAudioClip(qy.doubleBonusBasketMadeSound,
-                                        UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        for (letterIndex = 0; letterIndex < controller.spellShotLetterArray.Length; letterIndex++) {
+                            for (hoopIndex = 1; hoopIndex < 6; hoopIndex += 1) {
+                                if (controller.hoopScriptArray[(int)hoopIndex].currentSpellShotLetter ==
+                                    controller.spellShotLetterArray[letterIndex]) {
+                                    controller.hoopScriptArray[(int)hoopIndex].lightenHoop();
+                                    controller.playAudioClip(controller.doubleBonusBasketMadeSound,
+                                        UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                                     yield return new UnityEngine.WaitForSeconds(0.3f);
                                 }
                             }
                         }
-                        qy.playAudioClip(qy.spellShotShotMade, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.spellShotShotMade, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                         // The score is added before the lighting loop but shown only here, after
                         // every letter has lit.
-                        qy.updateScore();
-                        qy.StartCoroutine_Auto(qy.flashSpellShotBonus(qn));
-                        qy.playAudioClip(qy.crowdCheerAudio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.updateScore();
+                        controller.StartCoroutine_Auto(controller.flashSpellShotBonus(spellShotBonusPoints));
+                        controller.playAudioClip(controller.crowdCheerAudio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                         yield return new UnityEngine.WaitForSeconds(1.5f);
                     }
-                    qy.sendMessageToHoops("setSirenImage", true, 0, "unlit");
-                    qy.sendMessageToHoops("resetBasket", false, 0, string.Empty);
-                    qy.sendMessageToHoops("resetPointValue", false, 0,
+                    controller.sendMessageToHoops("setSirenImage", true, 0, "unlit");
+                    controller.sendMessageToHoops("resetBasket", false, 0, string.Empty);
+                    controller.sendMessageToHoops("resetPointValue", false, 0,
                         string.Empty);
-                    qm = 1;
+                    hoopIndex = 1;
                     // The increment clause runs moveBasketOutOfSight after the body, so each hoop
                     // is darkened first and then moved, one hoop at a time from 1 to 5.
-                    for (; qm < 6;
-                        qy.hoopScriptArray[(int)qm].moveBasketOutOfSight(false,
-                            false, 0.08f), qm += 1) {
-                        qy.hoopScriptArray[(int)qm].darkenHoop();
+                    for (; hoopIndex < 6;
+                        controller.hoopScriptArray[(int)hoopIndex].moveBasketOutOfSight(false,
+                            false, 0.08f), hoopIndex += 1) {
+                        controller.hoopScriptArray[(int)hoopIndex].darkenHoop();
                     }
                     yield return new UnityEngine.WaitForSeconds(1);
                 }
-                if (qy.bonusType == 3) {
+                if (controller.bonusType == 3) {
                     // Same subtraction as in bonus type 1: the value read here is taken from the
                     // current TotalScore, and the result is the points shown and used to pick
                     // cheer or boo.
-                    qy.bonusTotalPoints = (qy.TotalScore - qy.bonusTotalPoints);
-                    qy.StartCoroutine_Auto(
-                        qy.showMovingTargetOverEffect((int)qy.currentMachineSkin));
-                    qm = 1;
-                    for (; qm < 6;
-                        qm += 1) {
+                    controller.bonusTotalPoints = (controller.TotalScore - controller.bonusTotalPoints);
+                    controller.StartCoroutine_Auto(
+                        controller.showMovingTargetOverEffect((int)controller.currentMachineSkin));
+                    hoopIndex = 1;
+                    for (; hoopIndex < 6;
+                        hoopIndex += 1) {
                         // Every hoop except the current one stops sliding and is put back at the x
                         // of its start position. position is a struct, so the copy must be changed
                         // and then written back to take effect.
-                        if (qm != qy.curHoopNo) {
-                            qy.hoopScriptArray[(int)qm].movingBasketHorizontal = false;
-                            qy.hoopScriptArray[(int)qm].moveBasketOutOfSight(true,
+                        if (hoopIndex != controller.curHoopNo) {
+                            controller.hoopScriptArray[(int)hoopIndex].movingBasketHorizontal = false;
+                            controller.hoopScriptArray[(int)hoopIndex].moveBasketOutOfSight(true,
                                 true, 0.08f);
-                            qu = qy.hoopScriptArray[(int)qm].startPosition.x;
-                            qv = qy.hoopScriptArray[(int)qm].myTransform.position;
-                            qv.x = qu;
-                            qy.hoopScriptArray[(int)qm].myTransform.position = qv;
+                            startX = controller.hoopScriptArray[(int)hoopIndex].startPosition.x;
+                            hoopPosition = controller.hoopScriptArray[(int)hoopIndex].myTransform.position;
+                            hoopPosition.x = startX;
+                            controller.hoopScriptArray[(int)hoopIndex].myTransform.position = hoopPosition;
                         }
                     }
                     // The current hoop is locked against scoring before its closing effect so a
                     // ball already in flight cannot add to the total just shown.
-                    qy.hoopScriptArray[(int)qy.curHoopNo].canScoreBasket = false;
-                    qy.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
-                    qy.hoopScriptArray[(int)qy.curHoopNo].movingBasketHorizontal =
+                    controller.hoopScriptArray[(int)controller.curHoopNo].canScoreBasket = false;
+                    controller.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
+                    controller.hoopScriptArray[(int)controller.curHoopNo].movingBasketHorizontal =
                         false;
-                    qy.StartCoroutine_Auto(
-                        qy.flashMessage((qy.bonusTotalPoints + " BONUS PTS!"),
+                    controller.StartCoroutine_Auto(
+                        controller.flashMessage((controller.bonusTotalPoints + " BONUS PTS!"),
                             3, UnityEngine.Color.green));
-                    qy.hoopScriptArray[(int)qy.curHoopNo].darkenHoop();
-                    qy.hoopScriptArray[(int)qy.curHoopNo].moveBasketOutOfSight(true,
+                    controller.hoopScriptArray[(int)controller.curHoopNo].darkenHoop();
+                    controller.hoopScriptArray[(int)controller.curHoopNo].moveBasketOutOfSight(true,
                         false, 0.08f);
-                    if (qy.bonusTotalPoints > 0) {
-                        qy.playAudioClip(qy.crowdCheerAudio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                    if (controller.bonusTotalPoints > 0) {
+                        controller.playAudioClip(controller.crowdCheerAudio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                     } else {
-                        qy.playAudioClip(qy.crowdBoo, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.crowdBoo, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                     }
                     yield return new UnityEngine.WaitForSeconds(1.5f);
-                    qy.hoopScriptArray[(int)qy.curHoopNo].setBackboardImage(
+                    controller.hoopScriptArray[(int)controller.curHoopNo].setBackboardImage(
                         "unlit");
                     // The current hoop is put back at its start x only after the 1.5 second wait,
                     // so it stays where it stopped while the message shows.
-                    qw = qy.hoopScriptArray[(int)qy.curHoopNo].startPosition.x;
-                    qx = qy.hoopScriptArray[(int)qy.curHoopNo].myTransform.position;
-                    qx.x = qw;
-                    qy.hoopScriptArray[(int)qy.curHoopNo].myTransform.position = qx;
-                    qy.bonusSoundAudioSource.Pause();
-                    qy.isPlayingBonusAudio = false;
-                    qy.sendMessageToHoops("setSirenImage", true, 0, "normal");
-                    qy.sendMessageToHoops("resetBasket", false, 0, string.Empty);
-                    qy.sendMessageToHoops("resetPointValue", false, 0,
+                    currentHoopStartX = controller.hoopScriptArray[(int)controller.curHoopNo].startPosition.x;
+                    currentHoopPosition = controller.hoopScriptArray[(int)controller.curHoopNo].myTransform.position;
+                    currentHoopPosition.x = currentHoopStartX;
+                    controller.hoopScriptArray[(int)controller.curHoopNo].myTransform.position = currentHoopPosition;
+                    controller.bonusSoundAudioSource.Pause();
+                    controller.isPlayingBonusAudio = false;
+                    controller.sendMessageToHoops("setSirenImage", true, 0, "normal");
+                    controller.sendMessageToHoops("resetBasket", false, 0, string.Empty);
+                    controller.sendMessageToHoops("resetPointValue", false, 0,
                         string.Empty);
-                    qy.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
-                    qy.gameLighting.enabled = true;
-                    qm = 1;
-                    for (; qm < 6; qm += 1) {
-                        qy.hoopScriptArray[(int)qm].moveBasketOutOfSight(false, false, 0.08f);
+                    controller.sendMessageToHoops("darkenHoop", false, 0, string.Empty);
+                    controller.gameLighting.enabled = true;
+                    hoopIndex = 1;
+                    for (; hoopIndex < 6; hoopIndex += 1) {
+                        controller.hoopScriptArray[(int)hoopIndex].moveBasketOutOfSight(false, false, 0.08f);
                     }
                     yield return new UnityEngine.WaitForSeconds(1);
                 }
-                if (qy.bonusType == 4) {
-                    qy.bonusSoundAudioSource.Pause();
-                    qy.isPlayingBonusAudio = false;
-                    qp = default(float);
+                if (controller.bonusType == 4) {
+                    controller.bonusSoundAudioSource.Pause();
+                    controller.isPlayingBonusAudio = false;
+                    displayTime = default(float);
                     yield return new UnityEngine.WaitForSeconds(0.1f);
                     // Rainbow pays only when rainbowHoopCtr reaches 5; below that the beams are
                     // cleared and the message is shown for a set time.
-                    if (qy.rainbowHoopCtr <
+                    if (controller.rainbowHoopCtr <
                         5) {
-                        qy.playAudioClip(qy.crowdBoo, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
-                        qy.hoopScriptArray[1].setRainbowBeam(false);
-                        qy.hoopScriptArray[2].setRainbowBeam(false);
-                        qy.hoopScriptArray[3].setRainbowBeam(false);
-                        qy.hoopScriptArray[4].setRainbowBeam(false);
-                        qy.sendMessageToHoops("disableBasket", false, 0,
+                        controller.playAudioClip(controller.crowdBoo, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
+                        controller.hoopScriptArray[1].setRainbowBeam(false);
+                        controller.hoopScriptArray[2].setRainbowBeam(false);
+                        controller.hoopScriptArray[3].setRainbowBeam(false);
+                        controller.hoopScriptArray[4].setRainbowBeam(false);
+                        controller.sendMessageToHoops("disableBasket", false, 0,
                             string.Empty);
-                        qy.sendMessageToHoops("setSirenImage", true, 0, "unlit");
-                        qy.displayStaticMessage(true, "NO BONUS PTS!",
+                        controller.sendMessageToHoops("setSirenImage", true, 0, "unlit");
+                        controller.displayStaticMessage(true, "NO BONUS PTS!",
                             UnityEngine.Color.red, false, 0);
-                        qp = 1.5f;
+                        displayTime = 1.5f;
                     } else {
-                        qq = default(float);
-                        qr = UnityEngine.Color.green;
-                        qy.TotalScore = (qy.TotalScore +
-                            qy.rainbowCompletedBonus);
-                        qq += qy.rainbowCompletedBonus;
-                        qy.displayStaticMessage(true,
-                            (qq + " BONUS PTS!"), qr, false, 0);
-                        qy.updateScore();
-                        qy.playAudioClip(qy.bonusRainbowCompleted,
-                            UnityEngine.Vector3.zero, qy.SoundFXVolume, false);
+                        rainbowBonusPoints = default(float);
+                        messageColor = UnityEngine.Color.green;
+                        controller.TotalScore = (controller.TotalScore +
+                            controller.rainbowCompletedBonus);
+                        rainbowBonusPoints += controller.rainbowCompletedBonus;
+                        controller.displayStaticMessage(true,
+                            (rainbowBonusPoints + " BONUS PTS!"), messageColor, false, 0);
+                        controller.updateScore();
+                        controller.playAudioClip(controller.bonusRainbowCompleted,
+                            UnityEngine.Vector3.zero, controller.SoundFXVolume, false);
                         yield return new UnityEngine.WaitForSeconds(0.5f);
-                        qy.hoopScriptArray[1].setRainbowBeam(false);
-                        qy.hoopScriptArray[2].setRainbowBeam(false);
-                        qy.hoopScriptArray[3].setRainbowBeam(false);
-                        qy.hoopScriptArray[4].setRainbowBeam(false);
-                        qy.hoopScriptArray[5].setRainbowBeam(false);
+                        controller.hoopScriptArray[1].setRainbowBeam(false);
+                        controller.hoopScriptArray[2].setRainbowBeam(false);
+                        controller.hoopScriptArray[3].setRainbowBeam(false);
+                        controller.hoopScriptArray[4].setRainbowBeam(false);
+                        controller.hoopScriptArray[5].setRainbowBeam(false);
                         // Beams relight one by one for hoops 1 up to rainbowHoopCtr inclusive,
                         // 0.25 seconds apart. With a count of 5 this is five beams and adds 1.25
-                        // to qp.
-                        for (qs = 1; qs < qy.rainbowHoopCtr + 1; qs++) {
-                            qy.hoopScriptArray[qs].setRainbowBeam(true);
+                        // to displayTime.
+                        for (beamHoopIndex = 1; beamHoopIndex < controller.rainbowHoopCtr + 1; beamHoopIndex++) {
+                            controller.hoopScriptArray[beamHoopIndex].setRainbowBeam(true);
                             yield return new UnityEngine.WaitForSeconds(0.25f);
-                            qp += 0.25f;
+                            displayTime += 0.25f;
                         }
-                        qy.playAudioClip(qy.crowdCheerAudio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
+                        controller.playAudioClip(controller.crowdCheerAudio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
                         yield return new UnityEngine.WaitForSeconds(0.5f);
-                        qy.hoopScriptArray[1].setRainbowBeam(false);
-                        qy.hoopScriptArray[2].setRainbowBeam(false);
-                        qy.hoopScriptArray[3].setRainbowBeam(false);
-                        qy.hoopScriptArray[4].setRainbowBeam(false);
-                        qy.hoopScriptArray[5].setRainbowBeam(false);
+                        controller.hoopScriptArray[1].setRainbowBeam(false);
+                        controller.hoopScriptArray[2].setRainbowBeam(false);
+                        controller.hoopScriptArray[3].setRainbowBeam(false);
+                        controller.hoopScriptArray[4].setRainbowBeam(false);
+                        controller.hoopScriptArray[5].setRainbowBeam(false);
                     }
                     yield return new UnityEngine.WaitForSeconds(0.5f);
-                    qm = 1;
-                    for (; qm < 6; qm += 1) {
-                        qy.hoopScriptArray[(int)qm].moveBasketOutOfSight(false, false, 0.08f);
+                    hoopIndex = 1;
+                    for (; hoopIndex < 6; hoopIndex += 1) {
+                        controller.hoopScriptArray[(int)hoopIndex].moveBasketOutOfSight(false, false, 0.08f);
                     }
                     yield return new UnityEngine.WaitForSeconds(0.5f);
-                    qy.sendMessageToHoops("setSirenImage", true, 0, "normal");
-                    qy.sendMessageToHoops("resetBasket", false, 0, string.Empty);
-                    qy.sendMessageToHoops("resetPointValue", false, 0,
+                    controller.sendMessageToHoops("setSirenImage", true, 0, "normal");
+                    controller.sendMessageToHoops("resetBasket", false, 0, string.Empty);
+                    controller.sendMessageToHoops("resetPointValue", false, 0,
                         string.Empty);
                 }
-                qy.machineDarkenBackground.renderer.enabled =
-                    qy.showDarkBackground;
-                qy.sendMessageToHoops("setupForInTheBonus", false, 0,
+                controller.machineDarkenBackground.renderer.enabled =
+                    controller.showDarkBackground;
+                controller.sendMessageToHoops("setupForInTheBonus", false, 0,
                     string.Empty);
                 // The closing jingle, and the restart of the background sound after its length,
                 // play only when more than one second of time is left. The message below needs
                 // only more than zero.
-                if (qy.timeLeft > 1) {
-                    if (qy.bonusType == 1) {
-                        qy.playAudioClip(qy.bonus1Audio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
-                        qy.StartCoroutine_Auto(
-                            qy.restartGameBackgroundSound(
-                                qy.bonus1Audio.length));
+                if (controller.timeLeft > 1) {
+                    if (controller.bonusType == 1) {
+                        controller.playAudioClip(controller.bonus1Audio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
+                        controller.StartCoroutine_Auto(
+                            controller.restartGameBackgroundSound(
+                                controller.bonus1Audio.length));
                     }
-                    if (qy.bonusType == 2) {
-                        qy.playAudioClip(qy.bonus2Audio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
-                        qy.StartCoroutine_Auto(
-                            qy.restartGameBackgroundSound(
-                                qy.bonus2Audio.length));
+                    if (controller.bonusType == 2) {
+                        controller.playAudioClip(controller.bonus2Audio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
+                        controller.StartCoroutine_Auto(
+                            controller.restartGameBackgroundSound(
+                                controller.bonus2Audio.length));
                     }
-                    if (qy.bonusType == 3) {
-                        qy.playAudioClip(qy.bonus3Audio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
-                        qy.StartCoroutine_Auto(
-                            qy.restartGameBackgroundSound(
-                                qy.bonus3Audio.length));
+                    if (controller.bonusType == 3) {
+                        controller.playAudioClip(controller.bonus3Audio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
+                        controller.StartCoroutine_Auto(
+                            controller.restartGameBackgroundSound(
+                                controller.bonus3Audio.length));
                     }
-                    if (qy.bonusType == 4) {
-                        qy.playAudioClip(qy.bonus4Audio, UnityEngine.Vector3.zero,
-                            qy.SoundFXVolume, false);
-                        qy.StartCoroutine_Auto(
-                            qy.restartGameBackgroundSound(
-                                qy.bonus4Audio.length));
+                    if (controller.bonusType == 4) {
+                        controller.playAudioClip(controller.bonus4Audio, UnityEngine.Vector3.zero,
+                            controller.SoundFXVolume, false);
+                        controller.StartCoroutine_Auto(
+                            controller.restartGameBackgroundSound(
+                                controller.bonus4Audio.length));
                     }
                 }
                 // During a restart no bonus or game-over message is shown, so the restart's own
                 // messages are not covered.
-                if (!qy.restartingGame) {
-                    if (qy.timeLeft > 0) {
-                        qy.StartCoroutine_Auto(qy.flashBonusMessage(true));
+                if (!controller.restartingGame) {
+                    if (controller.timeLeft > 0) {
+                        controller.StartCoroutine_Auto(controller.flashBonusMessage(true));
                     } else {
-                        qy.displayStaticMessage(true, "GAME OVER",
+                        controller.displayStaticMessage(true, "GAME OVER",
                             UnityEngine.Color.white, false, 0);
                     }
                 }
-                // qt is passed as null on purpose to the achievement check, along with the final
+                // ballScript is passed as null on purpose to the achievement check, along with the final
                 // TotalScore.
-                qt = null;
-                qy.StartCoroutine_Auto(qy.checkForAchievement(qy.TotalScore, qt,
+                ballScript = null;
+                controller.StartCoroutine_Auto(controller.checkForAchievement(controller.TotalScore, ballScript,
                     false));
                 // These must stay after the last yield of every branch; moving them earlier would
                 // let the game be paused or scored during the closing effects.
-                qy.updatePause(false, false, false);
-                qy.cannotPauseGame = false;
-                qy.cannotScoreBasket = false;
+                controller.updatePause(false, false, false);
+                controller.cannotPauseGame = false;
+                controller.cannotScoreBasket = false;
             }
         }
     }
