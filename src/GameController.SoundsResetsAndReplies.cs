@@ -190,7 +190,7 @@ public partial class GameController : MonoBehaviour{
 
 	// Watch for Kiip rewards and add their tickets.
 	public virtual IEnumerator monitorForBrandedMoments (){
-		return new cy(this).GetEnumerator();
+		return new MonitorForBrandedMomentsGenerator(this).GetEnumerator();
 	}
 
 	public virtual void  resetAchievements (){

@@ -399,10 +399,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class cu : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class LoadNewsGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal GameController controller;
 
-        public cu(GameController self_) => controller = self_;
+        public LoadNewsGenerator(GameController self_) => controller = self_;
 
         /// <summary>
         /// Loads the news message. Any failure, no network, or a timeout leaves the default news
@@ -492,10 +492,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class cw : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class MonitorForMobclixAdClickGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal GameController controller;
 
-        public cw(GameController self_) => controller = self_;
+        public MonitorForMobclixAdClickGenerator(GameController self_) => controller = self_;
 
         /// <summary>
         /// Polls the Mobclix ad state every 0.25 seconds, the whole time the coroutine runs. It
@@ -534,10 +534,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class cy : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class MonitorForBrandedMomentsGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal GameController controller;
 
-        public cy(GameController self_) => controller = self_;
+        public MonitorForBrandedMomentsGenerator(GameController self_) => controller = self_;
 
         /// <summary>
         /// Polls the Kiip reward every 0.5 seconds. A reward string is expected as four
@@ -586,10 +586,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class da : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class MoveHoopsIntoPlaceGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal GameController controller;
 
-        public da(GameController self_) => controller = self_;
+        public MoveHoopsIntoPlaceGenerator(GameController self_) => controller = self_;
 
         /// <summary>
         /// Raises the hoops at the start of a round. In three-point mode only the hoop whose
@@ -628,10 +628,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
 
     [System.Serializable]
-    internal sealed class de : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
+    internal sealed class RestartGameGenerator : Boo.Lang.GenericGenerator<UnityEngine.WaitForSeconds> {
         internal GameController controller;
 
-        public de(GameController self_) => controller = self_;
+        public RestartGameGenerator(GameController self_) => controller = self_;
 
         /// <summary>
         /// Restarts a paused game. restartingGame is set before gameIsOver runs, so the game-over
