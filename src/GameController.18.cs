@@ -988,21 +988,21 @@ public partial class GameController : MonoBehaviour
     }
 
     [Serializable]
-    internal sealed partial class er : GenericGenerator<WaitForSeconds>
+    internal sealed partial class SlideGameOverGroupGenerator : GenericGenerator<WaitForSeconds>
     {
         internal string dirToSlide;
 
-        internal GameController self;
+        internal GameController controller;
 
-        public er(string dirToSlide, GameController self_)
+        public SlideGameOverGroupGenerator(string dirToSlide, GameController self_)
         {
             this.dirToSlide = dirToSlide;
-            self = self_;
+            controller = self_;
         }
 
         public override System.Collections.Generic.IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new GameController.er.es(dirToSlide, self);
+            return new GameController.SlideGameOverGroupGenerator.Enumerator(dirToSlide, controller);
         }
     }
 }

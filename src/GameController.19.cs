@@ -6,20 +6,20 @@ using UnityEngine;
 
 public partial class GameController : MonoBehaviour
 {
-    #region Nested type: er
+    #region Nested type: SlideGameOverGroupGenerator
 
-    internal sealed partial class er : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class SlideGameOverGroupGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
-        #region Nested type: es
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class es : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal float groupY;
             internal string dirToSlide;
             internal GameController controller;
 
-            public es(string dirToSlide, GameController self_)
+            public Enumerator(string dirToSlide, GameController self_)
             {
                 this.dirToSlide = dirToSlide;
                 controller = self_;
