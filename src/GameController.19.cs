@@ -178,15 +178,15 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: et
+    #region Nested type: SlideGamePausedButtonsGenerator
 
     [Serializable]
-    internal sealed class et : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class SlideGamePausedButtonsGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal string dirToSlide;
         internal GameController controller;
 
-        public et(string dirToSlide, GameController self_)
+        public SlideGamePausedButtonsGenerator(string dirToSlide, GameController self_)
         {
             this.dirToSlide = dirToSlide;
             controller = self_;
@@ -194,18 +194,18 @@ public partial class GameController : MonoBehaviour
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new eu(dirToSlide, controller);
+            return new Enumerator(dirToSlide, controller);
         }
 
-        #region Nested type: eu
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class eu : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal string dirToSlide;
             internal GameController controller;
 
-            public eu(string dirToSlide, GameController self_)
+            public Enumerator(string dirToSlide, GameController self_)
             {
                 this.dirToSlide = dirToSlide;
                 controller = self_;
