@@ -251,32 +251,32 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: ev
+    #region Nested type: StartMovingTargetBonusGenerator
 
     [Serializable]
-    internal sealed class ev : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class StartMovingTargetBonusGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal GameController controller;
 
-        public ev(GameController self_)
+        public StartMovingTargetBonusGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ew(controller);
+            return new Enumerator(controller);
         }
 
-        #region Nested type: ew
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class ew : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal int hoopNo;
             internal GameController controller;
 
-            public ew(GameController self_)
+            public Enumerator(GameController self_)
             {
                 controller = self_;
             }
