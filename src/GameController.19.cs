@@ -322,31 +322,31 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: ex
+    #region Nested type: StartMainMenuFlashGenerator
 
     [Serializable]
-    internal sealed class ex : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class StartMainMenuFlashGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal GameController controller;
 
-        public ex(GameController self_)
+        public StartMainMenuFlashGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new ey(controller);
+            return new Enumerator(controller);
         }
 
-        #region Nested type: ey
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class ey : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal GameController controller;
 
-            public ey(GameController self_)
+            public Enumerator(GameController self_)
             {
                 controller = self_;
             }
