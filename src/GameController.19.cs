@@ -378,15 +378,15 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: ez
+    #region Nested type: StartNewGameGenerator
 
     [Serializable]
-    internal sealed class ez : Boo.Lang.GenericGenerator<YieldInstruction>
+    internal sealed class StartNewGameGenerator : Boo.Lang.GenericGenerator<YieldInstruction>
     {
         internal object showCountdown;
         internal GameController controller;
 
-        public ez(object showCountdown, GameController self_)
+        public StartNewGameGenerator(object showCountdown, GameController self_)
         {
             this.showCountdown = showCountdown;
             controller = self_;
@@ -394,13 +394,13 @@ public partial class GameController : MonoBehaviour
 
         public override IEnumerator<YieldInstruction> GetEnumerator()
         {
-            return new fa(showCountdown, controller);
+            return new Enumerator(showCountdown, controller);
         }
 
-        #region Nested type: fa
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class fa : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<YieldInstruction>, IEnumerator
         {
             internal string[] prizeInfo;
             internal float hoopNo;
@@ -411,7 +411,7 @@ public partial class GameController : MonoBehaviour
             internal object showCountdown;
             internal GameController controller;
 
-            public fa(object showCountdown, GameController self_)
+            public Enumerator(object showCountdown, GameController self_)
             {
                 this.showCountdown = showCountdown;
                 controller = self_;
