@@ -669,31 +669,31 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: fb
+    #region Nested type: UpdateForChatMessageGenerator
 
     [Serializable]
-    internal sealed class fb : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed class UpdateForChatMessageGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
         internal GameController controller;
 
-        public fb(GameController self_)
+        public UpdateForChatMessageGenerator(GameController self_)
         {
             controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new fc(controller);
+            return new Enumerator(controller);
         }
 
-        #region Nested type: fc
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed class fc : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
             internal GameController controller;
 
-            public fc(GameController self_)
+            public Enumerator(GameController self_)
             {
                 controller = self_;
             }
