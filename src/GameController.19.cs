@@ -738,35 +738,35 @@ public partial class GameController : MonoBehaviour
 
     #endregion
 
-    #region Nested type: fd
+    #region Nested type: UpdateForDisconnectGenerator
 
     [Serializable]
-    internal sealed partial class fd : Boo.Lang.GenericGenerator<WaitForSeconds>
+    internal sealed partial class UpdateForDisconnectGenerator : Boo.Lang.GenericGenerator<WaitForSeconds>
     {
-        internal GameController aad;
+        internal GameController controller;
 
-        public fd(GameController self_)
+        public UpdateForDisconnectGenerator(GameController self_)
         {
-            aad = self_;
+            controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            return new fe(aad);
+            return new Enumerator(controller);
         }
 
-        #region Nested type: fe
+        #region Nested type: Enumerator
 
         [Serializable]
-        internal sealed partial class fe : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
+        internal sealed partial class Enumerator : Boo.Lang.GenericGeneratorEnumerator<WaitForSeconds>, IEnumerator
         {
-            internal float aae;
-            internal Rect aaf;
-            internal GameController aag;
+            internal float menuX;
+            internal Rect menuInset;
+            internal GameController controller;
 
-            public fe(GameController self_)
+            public Enumerator(GameController self_)
             {
-                aag = self_;
+                controller = self_;
             }
 
             // The generator has no steps of its own: it ends on its first MoveNext.
