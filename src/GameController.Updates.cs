@@ -10,7 +10,7 @@ using UnityScript.Lang;
 public partial class GameController : MonoBehaviour
 {
     [Serializable]
-    internal sealed partial class t : GenericGenerator<WaitForSeconds>
+    internal sealed partial class AddScoreGenerator : GenericGenerator<WaitForSeconds>
     {
         internal Transform scoreTrans;
 
@@ -18,19 +18,19 @@ public partial class GameController : MonoBehaviour
 
         internal Transform ballThatScored;
 
-        internal GameController owner;
+        internal GameController controller;
 
-        public t(Transform scoreTrans, float curScoreAmt, Transform ballThatScored, GameController self_)
+        public AddScoreGenerator(Transform scoreTrans, float curScoreAmt, Transform ballThatScored, GameController self_)
         {
             this.scoreTrans = scoreTrans;
             this.curScoreAmt = curScoreAmt;
             this.ballThatScored = ballThatScored;
-            owner = self_;
+            controller = self_;
         }
 
         public override IEnumerator<WaitForSeconds> GetEnumerator()
         {
-            IEnumerator steps = owner.addScore(scoreTrans, curScoreAmt, ballThatScored);
+            IEnumerator steps = controller.addScore(scoreTrans, curScoreAmt, ballThatScored);
             while (steps.MoveNext()) yield return steps.Current as WaitForSeconds;
         }
     }
