@@ -106,12 +106,9 @@ public class FadeIt : MonoBehaviour
 				// 0.01 snap to 0 so the fade reaches zero and completes.
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				float anon = newAlpha;
 				Color col1 = ((Component) this).renderer.material.color;
-				float anon1;
-				col1.a  = anon1 = anon;
-				Color anon2;
-				((Component) this).renderer.material.color  = anon2 = col1;}
+				col1.a = newAlpha;
+				((Component) this).renderer.material.color = col1;}
 			else
 			{
 				fadeCompleted = true;
@@ -124,12 +121,9 @@ public class FadeIt : MonoBehaviour
 			// snap to 1, and the fade ends once alpha reaches maxAlpha.
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			float anon3 = newAlpha;
 			Color col2 = ((Component) this).renderer.material.color;
-			float anon4;
-			col2.a  = anon4 = anon3;
-			Color anon5;
-			((Component) this).renderer.material.color  = anon5 = col2;}
+			col2.a = newAlpha;
+			((Component) this).renderer.material.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -146,14 +140,11 @@ public class FadeIt : MonoBehaviour
 				timeLeft = timeLeft - Time.deltaTime;
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				float anon = newAlpha;
 				Color col1 = ((Component) this).guiTexture.color;
-				float anon1;
-				col1.a  = anon1 = anon;
+				col1.a = newAlpha;
 				// Color is a struct, so the changed copy has to be assigned back for the alpha to
 				// take effect.
-				Color anon2;
-				((Component) this).guiTexture.color  = anon2 = col1;}
+				((Component) this).guiTexture.color = col1;}
 			else
 			{
 				fadeCompleted = true;
@@ -164,12 +155,9 @@ public class FadeIt : MonoBehaviour
 			timeLeft = timeLeft - Time.deltaTime;
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			float anon3 = newAlpha;
 			Color col2 = ((Component) this).guiTexture.color;
-			float anon4;
-			col2.a  = anon4 = anon3;
-			Color anon5;
-			((Component) this).guiTexture.color  = anon5 = col2;}
+			col2.a = newAlpha;
+			((Component) this).guiTexture.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -188,12 +176,9 @@ public class FadeIt : MonoBehaviour
 				timeLeft = timeLeft - Time.deltaTime;
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				float anon = newAlpha;
 				Color col1 = ((Component) this).guiText.font.material.color;
-				float anon1;
-				col1.a  = anon1 = anon;
-				Color anon2;
-				((Component) this).guiText.font.material.color  = anon2 = col1;}
+				col1.a = newAlpha;
+				((Component) this).guiText.font.material.color = col1;}
 			else
 			{
 				fadeCompleted = true;
@@ -204,12 +189,9 @@ public class FadeIt : MonoBehaviour
 			timeLeft = timeLeft - Time.deltaTime;
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			float anon3 = newAlpha;
 			Color col2 = ((Component) this).guiText.font.material.color;
-			float anon4;
-			col2.a  = anon4 = anon3;
-			Color anon5;
-			((Component) this).guiText.font.material.color  = anon5 = col2;}
+			col2.a = newAlpha;
+			((Component) this).guiText.font.material.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -223,56 +205,38 @@ public class FadeIt : MonoBehaviour
 	{
 		if (theFadeType == "GUITexture")
 		{
-			int anon = 1;
 			Color col1 = ((Component) this).guiTexture.color;
-			float anon1;
-			col1.a  = anon1 = anon;
-			Color anon2;
-			((Component) this).guiTexture.color  = anon2 = col1;}
+			col1.a = 1;
+			((Component) this).guiTexture.color = col1;}
 		else if (theFadeType == "GUIText")
 		{
-			int anon3 = 1;
 			Color col2 = ((Component) this).guiText.font.material.color;
-			float anon4;
-			col2.a  = anon4 = anon3;
-			Color anon5;
-			((Component) this).guiText.font.material.color  = anon5 = col2;}
+			col2.a = 1;
+			((Component) this).guiText.font.material.color = col2;}
 		else if (theFadeType == "Renderer")
 		{
-			int anon6 = 1;
 			Color col3 = ((Component) this).renderer.material.color;
-			float anon7;
-			col3.a  = anon7 = anon6;
-			Color anon8;
-			((Component) this).renderer.material.color  = anon8 = col3;}
+			col3.a = 1;
+			((Component) this).renderer.material.color = col3;}
 	}
 
 	public virtual void  setAlpha( float alphaSetting  )
 	{
 		if (theFadeType == "GUITexture")
 		{
-			float anon = alphaSetting;
 			Color col1 = ((Component) this).guiTexture.color;
-			float anon1;
-			col1.a  = anon1 = anon;
-			Color anon2;
-			((Component) this).guiTexture.color  = anon2 = col1;}
+			col1.a = alphaSetting;
+			((Component) this).guiTexture.color = col1;}
 		else if (theFadeType == "GUIText")
 		{
-			float anon3 = alphaSetting;
 			Color col2 = ((Component) this).guiText.font.material.color;
-			float anon4;
-			col2.a  = anon4 = anon3;
-			Color anon5;
-			((Component) this).guiText.font.material.color  = anon5 = col2;}
+			col2.a = alphaSetting;
+			((Component) this).guiText.font.material.color = col2;}
 		else if (theFadeType == "Renderer")
 		{
-			float anon6 = alphaSetting;
 			Color col3 = ((Component) this).renderer.material.color;
-			float anon7;
-			col3.a  = anon7 = anon6;
-			Color anon8;
-			((Component) this).renderer.material.color  = anon8 = col3;}
+			col3.a = alphaSetting;
+			((Component) this).renderer.material.color = col3;}
 	}
 
 	public virtual System.Collections.IEnumerator waitForSeconds( float secsToWait  )
