@@ -509,8 +509,7 @@ public class HighScoresMenu : MonoBehaviour
 		{
 			// The 3 here is the number of fields per record. ShowResults groups the ';'-separated
 			// values in threes.
-			string str = HighScoresScript.RetrieveLocalHighScoresAndroid(scoreType.ToString(), "Local", 3f);
-			ShowResults(str, "Local", 3f);
+			ShowResults(HighScoresScript.RetrieveLocalHighScoresAndroid(scoreType.ToString(), "Local", 3f), "Local", 3f);
 			// This overrides the scroll length ShowResults just set, so the local list always gets
 			// 130 design pixels of extra travel.
 			scrollMinGlobal = 130 * screenHeightMod;
@@ -527,26 +526,25 @@ public class HighScoresMenu : MonoBehaviour
 		insideButton2Style = "ButtonInsideNormal";
 		insideButton3Style = "ButtonInsideNormal";
 		insideButton4Style = "ButtonInsideNormal";
-		int num = scoreType;
-		if (num == GameControllerScript.GMInTheBonus)
+		if (scoreType == GameControllerScript.GMInTheBonus)
 		{
 			insideButton1Style = "ButtonInsideSelected";
 		}
 		else
 		{
-			if (num == GameControllerScript.GMOldSchool)
+			if (scoreType == GameControllerScript.GMOldSchool)
 			{
 				insideButton2Style = "ButtonInsideSelected";
 			}
 			else
 			{
-				if (num == GameControllerScript.GMThreePointShootout)
+				if (scoreType == GameControllerScript.GMThreePointShootout)
 				{
 					insideButton3Style = "ButtonInsideSelected";
 				}
 				else
 				{
-					if (num == 99)
+					if (scoreType == 99)
 					{
 						insideButton4Style = "ButtonInsideSelected";
 					}
@@ -592,54 +590,54 @@ public class HighScoresMenu : MonoBehaviour
 		scrollVector = scrollMaxGlobal;
 		scrollMin = scrollMinGlobal;
 		windowRect = GlobalWindowRect;
-		string[] array = null;
-		array = GameControllerScript.getAchievements().Split(new char[]
+		string[] achievementParts = null;
+		achievementParts = GameControllerScript.getAchievements().Split(new char[]
 		{
 			";"[0]
 		});
-		windowTextStr = array[0];
-		windowTextStr2 = array[1];
-		windowTextStr3 = array[2];
+		windowTextStr = achievementParts[0];
+		windowTextStr2 = achievementParts[1];
+		windowTextStr3 = achievementParts[2];
 		achievementsArray = new string[100];
-		achievementsArray = array[3].Split(new char[]
+		achievementsArray = achievementParts[3].Split(new char[]
 		{
 			"~"[0]
 		});
-		otherInfoArray1 = array[0].Split(new char[]
+		otherInfoArray1 = achievementParts[0].Split(new char[]
 		{
 			"~"[0]
 		});
-		otherInfoArray2 = array[1].Split(new char[]
+		otherInfoArray2 = achievementParts[1].Split(new char[]
 		{
 			"~"[0]
 		});
-		otherInfoArray3 = array[4].Split(new char[]
+		otherInfoArray3 = achievementParts[4].Split(new char[]
 		{
 			"~"[0]
 		});
 		achievementImageSizeX = 64;
 		achievementImageSizeY = 64;
-		float num = 0 * screenHeightMod;
-		float num2 = 0 * screenWidthMod;
+		float offsetX = 0 * screenHeightMod;
+		float offsetY = 0 * screenWidthMod;
 		// The icon sheet is treated as 4 columns by 8 rows, which is 1 / 0.25 by 1 / 0.125. That
 		// gives 32 cells of 64x64 px, indexed 0 to 31.
 		textureScale = new Vector2(0.25f, 0.125f);
 		xFrames = 1f / textureScale.x;
 		yFrames = 1f / textureScale.y;
-		int num3 = (int)(xFrames * yFrames);
-		int num4 = 0;
-		achievementLocArray = new Vector2[num3];
-		int num5 = 0;
+		int frameCount = (int)(xFrames * yFrames);
+		int frameIndex = 0;
+		achievementLocArray = new Vector2[frameCount];
+		int row = 0;
 		// The outer loop steps y by 64 and the inner loop steps x by 64. This makes index = row *
-		// 4 + column. The offsets num and num2 are both 0, so they add nothing.
-		while (num5 < yFrames)
+		// 4 + column. offsetX and offsetY are both 0, so they add nothing.
+		while (row < yFrames)
 		{
 			for (int i = 0; i < xFrames; i++)
 			{
-				achievementLocArray[num4] = new Vector2((float)(i * achievementImageSizeX) + num, (float)(num5 * achievementImageSizeY) + num2);
-				num4++;
+				achievementLocArray[frameIndex] = new Vector2(i * achievementImageSizeX + offsetX, row * achievementImageSizeY + offsetY);
+				frameIndex++;
 			}
-			num5++;
+			row++;
 		}
 	}
 
@@ -991,30 +989,30 @@ public class HighScoresMenu : MonoBehaviour
 		}
 		else
 		{
-			string text = null;
-			string text2 = null;
-			int num = (int)Mathf.Round(timeStr);
-			int num2 = (int)(num / 60);
-			int num3 = num - num2 * 60;
-			text2 = num2.ToString();
-			if (num2.ToString().Length == 0)
+			string secondsText = null;
+			string minutesText = null;
+			int totalSeconds = (int)Mathf.Round(timeStr);
+			int minutes = totalSeconds / 60;
+			int seconds = totalSeconds - minutes * 60;
+			minutesText = minutes.ToString();
+			if (minutes.ToString().Length == 0)
 			{
-				text2 = "00";
+				minutesText = "00";
 			}
-			if (num2.ToString().Length == 1)
+			if (minutes.ToString().Length == 1)
 			{
-				text2 = "0" + num2;
+				minutesText = "0" + minutes;
 			}
-			text = num3.ToString();
-			if (num3.ToString().Length == 0)
+			secondsText = seconds.ToString();
+			if (seconds.ToString().Length == 0)
 			{
-				text = "00";
+				secondsText = "00";
 			}
-			if (num3.ToString().Length == 1)
+			if (seconds.ToString().Length == 1)
 			{
-				text = "0" + num3;
+				secondsText = "0" + seconds;
 			}
-			result = text2 + ":" + text;
+			result = minutesText + ":" + secondsText;
 		}
 		return result;
 	}
@@ -1032,29 +1030,29 @@ public class HighScoresMenu : MonoBehaviour
 	/// </summary>
 	public virtual void ShowResults(string resultsString, string hsMode, float noOfFields)
 	{
-		string text = string.Empty;
-		string text2 = string.Empty;
-		string text3 = string.Empty;
-		float num = 0f;
-		string[] array = resultsString.Split(new char[]
+		string namesText = string.Empty;
+		string scoresText = string.Empty;
+		string datesText = string.Empty;
+		float rowCount = 0f;
+		string[] fields = resultsString.Split(new char[]
 		{
 			";"[0]
 		});
-		bool flag = false;
+		bool messageShown = false;
 		if (resultsString.Length > 5)
 		{
 			if (resultsString.Substring(0, 5) == "Error")
 			{
 				windowTextStrMessage = resultsString;
-				flag = true;
+				messageShown = true;
 			}
 		}
 		else
 		{
 			windowTextStrMessage = "No records found.";
-			flag = true;
+			messageShown = true;
 		}
-		if (!flag)
+		if (!messageShown)
 		{
 			// Any mode starting with "Global" is parsed the same way and then normalised to
 			// "Global" for the branch below.
@@ -1063,48 +1061,48 @@ public class HighScoresMenu : MonoBehaviour
 				// The loop stops one value short because the string ends with ';', which leaves a
 				// trailing empty value. The inner i++ steps move through the record's other
 				// fields.
-				for (int i = 0; i < array.Length - 1; i++)
+				for (int i = 0; i < fields.Length - 1; i++)
 				{
-					text = text + array[i] + "~";
+					namesText = namesText + fields[i] + "~";
 					if (noOfFields > 1f)
 					{
 						i++;
-						text2 = text2 + array[i] + "~";
+						scoresText = scoresText + fields[i] + "~";
 					}
 					if (noOfFields > 2f)
 					{
 						i++;
-						text3 = text3 + array[i] + "~";
+						datesText = datesText + fields[i] + "~";
 					}
-					num += 1f;
+					rowCount += 1f;
 				}
 				hsMode = "Global";
 			}
 			if (hsMode == "Local")
 			{
-				for (int i = 0; i < array.Length - 1; i++)
+				for (int i = 0; i < fields.Length - 1; i++)
 				{
-					text = text + array[i] + "~";
+					namesText = namesText + fields[i] + "~";
 					if (noOfFields > 1f)
 					{
 						i++;
-						text2 = text2 + array[i] + "~";
+						scoresText = scoresText + fields[i] + "~";
 					}
 					if (noOfFields > 2f)
 					{
 						i++;
-						text3 = text3 + array[i] + "~";
+						datesText = datesText + fields[i] + "~";
 					}
 					// For local results, a record counts as a row only if its last field is longer
 					// than 2 characters, so placeholder entries do not add scroll length.
-					if (array[i].Length > 2)
+					if (fields[i].Length > 2)
 					{
-						num += 1f;
+						rowCount += 1f;
 					}
 				}
 			}
 		}
-		if (num == 0f && !flag)
+		if (rowCount == 0f && !messageShown)
 		{
 			windowTextStrMessage = "No records found.";
 		}
@@ -1112,22 +1110,22 @@ public class HighScoresMenu : MonoBehaviour
 		{
 			// Each counted row adds one text line of travel. For example, 10 rows at 33.4 px with
 			// a modifier of 1 give 334.
-			scrollMinGlobal = num * fontHeightInPixels * screenHeightMod;
+			scrollMinGlobal = rowCount * fontHeightInPixels * screenHeightMod;
 			scrollMin = scrollMinGlobal;
 			// The parsed rows are applied only if the user is still on this tab. A late reply for
 			// a tab they have left changes the scroll length but not the rows.
 			if (menuLevel == StartMenuLevel.Global)
 			{
-				windowTextStr = text;
-				otherInfoArray1 = text.Split(new char[]
+				windowTextStr = namesText;
+				otherInfoArray1 = namesText.Split(new char[]
 				{
 					"~"[0]
 				});
-				otherInfoArray2 = text2.Split(new char[]
+				otherInfoArray2 = scoresText.Split(new char[]
 				{
 					"~"[0]
 				});
-				otherInfoArray3 = text3.Split(new char[]
+				otherInfoArray3 = datesText.Split(new char[]
 				{
 					"~"[0]
 				});
@@ -1140,16 +1138,16 @@ public class HighScoresMenu : MonoBehaviour
 			scrollMin = scrollMinGlobal;
 			if (menuLevel == StartMenuLevel.Local)
 			{
-				windowTextStr = text;
-				otherInfoArray1 = text.Split(new char[]
+				windowTextStr = namesText;
+				otherInfoArray1 = namesText.Split(new char[]
 				{
 					"~"[0]
 				});
-				otherInfoArray2 = text2.Split(new char[]
+				otherInfoArray2 = scoresText.Split(new char[]
 				{
 					"~"[0]
 				});
-				otherInfoArray3 = text3.Split(new char[]
+				otherInfoArray3 = datesText.Split(new char[]
 				{
 					"~"[0]
 				});
