@@ -1173,46 +1173,46 @@ public class HighScoresMenu : MonoBehaviour
 		labelBackgroundHeight = 288 * screenHeightMod;
 		Debug.Log("scrollVector" + scrollVector + "windowRect" + windowRect);
 		GUI.BeginGroup(new Rect(windowPad, scrollVector, windowRect.width - windowPad * 2f, windowRect.height + scrollMin));
-		float num = 2 * screenHeightMod;
-		GUI.Label(new Rect(0f, num, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+		float backgroundTop = 2 * screenHeightMod;
+		GUI.Label(new Rect(0f, backgroundTop, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		for (int i = 1; i < 13; i++)
 		{
-			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+			GUI.Label(new Rect(0f, backgroundTop + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		}
 		if (windowTextStr == string.Empty)
 		{
 			GUI.Label(new Rect(-14 * screenWidthMod, -29 * screenHeightMod, windowRect.width, windowRect.height), windowTextStrMessage, "LabelCentered");
 		}
-		num = 18 * screenHeightMod;
-		float num2 = 4 * screenHeightMod;
-		string text = null;
-		int num3 = 0;
+		float dateTop = 18 * screenHeightMod;
+		float nameTop = 4 * screenHeightMod;
+		string rankText = null;
+		int rankLength = 0;
 		for (int i = 0; i < otherInfoArray1.Length; i++)
 		{
 			// Empty entries are skipped but keep their index, so each row stays at i * 36 and
 			// keeps rank i + 1.
 			if (!(otherInfoArray1[i] == string.Empty))
 			{
-				text = (i + 1).ToString();
-				num3 = text.Length;
+				rankText = (i + 1).ToString();
+				rankLength = rankText.Length;
 				// Single-digit ranks get an extra space so "9. " lines up with "10.".
-				if (num3 == 1)
+				if (rankLength == 1)
 				{
-					text += ". ";
+					rankText += ". ";
 				}
-				if (num3 > 1)
+				if (rankLength > 1)
 				{
-					text += ".";
+					rankText += ".";
 				}
-				GUI.Label(new Rect(4 * screenWidthMod, num2 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), text + otherInfoArray1[i], "LabelNormal");
-				GUI.Label(new Rect(123 * screenWidthMod, num2 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i], "LabelRight");
-				string text2 = otherInfoArray3[i];
+				GUI.Label(new Rect(4 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), rankText + otherInfoArray1[i], "LabelNormal");
+				GUI.Label(new Rect(123 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i], "LabelRight");
+				string dateText = otherInfoArray3[i];
 				// In last-24-hours mode the third column is followed by " hours ago".
 				if (isLast24)
 				{
-					text2 += " hours ago";
+					dateText += " hours ago";
 				}
-				GUI.Label(new Rect(123 * screenWidthMod, num + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), text2, "LabelDatesSmall");
+				GUI.Label(new Rect(123 * screenWidthMod, dateTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), dateText, "LabelDatesSmall");
 			}
 		}
 		GUI.EndGroup();
@@ -1222,11 +1222,11 @@ public class HighScoresMenu : MonoBehaviour
 	{
 		labelBackgroundHeight = 288 * screenHeightMod;
 		GUI.BeginGroup(new Rect(windowPad, scrollVector, windowRect.width - windowPad * 2f, windowRect.height + scrollMin));
-		float num = 4 * screenHeightMod;
-		GUI.Label(new Rect(0f, num, windowRect.width - 20 * screenWidthMod, labelBackgroundHeight), string.Empty, "LabelBackground");
+		float backgroundTop = 4 * screenHeightMod;
+		GUI.Label(new Rect(0f, backgroundTop, windowRect.width - 20 * screenWidthMod, labelBackgroundHeight), string.Empty, "LabelBackground");
 		for (int i = 1; i < 13; i++)
 		{
-			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+			GUI.Label(new Rect(0f, backgroundTop + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		}
 		if (windowTextStr == string.Empty)
 		{
@@ -1247,40 +1247,40 @@ public class HighScoresMenu : MonoBehaviour
 	public virtual void CreateWindowAchievements(int windowID)
 	{
 		GUI.BeginGroup(new Rect(windowPad, scrollVector, windowRect.width - windowPad * 2f, windowRect.height + scrollMin));
-		float num = 3 * screenHeightMod;
-		GUI.Label(new Rect(0f, num, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+		float backgroundTop = 3 * screenHeightMod;
+		GUI.Label(new Rect(0f, backgroundTop, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		for (int i = 1; i < 6; i++)
 		{
-			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+			GUI.Label(new Rect(0f, backgroundTop + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		}
 		if (windowTextStr == string.Empty)
 		{
 			GUI.Label(new Rect(-14 * screenWidthMod, 4f, windowRect.width, windowRect.height), windowTextStrMessage, "LabelCentered");
 		}
-		float num2 = 2f;
-		float num3 = 4 * screenHeightMod;
-		num = 12 * screenHeightMod;
-		float num8 = 4 * screenHeightMod;
+		float iconX = 2f;
+		float iconY = 4 * screenHeightMod;
+		float descriptionTop = 12 * screenHeightMod;
+		float nameTop = 4 * screenHeightMod;
 		for (int i = 0; i < otherInfoArray1.Length - 1; i++)
 		{
-			GUI.Label(new Rect(60 * screenWidthMod, num + i * 36 * screenHeightMod, windowRect.width, 30 * screenHeightMod), otherInfoArray3[i], "LabelAchievementsSmall");
-			GUI.Label(new Rect(38 * screenWidthMod, num8 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray1[i], "LabelNormal");
-			GUI.Label(new Rect(123 * screenWidthMod, num8 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i] + " pts", "LabelRight");
+			GUI.Label(new Rect(60 * screenWidthMod, descriptionTop + i * 36 * screenHeightMod, windowRect.width, 30 * screenHeightMod), otherInfoArray3[i], "LabelAchievementsSmall");
+			GUI.Label(new Rect(38 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray1[i], "LabelNormal");
+			GUI.Label(new Rect(123 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i] + " pts", "LabelRight");
 			if (achievementsArray[i] == "1")
 			{
 				// The group clips the drawing to one cell. Shifting the whole sheet by minus that
 				// cell's position exposes only the chosen icon.
-				GUI.BeginGroup(new Rect(num2, num3, (float)achievementImageSizeX / 1.25f * imageMapWidthModifier, (float)achievementImageSizeY / 1.25f * imageMapHeightModifier));
+				GUI.BeginGroup(new Rect(iconX, iconY, achievementImageSizeX / 1.25f * imageMapWidthModifier, achievementImageSizeY / 1.25f * imageMapHeightModifier));
 				GUI.DrawTexture(new Rect(-achievementLocArray[i].x / 1.25f * imageMapWidthModifier, -achievementLocArray[i].y / 1.25f * imageMapHeightModifier, theAchievementMap.width / 1.25f * imageMapWidthModifier, theAchievementMap.height / 1.25f * imageMapHeightModifier), theAchievementMap, ScaleMode.ScaleToFit, true);
 				GUI.EndGroup();
 			}
 			else
 			{
-				GUI.BeginGroup(new Rect(num2, num3, (float)achievementImageSizeX / 1.25f * imageMapWidthModifier, (float)achievementImageSizeY / 1.25f * imageMapHeightModifier));
+				GUI.BeginGroup(new Rect(iconX, iconY, achievementImageSizeX / 1.25f * imageMapWidthModifier, achievementImageSizeY / 1.25f * imageMapHeightModifier));
 				GUI.DrawTexture(new Rect(-achievementLocArray[31].x / 1.25f * imageMapWidthModifier, -achievementLocArray[31].y / 1.25f * imageMapHeightModifier, theAchievementMap.width / 1.25f * imageMapWidthModifier, theAchievementMap.height / 1.25f * imageMapHeightModifier), theAchievementMap, ScaleMode.ScaleToFit, true);
 				GUI.EndGroup();
 			}
-			num3 += 36 * screenHeightMod;
+			iconY += 36 * screenHeightMod;
 		}
 		GUI.EndGroup();
 	}
@@ -1291,9 +1291,9 @@ public class HighScoresMenu : MonoBehaviour
 	/// </summary>
 	public virtual void DrawTextureClipped(Texture2D textureToDraw, float u1, float v1, float u2, float v2, float x, float y)
 	{
-		float num = u2 - u1;
-		float num2 = v2 - v1;
-		GUI.BeginGroup(new Rect(x, y, num, num2));
+		float width = u2 - u1;
+		float height = v2 - v1;
+		GUI.BeginGroup(new Rect(x, y, width, height));
 		GUI.Button(new Rect(-u1, -v1, (float)textureToDraw.width, (float)textureToDraw.height), textureToDraw);
 		GUI.EndGroup();
 	}
@@ -1302,33 +1302,33 @@ public class HighScoresMenu : MonoBehaviour
 	{
 		labelBackgroundHeight = 288 * screenHeightMod;
 		GUI.BeginGroup(new Rect(windowPad, scrollVector, windowRect.width - windowPad * 2f, windowRect.height + scrollMin));
-		float num = 2 * screenHeightMod;
-		GUI.Label(new Rect(0f, num, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+		float backgroundTop = 2 * screenHeightMod;
+		GUI.Label(new Rect(0f, backgroundTop, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		for (int i = 1; i < 2; i++)
 		{
-			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
+			GUI.Label(new Rect(0f, backgroundTop + labelBackgroundHeight * i, windowRect.width - 20f, labelBackgroundHeight), string.Empty, "LabelBackground");
 		}
-		num = 18 * screenHeightMod;
-		float num2 = 4 * screenHeightMod;
-		string text = null;
-		int num3 = 0;
+		float dateTop = 18 * screenHeightMod;
+		float nameTop = 4 * screenHeightMod;
+		string rankText = null;
+		int rankLength = 0;
 		for (int i = 0; i < otherInfoArray1.Length; i++)
 		{
 			if (!(otherInfoArray1[i] == string.Empty))
 			{
-				text = (i + 1).ToString();
-				num3 = text.Length;
-				if (num3 == 1)
+				rankText = (i + 1).ToString();
+				rankLength = rankText.Length;
+				if (rankLength == 1)
 				{
-					text += ". ";
+					rankText += ". ";
 				}
-				if (num3 > 1)
+				if (rankLength > 1)
 				{
-					text += ".";
+					rankText += ".";
 				}
-				GUI.Label(new Rect(4 * screenWidthMod, num2 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), text + otherInfoArray1[i], "LabelNormal");
-				GUI.Label(new Rect(123 * screenWidthMod, num2 + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i], "LabelRight");
-				GUI.Label(new Rect(123 * screenWidthMod, num + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray3[i], "LabelDatesSmall");
+				GUI.Label(new Rect(4 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), rankText + otherInfoArray1[i], "LabelNormal");
+				GUI.Label(new Rect(123 * screenWidthMod, nameTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray2[i], "LabelRight");
+				GUI.Label(new Rect(123 * screenWidthMod, dateTop + i * 36 * screenHeightMod, 150 * screenWidthMod, 30 * screenHeightMod), otherInfoArray3[i], "LabelDatesSmall");
 			}
 		}
 		GUI.EndGroup();
@@ -1343,11 +1343,11 @@ public class HighScoresMenu : MonoBehaviour
 	{
 		labelBackgroundHeight = 120 * screenHeightMod;
 		GUI.BeginGroup(new Rect(windowPad, scrollVector, windowRect.width - windowPad * 2f, windowRect.height + scrollMin));
-		float num = -12 * screenHeightMod;
-		GUI.Label(new Rect(0f, num, windowRect.width, labelBackgroundHeight), string.Empty, "LabelBackground");
+		float backgroundTop = -12 * screenHeightMod;
+		GUI.Label(new Rect(0f, backgroundTop, windowRect.width, labelBackgroundHeight), string.Empty, "LabelBackground");
 		for (int i = 1; i < 8; i++)
 		{
-			GUI.Label(new Rect(0f, num + labelBackgroundHeight * i, windowRect.width, labelBackgroundHeight), string.Empty, "LabelBackground");
+			GUI.Label(new Rect(0f, backgroundTop + labelBackgroundHeight * i, windowRect.width, labelBackgroundHeight), string.Empty, "LabelBackground");
 		}
 		GUI.Label(new Rect(4 * screenWidthMod, 3 * screenHeightMod, windowRect.width, windowRect.height + scrollMin + 30 * screenHeightMod), windowTextStr, "LabelNormal");
 		GUI.Label(new Rect(-26 * screenWidthMod, 3 * screenHeightMod, windowRect.width, windowRect.height + scrollMin + 30 * screenHeightMod), windowTextStr2, "LabelRight");
@@ -1364,7 +1364,7 @@ public class HighScoresMenu : MonoBehaviour
 	{
 		if (hazSkrollin)
 		{
-			float num = scrollVector;
+			float previousScrollVector = scrollVector;
 			resistance = 1f;
 			marginPressure = 0f;
 			if (scrollVector >= scrollMax)
@@ -1405,7 +1405,7 @@ public class HighScoresMenu : MonoBehaviour
 			}
 			// The list counts as scrolling while a finger is down or while it moved more than 0.01
 			// this frame. OnGUI shows the thumb only then.
-			if (Input.touchCount > 0 || !(Mathf.Abs(num - scrollVector) <= 0.01f))
+			if (Input.touchCount > 0 || !(Mathf.Abs(previousScrollVector - scrollVector) <= 0.01f))
 			{
 				izSkrollin = true;
 				return;
