@@ -32,14 +32,13 @@ public class FrontPanelLighting : MonoBehaviour
 			if (! (totalTimeWaited < waitTotalSeconds)) 
 			{
 				curLightStep = curLightStep + 1;
-				float anon = curLightStep;
-				if (anon == 1)
+				if (curLightStep == 1)
 				{
 					waitTotalSeconds = 3;
 					noOfBlinks = 10;
 					totalTimeWaited = 0;
 				}
-				else if (anon == 2)
+				else if (curLightStep == 2)
 				{
 					waitTotalSeconds = 3;
 					noOfBlinks = 1;
