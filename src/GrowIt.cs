@@ -20,10 +20,8 @@ public class GrowIt : MonoBehaviour
     {
         growCompleted = true;
         myTransform = transform;
-        int num = Screen.width;
-        int num2 = Screen.height;
-        screenWidthMod = (float)(num / 320);
-        screenHeightMod = (float)(num2 / 480);
+        screenWidthMod = Screen.width / 320;
+        screenHeightMod = Screen.height / 480;
         // The destination size is scaled once here, while the start size is never scaled, so
         // growBack returns to the unscaled start size.
         destPixelInsetWidth *= screenWidthMod;
@@ -150,7 +148,7 @@ public class GrowIt : MonoBehaviour
         }
         // With growSpeed at 0, a shrink target that has not been reached is never hit, and the
         // coroutine runs forever.
-        moveStep = growSpeed * (float)moveDir;
+        moveStep = growSpeed * moveDir;
     }
 
     public virtual IEnumerator waitForSeconds(float countDown)
