@@ -96,21 +96,21 @@ public class HighScores : MonoBehaviour {
 	
 	public  virtual int RetrieveHighestLocalHighScore ( string gameMode ,   string retArg ,   float noOfFields  )   {
 		int HighestHighScore = 0;
-		string i_AsString = ( null );
+		string storedScore = ( null );
 		for( int i = 0; (i < 10); i++ )
 		{
 			if( PlayerPrefs.HasKey( "HS" + gameMode + "_" + "Score" + (i + 1) )  )
 			{
 				
-				i_AsString = PlayerPrefs.GetString( "HS" + gameMode + "_" + "Score" + (i + 1) );
+				storedScore = PlayerPrefs.GetString( "HS" + gameMode + "_" + "Score" + (i + 1) );
 				
 				// Non-numeric stored scores are skipped. The result is 0 when no slot holds a
 				// number.
-				if( GameControllerScript.isNumeric( i_AsString )  )
+				if( GameControllerScript.isNumeric( storedScore )  )
 				{
-					if( HighestHighScore < int.Parse( i_AsString ) )
+					if( HighestHighScore < int.Parse( storedScore ) )
 					{
-						HighestHighScore = int.Parse( i_AsString );
+						HighestHighScore = int.Parse( storedScore );
 					}
 				}
 				
