@@ -15,10 +15,10 @@ public class FPS : MonoBehaviour
 
 	public virtual void  Start()
 	{
-		if (! (bool) ((Object) ((Component) this).guiText))
+		if (!guiText)
 		{
 			print("FramesPerSecond needs a GUIText component!");
-			((Behaviour) this).enabled = false;
+			enabled = false;
 			return;
 		}
 
@@ -34,7 +34,7 @@ public class FPS : MonoBehaviour
 		++frames;
 		if (! (timeleft > 0)) 
 		{
-			((Component) this).guiText.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
+			guiText.text = RuntimeServices.op_Addition(string.Empty, (accum / frames).ToString("f2"));
 			timeleft = updateInterval;
 			accum = 0;
 			frames = 0;
