@@ -60,10 +60,10 @@ public class BallScript : MonoBehaviour
 	public virtual void  Start()
 	{
 		ballTransform = transform;
-		((Object) ballTransform).name = "Ball";
-		ballRenderer = ((Component) ((Component) this).transform.Find("Sphere01")).renderer;
-		GameControllerObj = (GameController) ((Component) gameControl).GetComponent(typeof(GameController));
-		trailObject = (TrailRenderer) ((Component) ((Component) this).transform).GetComponent(typeof(TrailRenderer));
+		ballTransform.name = "Ball";
+		ballRenderer = transform.Find("Sphere01").renderer;
+		GameControllerObj = (GameController) gameControl.GetComponent(typeof(GameController));
+		trailObject = (TrailRenderer) transform.GetComponent(typeof(TrailRenderer));
 	}
 
 	public virtual void  Update()
@@ -92,7 +92,7 @@ public class BallScript : MonoBehaviour
 	{
 		// Only the collider named exactly "Hoop1" plays the clank and stops the spin; other hits
 		// leave the spin running.
-		if (((Object) collision.collider).name == "Hoop1")
+		if (collision.collider.name == "Hoop1")
 		{
 			GameControllerObj.playAudioForScript("ballClank");
 			spinTheBall = false;
