@@ -1294,7 +1294,7 @@ public class HighScoresMenu : MonoBehaviour
 		float width = u2 - u1;
 		float height = v2 - v1;
 		GUI.BeginGroup(new Rect(x, y, width, height));
-		GUI.Button(new Rect(-u1, -v1, (float)textureToDraw.width, (float)textureToDraw.height), textureToDraw);
+		GUI.Button(new Rect(-u1, -v1, textureToDraw.width, textureToDraw.height), textureToDraw);
 		GUI.EndGroup();
 	}
 
