@@ -118,7 +118,7 @@ public class BallScript : MonoBehaviour
 		float theBallValue = ballType;
 		if (theBallValue == prizeCowBall)
 		{
-			ballRenderer.material.mainTextureOffset = new Vector2((float) 0, 0.75f);
+			ballRenderer.material.mainTextureOffset = new Vector2(0f, 0.75f);
 			return;
 		}
 
@@ -142,7 +142,7 @@ public class BallScript : MonoBehaviour
 
 		if (theBallValue == prizeSandBall)
 		{
-			ballRenderer.material.mainTextureOffset = new Vector2((float) 0, 0.5f);
+			ballRenderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 			return;
 		}
 
@@ -160,7 +160,7 @@ public class BallScript : MonoBehaviour
 
 		if (theBallValue == prizeBallNormal)
 		{
-			ballRenderer.material.mainTextureOffset = new Vector2((float) 0, 0.25f);
+			ballRenderer.material.mainTextureOffset = new Vector2(0f, 0.25f);
 			return;
 		}
 
@@ -192,7 +192,7 @@ public class BallScript : MonoBehaviour
 
 		if (theBallValue == prizeSnowBall)
 		{
-			ballRenderer.material.mainTextureOffset = new Vector2((float) 0, (float) 0);
+			ballRenderer.material.mainTextureOffset = new Vector2(0f, 0f);
 		}
 	}
 

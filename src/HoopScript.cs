@@ -268,23 +268,23 @@ public class HoopScript : MonoBehaviour
 		holdScoreAmt = scoreAmt;
 
 		// Scoring and Spell Shot Marker Texture Coords
-		OnePt 	  	= new Vector2((float)0,		0.75f);
+		OnePt 	  	= new Vector2(0f,		0.75f);
 		TwoPts    	= new Vector2(0.25f,		0.75f);
 		ThreePts  	= new Vector2(0.5f,			0.75f);
 		FourPts   	= new Vector2(0.75f,		0.75f);
-		SixPts	  	= new Vector2((float)0,		0.5f);
+		SixPts	  	= new Vector2(0f,		0.5f);
 		TenPts		= new Vector2(0.25f,		0.5f);
 		letterC		= new Vector2(0.5f,        	0.5f);
 		letterO		= new Vector2(0.75f,		0.5f);
-		letterW		= new Vector2((float)0,     0.25f);
+		letterW		= new Vector2(0f,     0.25f);
 		letterD		= new Vector2(0.25f,       	0.25f);
 		letterG		= new Vector2(0.5f,         0.25f);
 		letterA		= new Vector2(0.75f,      	0.25f);
-		letterB		= new Vector2((float)0,		(float)0);
-		letterT		= new Vector2(0.25f,       	(float)0);
-		letterP		= new Vector2(0.5f,        	(float)0);
-		letterI		= new Vector2(0.75f,      	(float)0);
-		Blank  		= new Vector2((float)0, 	0.5f);
+		letterB		= new Vector2(0f,		0f);
+		letterT		= new Vector2(0.25f,       	0f);
+		letterP		= new Vector2(0.5f,        	0f);
+		letterI		= new Vector2(0.75f,      	0f);
+		Blank  		= new Vector2(0f, 	0.5f);
 		
 		currentHoopEmitterType = -1;
 		currentBasketEmitterType 	= -1;
@@ -551,8 +551,8 @@ public class HoopScript : MonoBehaviour
 	public virtual void setBackboardMaterial(string theType)
 	{	// ones igm that are different
 		if (theType == "normal")
-		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2((float)0, 0.75f);
-			backboardDark.renderer.sharedMaterial.mainTextureOffset 	= new Vector2((float)0, 0.75f);
+		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2(0f, 0.75f);
+			backboardDark.renderer.sharedMaterial.mainTextureOffset 	= new Vector2(0f, 0.75f);
 		}
 		else if (theType == "ghost")
 		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2(0.25f, 0.75f);
@@ -563,8 +563,8 @@ public class HoopScript : MonoBehaviour
 			backboardDark.renderer.sharedMaterial.mainTextureOffset 	= new Vector2(0.5f, 0.75f);
 		}
 		else if (theType == "darkforest")
-		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2((float)0, 0.5f);
-			backboardDark.renderer.sharedMaterial.mainTextureOffset 	= new Vector2((float)0, 0.5f);
+		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2(0f, 0.5f);
+			backboardDark.renderer.sharedMaterial.mainTextureOffset 	= new Vector2(0f, 0.5f);
 		}
 		else if (theType == "onthefarm")
 		{	backboard.renderer.sharedMaterial.mainTextureOffset 		= new Vector2(0.75f, 0.75f);
@@ -854,7 +854,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialCutout;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.25f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.25f);
 
 			// Must come after the material is chosen and before the sizes below, or the defaults
 			// would overwrite them.
@@ -882,7 +882,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material =  materialCutout;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 
@@ -920,7 +920,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.75f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.75f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 
@@ -959,7 +959,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 
@@ -1033,7 +1033,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset =  new Vector2((float)0, 0.75f);
+			hoopParticleRenderer.material.mainTextureOffset =  new Vector2(0f, 0.75f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 
@@ -1125,7 +1125,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialCutout;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 					
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1162,7 +1162,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.75f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.75f);
 
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1199,7 +1199,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.75f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.75f);
 
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1287,7 +1287,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialCutout;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.75f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.75f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1316,7 +1316,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialNormal;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1416,7 +1416,7 @@ public class HoopScript : MonoBehaviour
 			{	return isEmitting;
 			}
 			hoopParticleRenderer.material = materialCutout;
-			hoopParticleRenderer.material.mainTextureOffset = new Vector2((float)0, 0.25f);
+			hoopParticleRenderer.material.mainTextureOffset = new Vector2(0f, 0.25f);
 			
 			setParticleEmitterDefaultsForHoops(); 
 			
@@ -1579,7 +1579,7 @@ public class HoopScript : MonoBehaviour
 			sirenLitScore.renderer.sharedMaterial.mainTextureOffset = new Vector2(0.75f, 0.5f);
 		}
 		else if (theType == "purple") // plinko
-		{	sirenLit.renderer.sharedMaterial.mainTextureOffset 		= new Vector2((float)0, 0.5f);
+		{	sirenLit.renderer.sharedMaterial.mainTextureOffset 		= new Vector2(0f, 0.5f);
 			sirenLitScore.renderer.sharedMaterial.mainTextureOffset = new Vector2(0.25f, 0.5f);
 		}
 	}
@@ -1717,10 +1717,10 @@ public class HoopScript : MonoBehaviour
 		
 		// bomb balls have a machine effect and a ball effect
 		if (ballType == prizeBombBall)
-		{	hoopParticleEmitter.renderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+		{	hoopParticleEmitter.renderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 		}
 		else
-		{	hoopParticleEmitter.renderer.material.mainTextureOffset = new Vector2((float)0, 0.5f);
+		{	hoopParticleEmitter.renderer.material.mainTextureOffset = new Vector2(0f, 0.5f);
 		}
 		// The burst always lasts 0.3 seconds, and no guard flag is checked here.
 		hoopParticleEmitter.emit = true;

@@ -187,8 +187,7 @@ using System.Collections;
 					{
 						curLightStep = 1;
 					}
-					var switchVar3 = curLightStep;
-					if ( switchVar3 == 1 )
+					if ( curLightStep == 1 )
 					{
 						// Clearing everything first means the chase starts from a dark cabinet,
 						// whatever the previous set or pass left lit.
@@ -202,7 +201,7 @@ using System.Collections;
 						starRightTop2Off.renderer.enabled = !lightOff;
 						starRight1Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 2 )
+					else if ( curLightStep == 2 )
 					{
 						starLeft1.renderer.enabled = lightOff;
 						starLeft2.renderer.enabled = lightOn;
@@ -213,7 +212,7 @@ using System.Collections;
 						starRight1Off.renderer.enabled = !lightOff;
 						starRight2Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 3 )
+					else if ( curLightStep == 3 )
 					{
 						starLeft2.renderer.enabled = lightOff;
 						starLeft3.renderer.enabled = lightOn;
@@ -224,7 +223,7 @@ using System.Collections;
 						starRight2Off.renderer.enabled = !lightOff;
 						starRight3Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 4 )
+					else if ( curLightStep == 4 )
 					{
 						starLeft3.renderer.enabled = lightOff;
 						starLeft4.renderer.enabled = lightOn;
@@ -235,7 +234,7 @@ using System.Collections;
 						starRight3Off.renderer.enabled = !lightOff;
 						starRight4Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 5 )
+					else if ( curLightStep == 5 )
 					{
 						starLeft4.renderer.enabled = lightOff;
 						starLeft5.renderer.enabled = lightOn;
@@ -246,7 +245,7 @@ using System.Collections;
 						starRight4Off.renderer.enabled = !lightOff;
 						starRight5Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 6 )
+					else if ( curLightStep == 6 )
 					{
 						starLeft5.renderer.enabled = lightOff;
 						starLeftTop1.renderer.enabled = lightOn;
@@ -257,7 +256,7 @@ using System.Collections;
 						starRight5Off.renderer.enabled = !lightOff;
 						starRightTop1Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar3 == 7 )
+					else if ( curLightStep == 7 )
 					{
 						starLeftTop1.renderer.enabled = lightOff;
 						starLeftTop2.renderer.enabled = lightOn;
@@ -312,8 +311,7 @@ using System.Collections;
 							curLightStep = 1;
 						}
 					}
-					var switchVar4 = curLightStep;
-					if ( switchVar4 == 1 )
+					if ( curLightStep == 1 )
 					{
 						setAllLights(lightOff);
 						curLightCtr++;
@@ -328,7 +326,7 @@ using System.Collections;
 						starLeft1.renderer.enabled = lightOn;
 						starLeft1Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar4 == 2 )
+					else if ( curLightStep == 2 )
 					{
 						starLeft1.renderer.enabled = lightOff;
 						starLeft2.renderer.enabled = lightOn;
@@ -337,7 +335,7 @@ using System.Collections;
 						starLeft2Off.renderer.enabled = !lightOn;
 						starLeft3Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 3 )
+					else if ( curLightStep == 3 )
 					{
 						starLeft2.renderer.enabled = lightOff;
 						starLeft3.renderer.enabled = lightOn;
@@ -346,7 +344,7 @@ using System.Collections;
 						starLeft3Off.renderer.enabled = !lightOn;
 						starLeft4Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 4 )
+					else if ( curLightStep == 4 )
 					{
 						starLeft3.renderer.enabled = lightOff;
 						starLeft4.renderer.enabled = lightOn;
@@ -355,7 +353,7 @@ using System.Collections;
 						starLeft4Off.renderer.enabled = !lightOn;
 						starLeft5Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 5 )
+					else if ( curLightStep == 5 )
 					{
 						starLeft4.renderer.enabled = lightOff;
 						starLeft5.renderer.enabled = lightOn;
@@ -364,7 +362,7 @@ using System.Collections;
 						starLeft5Off.renderer.enabled = !lightOn;
 						starLeftTop1Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 6 )
+					else if ( curLightStep == 6 )
 					{
 						starLeft5.renderer.enabled = lightOff;
 						starLeftTop1.renderer.enabled = lightOn;
@@ -373,7 +371,7 @@ using System.Collections;
 						starLeftTop1Off.renderer.enabled = !lightOn;
 						starLeftTop2Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 7 )
+					else if ( curLightStep == 7 )
 					{
 						starLeftTop1.renderer.enabled = lightOff;
 						starLeftTop2.renderer.enabled = lightOn;
@@ -382,7 +380,7 @@ using System.Collections;
 						starLeftTop2Off.renderer.enabled = !lightOn;
 						starRightTop2Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 8 )
+					else if ( curLightStep == 8 )
 					{
 						starLeftTop2.renderer.enabled = lightOff;
 						starRightTop2.renderer.enabled = lightOn;
@@ -391,7 +389,7 @@ using System.Collections;
 						starRightTop2Off.renderer.enabled = !lightOn;
 						starRightTop1Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 9 )
+					else if ( curLightStep == 9 )
 					{
 						starRightTop2.renderer.enabled = lightOff;
 						starRightTop1.renderer.enabled = lightOn;
@@ -400,7 +398,7 @@ using System.Collections;
 						starRightTop1Off.renderer.enabled = !lightOn;
 						starRight5Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 10 )
+					else if ( curLightStep == 10 )
 					{
 						starRightTop1.renderer.enabled = lightOff;
 						starRight5.renderer.enabled = lightOn;
@@ -409,7 +407,7 @@ using System.Collections;
 						starRight5Off.renderer.enabled = !lightOn;
 						starRight4Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 11 )
+					else if ( curLightStep == 11 )
 					{
 						starRight5.renderer.enabled = lightOff;
 						starRight4.renderer.enabled = lightOn;
@@ -418,7 +416,7 @@ using System.Collections;
 						starRight4Off.renderer.enabled = !lightOn;
 						starRight3Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 12 )
+					else if ( curLightStep == 12 )
 					{
 						starRight4.renderer.enabled = lightOff;
 						starRight3.renderer.enabled = lightOn;
@@ -427,7 +425,7 @@ using System.Collections;
 						starRight3Off.renderer.enabled = !lightOn;
 						starRight2Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 13 )
+					else if ( curLightStep == 13 )
 					{
 						starRight3.renderer.enabled = lightOff;
 						starRight2.renderer.enabled = lightOn;
@@ -436,7 +434,7 @@ using System.Collections;
 						starRight2Off.renderer.enabled = !lightOn;
 						starRight1Off.renderer.enabled = !lightOff;
 					}
-					else if ( switchVar4 == 14 )
+					else if ( curLightStep == 14 )
 					{
 						starRight2.renderer.enabled = lightOff;
 						starRight1.renderer.enabled = lightOn;
@@ -510,8 +508,7 @@ using System.Collections;
 					{
 						curLightStep = 1;
 					}
-					var switchVar5 = curLightStep;
-					if ( switchVar5 == 1 )
+					if ( curLightStep == 1 )
 					{
 						setAllLights(lightOff);
 						starLeft1.renderer.enabled = lightOn;
@@ -519,42 +516,42 @@ using System.Collections;
 						starLeft1Off.renderer.enabled = !lightOn;
 						starRight1Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 2 )
+					else if ( curLightStep == 2 )
 					{
 						starLeft2.renderer.enabled = lightOn;
 						starRight2.renderer.enabled = lightOn;
 						starLeft2Off.renderer.enabled = !lightOn;
 						starRight2Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 3 )
+					else if ( curLightStep == 3 )
 					{
 						starLeft3.renderer.enabled = lightOn;
 						starRight3.renderer.enabled = lightOn;
 						starLeft3Off.renderer.enabled = !lightOn;
 						starRight3Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 4 )
+					else if ( curLightStep == 4 )
 					{
 						starLeft4.renderer.enabled = lightOn;
 						starRight4.renderer.enabled = lightOn;
 						starLeft4Off.renderer.enabled = !lightOn;
 						starRight4Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 5 )
+					else if ( curLightStep == 5 )
 					{
 						starLeft5.renderer.enabled = lightOn;
 						starRight5.renderer.enabled = lightOn;
 						starLeft5Off.renderer.enabled = !lightOn;
 						starRight5Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 6 )
+					else if ( curLightStep == 6 )
 					{
 						starLeftTop1.renderer.enabled = lightOn;
 						starRightTop1.renderer.enabled = lightOn;
 						starLeftTop1Off.renderer.enabled = !lightOn;
 						starRightTop1Off.renderer.enabled = !lightOn;
 					}
-					else if ( switchVar5 == 7 )
+					else if ( curLightStep == 7 )
 					{
 						starLeftTop2.renderer.enabled = lightOn;
 						starRightTop2.renderer.enabled = lightOn;
@@ -599,8 +596,7 @@ using System.Collections;
 							curLightStep = 1;
 						}
 					}
-					var switchVar6 = curLightStep;
-					if ( switchVar6 == 1 )
+					if ( curLightStep == 1 )
 					{
 						// When counting down, this step clears whatever is still lit and then
 						// switches starLeft1 off as well, because tempLightStatus is false by
@@ -616,67 +612,67 @@ using System.Collections;
 						starLeft1.renderer.enabled = tempLightStatus;
 						starLeft1Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 2 )
+					else if ( curLightStep == 2 )
 					{
 						starLeft2.renderer.enabled = tempLightStatus;
 						starLeft2Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 3 )
+					else if ( curLightStep == 3 )
 					{
 						starLeft3.renderer.enabled = tempLightStatus;
 						starLeft3Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 4 )
+					else if ( curLightStep == 4 )
 					{
 						starLeft4.renderer.enabled = tempLightStatus;
 						starLeft4Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 5 )
+					else if ( curLightStep == 5 )
 					{
 						starLeft5.renderer.enabled = tempLightStatus;
 						starLeft5Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 6 )
+					else if ( curLightStep == 6 )
 					{
 						starLeftTop1.renderer.enabled = tempLightStatus;
 						starLeftTop1Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 7 )
+					else if ( curLightStep == 7 )
 					{
 						starLeftTop2.renderer.enabled = tempLightStatus;
 						starLeftTop2Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 8 )
+					else if ( curLightStep == 8 )
 					{
 						starRightTop2.renderer.enabled = tempLightStatus;
 						starRightTop2Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 9 )
+					else if ( curLightStep == 9 )
 					{
 						starRightTop1.renderer.enabled = tempLightStatus;
 						starRightTop1Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 10 )
+					else if ( curLightStep == 10 )
 					{
 						starRight5.renderer.enabled = tempLightStatus;
 						starRight5Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 11 )
+					else if ( curLightStep == 11 )
 					{
 						starRight4.renderer.enabled = tempLightStatus;
 						starRight4Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 12 )
+					else if ( curLightStep == 12 )
 					{
 						starRight3.renderer.enabled = tempLightStatus;
 						starRight3Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 13 )
+					else if ( curLightStep == 13 )
 					{
 						starRight2.renderer.enabled = tempLightStatus;
 						starRight2Off.renderer.enabled = !tempLightStatus;
 					}
-					else if ( switchVar6 == 14 )
+					else if ( curLightStep == 14 )
 					{
 						starRight1.renderer.enabled = tempLightStatus;
 						starRight1Off.renderer.enabled = !tempLightStatus;
