@@ -4,14 +4,14 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     /// quantity, type and info fields. The currentPrize* fields are indexes into the split record.
     /// </summary>
     public virtual void cancelUsePrize(int prizeNo) {
-        string[] array = null;
-        array = this.Prizes[prizeNo].Split(new char[]{(char)126});
-        string text = array[this.currentPrizeQuantity] + "~" + array[this.currentPrizeCustomPrizeType] + "~" + array[this.currentPrizeAdditionalInfo] + "~0";
-        UnityEngine.PlayerPrefs.SetString("Prize" + prizeNo, text);
-        this.Prizes[prizeNo] = text;
+        string[] prizeFields = null;
+        prizeFields = this.Prizes[prizeNo].Split(new char[]{'~'});
+        string prizeRecord = prizeFields[this.currentPrizeQuantity] + "~" + prizeFields[this.currentPrizeCustomPrizeType] + "~" + prizeFields[this.currentPrizeAdditionalInfo] + "~0";
+        UnityEngine.PlayerPrefs.SetString("Prize" + prizeNo, prizeRecord);
+        this.Prizes[prizeNo] = prizeRecord;
         // For prize type "3", cancelling also removes the extra game time and clears the held
         // prize.
-        if (array[this.currentPrizeCustomPrizeType] == "3") {
+        if (prizeFields[this.currentPrizeCustomPrizeType] == "3") {
             this.extraTimeForGame = 0;
             this.holdPrizeNo = 0;
         }
@@ -21,11 +21,10 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     /// still stored as the current group number.
     /// </summary>
     public virtual void changeMachineMaterial(int skinGroupNo) {
-        int num = skinGroupNo;
-        if (num == 1) {
+        if (skinGroupNo == 1) {
             this.machineGroup1.SetActiveRecursively(true);
             this.machineGroup2.SetActiveRecursively(false);
-        } else if (num == 2) {
+        } else if (skinGroupNo == 2) {
             this.machineGroup1.SetActiveRecursively(false);
             this.machineGroup2.SetActiveRecursively(true);
         }
@@ -419,32 +418,32 @@ public partial class GameController : UnityEngine.MonoBehaviour {
         // No swipe is read while moneyBallNumber is non-zero.
         if (this.moneyBallNumber != 0) return;
         if (this.CurrentGameMode == this.GMThreePointShootout && !this.draggingBall && !this.ballCtrUpdated) this.updateMessage();
-        // The touch count is held as a float, so the loop compares through doubles. A count of
+        // The touch count is held as a float. A count of
         // zero sends control to the release branch below.
-        float a = UnityEngine.Input.touchCount;
-        if (!((double)a <= (double)0)) {
-            for (int b = 0; (double)b < (double)a; b++) {
-                UnityEngine.TouchPhase i = UnityEngine.Input.GetTouch(b).phase;
-                UnityEngine.Vector2 j = UnityEngine.Input.GetTouch(b).position;
-                UnityEngine.Ray k = this.mainCamera.ScreenPointToRay(UnityEngine.Input.GetTouch(b).position);
-                UnityEngine.Vector3 x = k.GetPoint(this.distance);
+        float touchCount = UnityEngine.Input.touchCount;
+        if (!(touchCount <= 0)) {
+            for (int touchIndex = 0; touchIndex < touchCount; touchIndex++) {
+                UnityEngine.TouchPhase touchPhase = UnityEngine.Input.GetTouch(touchIndex).phase;
+                UnityEngine.Vector2 touchPosition = UnityEngine.Input.GetTouch(touchIndex).position;
+                UnityEngine.Ray touchRay = this.mainCamera.ScreenPointToRay(UnityEngine.Input.GetTouch(touchIndex).position);
+                UnityEngine.Vector3 touchWorldPosition = touchRay.GetPoint(this.distance);
                 // Touches outside the alley's screen X range are ignored entirely. They neither
                 // start a drag nor update the last known position.
-                if (!((double)j.x <= (double)this.minXAlleyPosition) && !((double)j.x >= (double)this.maxXAlleyPosition)) {
+                if (!(touchPosition.x <= this.minXAlleyPosition) && !(touchPosition.x >= this.maxXAlleyPosition)) {
                     // A drag starts only below maxDirY. It restarts on any new Began touch, or on
                     // the first touch when no drag is active.
-                    if (i == UnityEngine.TouchPhase.Began || !this.draggingBall) if (!((double)j.y >= (double)this.maxDirY)) {
+                    if (touchPhase == UnityEngine.TouchPhase.Began || !this.draggingBall) if (!(touchPosition.y >= this.maxDirY)) {
                         this.draggingBall = true;
                         this.dragStartTime = UnityEngine.Time.time;
-                        this.ballStartPos = x;
-                        this.ballStartMosPos = j;
-                        this.myCurrentTouchNo = b;
+                        this.ballStartPos = touchWorldPosition;
+                        this.ballStartMosPos = touchPosition;
+                        this.myCurrentTouchNo = touchIndex;
                     }
                     // The last in-alley touch is remembered so the swipe can be measured after the
                     // finger lifts, when no touch data remains.
-                    this.holdLastTouchPos = x;
-                    this.holdLastMousePos = j;
-                    this.holdLastTouchNo = b;
+                    this.holdLastTouchPos = touchWorldPosition;
+                    this.holdLastMousePos = touchPosition;
+                    this.holdLastTouchNo = touchIndex;
                 }
             }
         } else if (this.draggingBall && !((double)this.holdLastTouchPos.y <= (double)this.ballStartPos.y + 0.0199999995529652)) if (!((double)(this.holdLastTouchPos - this.ballStartPos).magnitude <= 0.0199999995529652) && !((double)this.holdLastMousePos.x <= (double)this.minXAlleyPosition) && !((double)this.holdLastMousePos.x >= (double)this.maxXAlleyPosition)) {
@@ -462,8 +461,7 @@ public partial class GameController : UnityEngine.MonoBehaviour {
     }
     public virtual System.Collections.IEnumerator checkTime() {
         this.timeHasExpired = false;
-        float jj;
-        jj = default(float);
+        int hoopNo = 0;
         yield return new UnityEngine.WaitForSeconds((float)1);
         // The loop keeps running after the clock reaches zero until every rolled ball has finished
         // (ballCtr equals ballsCompleted), but timeHasExpired caps that wait so a stuck ball
@@ -504,24 +502,24 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                             this.playAudioClip(this.crowdCheerAudio, UnityEngine.Vector3.zero, this.SoundFXVolume, false);
                             ((UnityEngine.Component)this.machineDarkenBackground).renderer.enabled = !this.showDarkBackground;
                             this.StartCoroutine_Auto(this.flashMessage("DOUBLE POINTS!", (float)9, UnityEngine.Color.green));
-                            jj = 1;
+                            hoopNo = 1;
                             // Hoops 1 to 5 are darkened and their sirens hidden. Index 0 of
                             // hoopScriptArray is never touched here.
-                            for (; jj < (float)6; this.hoopScriptArray[(int)jj].hideSiren(), ((UnityEngine.Component)this.hoopScriptArray[(int)jj].pointsMarker).renderer.material.color = this.hoopScriptArray[(int)jj].darkNumberColor, jj += 1) this.hoopScriptArray[(int)jj].darkenHoop();
+                            for (; hoopNo < 6; this.hoopScriptArray[hoopNo].hideSiren(), this.hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = this.hoopScriptArray[hoopNo].darkNumberColor, hoopNo += 1) this.hoopScriptArray[hoopNo].darkenHoop();
                             // This coroutine yields inside the timer loop, so the intro animation
                             // stretches the real length of this tick. The next decrement waits
                             // until the animation and the 1-second wait after it are done.
                             yield return new UnityEngine.WaitForSeconds(0.300000011920929f);
                             this.playAudioClip(this.crowdCheerAudio, UnityEngine.Vector3.zero, this.SoundFXVolume, false);
-                            jj = 1;
-                            while ((double)jj < 6.0) {
-                                this.hoopScriptArray[(int)jj].inBonus(true);
-                                this.hoopScriptArray[(int)jj].lightenHoop();
-                                this.hoopScriptArray[(int)jj].hideSiren();
-                                ((UnityEngine.Component)this.hoopScriptArray[(int)jj].pointsMarker).renderer.material.color = this.hoopScriptArray[(int)jj].normalNoColor;
+                            hoopNo = 1;
+                            while (hoopNo < 6) {
+                                this.hoopScriptArray[hoopNo].inBonus(true);
+                                this.hoopScriptArray[hoopNo].lightenHoop();
+                                this.hoopScriptArray[hoopNo].hideSiren();
+                                this.hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = this.hoopScriptArray[hoopNo].normalNoColor;
                                 this.playAudioClip(this.doubleBonusBasketMadeSound, UnityEngine.Vector3.zero, this.SoundFXVolume, false);
                                 yield return new UnityEngine.WaitForSeconds(0.200000002980232f);
-                                jj += 1;
+                                hoopNo += 1;
                             }
                             ((UnityEngine.Component)this.machineDarkenBackground).renderer.enabled = this.showDarkBackground;
                             // The mode is set only after the animation finishes, so the next check
