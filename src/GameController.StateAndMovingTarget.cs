@@ -10,22 +10,21 @@ public partial class GameController : MonoBehaviour
     /// </summary>
     public virtual void setBackgroundAlpha(GUITexture backgroundToRestore, float alphaSetting)
     {
-        FadeIt component = (FadeIt) backgroundToRestore.GetComponent("FadeIt");
-        component.setAlpha(alphaSetting);
+        FadeIt fadeScript = (FadeIt) backgroundToRestore.GetComponent("FadeIt");
+        fadeScript.setAlpha(alphaSetting);
     }
 
     public virtual void setGameState()
     {
-        GameObject[] objArray = null;
-        objArray = GameObject.FindGameObjectsWithTag("Hoop");
+        GameObject[] hoopObjects = null;
+        hoopObjects = GameObject.FindGameObjectsWithTag("Hoop");
         // Slot 0 is never filled; hoops are addressed by their hoopNumber 1 to 5, so the array
         // holds six entries and every loop over hoops runs from 1 to 5.
         this.hoopScriptArray = new Array(6).ToBuiltin(typeof(HoopScript)) as HoopScript[];
         int index = 0;
-        GameObject[] objArray2 = objArray;
-        for (int length = objArray2.Length; index < length; index++)
+        for (int length = hoopObjects.Length; index < length; index++)
         {
-            HoopScript script = (HoopScript) objArray2[index].GetComponent("HoopScript");
+            HoopScript script = (HoopScript) hoopObjects[index].GetComponent("HoopScript");
             // Only hoop numbers 1 to 5 are stored. A tagged hoop with any other number is ignored,
             // and a number that no hoop carries leaves its slot null, which later loops over slots
             // 1 to 5 would dereference.
@@ -64,11 +63,10 @@ public partial class GameController : MonoBehaviour
     {
         this.currentMachineSkin = (float) prizeNo;
         int num = 0;
-        int num2 = prizeNo;
         // Each branch swaps the machine material only if the wanted skin group is not already
         // active, then picks the theme from the texture offset. Normal, farm, graveyard and
         // mummy's tomb use the first skin group; dark forest and Christmas use the second.
-        if (num2 == this.prizeMachineNormal)
+        if (prizeNo == this.prizeMachineNormal)
         {
             if (this.BowlEmMachineCurrentGroupNo != this.BowlEmMachineSkin1)
             {
@@ -98,7 +96,7 @@ public partial class GameController : MonoBehaviour
             this.gameFlashingColor = Color.red;
             this.showDarkBackground = false;
         }
-        else if (num2 == this.prizeMachineOnTheFarm)
+        else if (prizeNo == this.prizeMachineOnTheFarm)
         {
             if (this.BowlEmMachineCurrentGroupNo != this.BowlEmMachineSkin1)
             {
@@ -121,7 +119,7 @@ public partial class GameController : MonoBehaviour
             this.gameFlashingColor = Color.green;
             this.showDarkBackground = false;
         }
-        else if (num2 == this.prizeMachineGraveyard)
+        else if (prizeNo == this.prizeMachineGraveyard)
         {
             if (this.BowlEmMachineCurrentGroupNo != this.BowlEmMachineSkin1)
             {
@@ -144,7 +142,7 @@ public partial class GameController : MonoBehaviour
             this.ballImageDesc.font.material.color = Color.yellow;
             this.showDarkBackground = false;
         }
-        else if (num2 == this.prizeMachineMummysTomb)
+        else if (prizeNo == this.prizeMachineMummysTomb)
         {
             if (this.BowlEmMachineCurrentGroupNo != this.BowlEmMachineSkin1)
             {
@@ -167,7 +165,7 @@ public partial class GameController : MonoBehaviour
             this.gameFlashingColor = Color.yellow;
             this.showDarkBackground = false;
         }
-        else if (num2 == this.prizeMachineDarkForest)
+        else if (prizeNo == this.prizeMachineDarkForest)
         {
             if (this.BowlEmMachineCurrentGroupNo != this.BowlEmMachineSkin2)
             {
@@ -195,7 +193,7 @@ public partial class GameController : MonoBehaviour
         else
         {
             // A prize number that matches no theme leaves every look unchanged and returns early.
-            if (num2 != this.prizeMachineMerryChristmas)
+            if (prizeNo != this.prizeMachineMerryChristmas)
             {
                 return;
             }
@@ -259,9 +257,8 @@ public partial class GameController : MonoBehaviour
             // The basket is hidden first, then its x is reset to the start position, then it is
             // shown again, so the jump back to the start x happens while it is out of sight.
             this.hoopScriptArray[(int) this.curHoopNo].moveBasketOutOfSight(true, true, 0.1f);
-            float x = this.hoopScriptArray[(int) this.curHoopNo].startPosition.x;
             Vector3 position = this.hoopScriptArray[(int) this.curHoopNo].myTransform.position;
-            position.x = x;
+            position.x = this.hoopScriptArray[(int) this.curHoopNo].startPosition.x;
             this.hoopScriptArray[(int) this.curHoopNo].myTransform.position = position;
             this.hoopScriptArray[(int) this.curHoopNo].moveBasketOutOfSight(false, false, 0.1f);
             this.hoopScriptArray[(int) this.curHoopNo].setBasketForMovingTarget(true);
@@ -284,10 +281,9 @@ public partial class GameController : MonoBehaviour
         // y to its start height before the bonus movement begins.
         if (this.gameInBonus)
         {
-            float y = this.hoopScriptArray[(int) this.curHoopNo].startPosition.y;
-            Vector3 vector3 = this.hoopScriptArray[(int) this.curHoopNo].myTransform.position;
-            vector3.y = y;
-            this.hoopScriptArray[(int) this.curHoopNo].myTransform.position = vector3;
+            Vector3 position = this.hoopScriptArray[(int) this.curHoopNo].myTransform.position;
+            position.y = this.hoopScriptArray[(int) this.curHoopNo].startPosition.y;
+            this.hoopScriptArray[(int) this.curHoopNo].myTransform.position = position;
             this.hoopScriptArray[(int) this.curHoopNo].moveBasketForInBonus(true, 0.005f);
         }
     }
@@ -325,11 +321,10 @@ public partial class GameController : MonoBehaviour
     /// </summary>
     public virtual bool setParticleEmitterForMovingTarget(int machineType)
     {
-        bool flag = false;
-        int num = machineType;
-        if (num == this.prizeMachineNormal)
+        bool hasParticleSetup = false;
+        if (machineType == this.prizeMachineNormal)
         {
-            flag = true;
+            hasParticleSetup = true;
             // The setup is redone only when the theme changes; currentMovingTargetEmitterType
             // remembers the last theme applied, so repeated calls with the same theme cost
             // nothing.
@@ -358,9 +353,9 @@ public partial class GameController : MonoBehaviour
                 this.currentMovingTargetEmitterType = machineType;
             }
         }
-        else if (num == this.prizeMachineOnTheFarm)
+        else if (machineType == this.prizeMachineOnTheFarm)
         {
-            flag = true;
+            hasParticleSetup = true;
             if (this.currentMovingTargetEmitterType != machineType)
             {
                 this.movingTargetParticleRenderer.material = this.hoopScriptArray[1].materialCutout;
@@ -393,9 +388,9 @@ public partial class GameController : MonoBehaviour
                 this.currentMovingTargetEmitterType = machineType;
             }
         }
-        else if (num == this.prizeMachineMummysTomb)
+        else if (machineType == this.prizeMachineMummysTomb)
         {
-            flag = true;
+            hasParticleSetup = true;
             if (this.currentMovingTargetEmitterType != machineType)
             {
                 this.movingTargetParticleRenderer.material = this.hoopScriptArray[1].materialNormal;
@@ -426,9 +421,9 @@ public partial class GameController : MonoBehaviour
                 this.currentMovingTargetEmitterType = machineType;
             }
         }
-        else if (num == this.prizeMachineGraveyard)
+        else if (machineType == this.prizeMachineGraveyard)
         {
-            flag = true;
+            hasParticleSetup = true;
             if (this.currentMovingTargetEmitterType != machineType)
             {
                 this.movingTargetParticleRenderer.material = this.hoopScriptArray[1].materialNormal;
@@ -460,11 +455,11 @@ public partial class GameController : MonoBehaviour
         }
         else
         {
-            if (num != this.prizeMachineDarkForest)
+            if (machineType != this.prizeMachineDarkForest)
             {
-                return flag;
+                return hasParticleSetup;
             }
-            flag = true;
+            hasParticleSetup = true;
             if (this.currentMovingTargetEmitterType != machineType)
             {
                 this.movingTargetParticleRenderer.material = this.hoopScriptArray[1].materialCutout;
@@ -495,6 +490,6 @@ public partial class GameController : MonoBehaviour
                 this.currentMovingTargetEmitterType = machineType;
             }
         }
-        return flag;
+        return hasParticleSetup;
     }
 }
