@@ -308,25 +308,25 @@ public partial class GameController : MonoBehaviour
     /// </summary>
     public virtual IEnumerator setupHoopsForDoubleBonus()
     {
-        int jj = default(int);
+        int hoopNo = default(int);
         // The background toggle is flipped for the duration of the animation and restored at the
         // end.
         machineDarkenBackground.renderer.enabled = !showDarkBackground;
         // Hoops use indexes 1 to 5; index 0 is not touched.
-        for (jj = 1; jj < 6; jj++)
+        for (hoopNo = 1; hoopNo < 6; hoopNo++)
         {
-            hoopScriptArray[jj].darkenHoop();
-            hoopScriptArray[jj].pointsMarker.renderer.material.color = hoopScriptArray[jj].darkNumberColor;
+            hoopScriptArray[hoopNo].darkenHoop();
+            hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = hoopScriptArray[hoopNo].darkNumberColor;
         }
 
         yield return new WaitForSeconds(0.2f);
         playAudioClip(crowdCheerAudio, Vector3.zero, SoundFXVolume, false);
-        for (jj = 1; jj < 6; jj++)
+        for (hoopNo = 1; hoopNo < 6; hoopNo++)
         {
-            hoopScriptArray[jj].inBonus(true);
-            hoopScriptArray[jj].lightenHoop();
-            hoopScriptArray[jj].StartCoroutine_Auto(hoopScriptArray[jj].setSirenImage("lit"));
-            hoopScriptArray[jj].pointsMarker.renderer.material.color = hoopScriptArray[jj].normalNoColor;
+            hoopScriptArray[hoopNo].inBonus(true);
+            hoopScriptArray[hoopNo].lightenHoop();
+            hoopScriptArray[hoopNo].StartCoroutine_Auto(hoopScriptArray[hoopNo].setSirenImage("lit"));
+            hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = hoopScriptArray[hoopNo].normalNoColor;
             playAudioClip(doubleBonusBasketMadeSound, Vector3.zero, SoundFXVolume, false);
             yield return new WaitForSeconds(0.1f);
         }
@@ -342,7 +342,7 @@ public partial class GameController : MonoBehaviour
     {
         HoopScript currentHoop = null;
         string[] spellLetter = new string[6];
-        int y = default(int);
+        int slotNo = default(int);
         float hoopsAssigned = 1;
         for (int y2 = 0; y2 < 6; y2++)
         {
@@ -351,10 +351,10 @@ public partial class GameController : MonoBehaviour
 
         // Every hoop starts dark with the dark number colour. Only the first-letter hoop is lit
         // again below.
-        for (float x = 1; x < 6; x += 1)
+        for (int hoopNo = 1; hoopNo < 6; hoopNo++)
         {
-            hoopScriptArray[(int)x].darkenHoop();
-            hoopScriptArray[(int)x].pointsMarker.renderer.material.color = hoopScriptArray[(int)x].darkNumberColor;
+            hoopScriptArray[hoopNo].darkenHoop();
+            hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = hoopScriptArray[hoopNo].darkNumberColor;
         }
 
         // Random slots are drawn until three distinct empty slots hold the word's letters in
@@ -364,18 +364,18 @@ public partial class GameController : MonoBehaviour
         {
             // Range(1, 6) with integers returns 1 to 5, so slot 0 of spellLetter is never filled
             // and the five hoops map to slots 1 to 5.
-            y = UnityEngine.Random.Range(1, 6);
-            if (spellLetter[y] == string.Empty || spellLetter[y] == null)
+            slotNo = UnityEngine.Random.Range(1, 6);
+            if (spellLetter[slotNo] == string.Empty || spellLetter[slotNo] == null)
             {
                 // hoopsAssigned counts which letter goes next. It is only incremented after a slot
                 // is filled, so a repeated draw of a taken slot never advances the letter.
                 if (hoopsAssigned == 1)
-                    spellLetter[y] = spellShotLetterArray[0];
+                    spellLetter[slotNo] = spellShotLetterArray[0];
                 if (hoopsAssigned == 2)
-                    spellLetter[y] = spellShotLetterArray[1];
+                    spellLetter[slotNo] = spellShotLetterArray[1];
                 if (hoopsAssigned == 3)
                 {
-                    spellLetter[y] = spellShotLetterArray[2];
+                    spellLetter[slotNo] = spellShotLetterArray[2];
                     // Leaving here skips the increment, so hoopsAssigned stays at 3 and no fourth
                     // letter is placed.
                     break;
@@ -385,24 +385,24 @@ public partial class GameController : MonoBehaviour
             }
         }
 
-        // y restarts at 1 so it walks slots 1 to 5 in step with hoop indexes 1 to 5.
-        y = 1;
-        for (float x2 = 1; x2 < 6; x2 += 1)
+        // slotNo restarts at 1 so it walks slots 1 to 5 in step with hoop indexes 1 to 5.
+        slotNo = 1;
+        for (int hoopNo = 1; hoopNo < 6; hoopNo++)
         {
-            string letter = spellLetter[y];
-            hoopScriptArray[(int)x2].setupForSpellShot(letter);
+            string letter = spellLetter[slotNo];
+            hoopScriptArray[hoopNo].setupForSpellShot(letter);
             // Hoops whose slot stayed empty take no part in the word and are moved out of sight.
             if (letter == string.Empty)
-                hoopScriptArray[(int)x2].moveBasketOutOfSight(true, false, 0.08f);
+                hoopScriptArray[hoopNo].moveBasketOutOfSight(true, false, 0.08f);
             // Only the hoop holding the first letter is lit, so the player sees which hoop to hit
             // first. The other letter hoops stay dark from the loop above.
-            if (hoopScriptArray[(int)x2].currentSpellShotLetter == spellShotLetterArray[0])
+            if (hoopScriptArray[hoopNo].currentSpellShotLetter == spellShotLetterArray[0])
             {
-                hoopScriptArray[(int)x2].lightenHoop();
-                hoopScriptArray[(int)x2].pointsMarker.renderer.material.color = hoopScriptArray[(int)x2].normalNoColor;
+                hoopScriptArray[hoopNo].lightenHoop();
+                hoopScriptArray[hoopNo].pointsMarker.renderer.material.color = hoopScriptArray[hoopNo].normalNoColor;
             }
 
-            y++;
+            slotNo++;
         }
     }
 
@@ -512,17 +512,17 @@ public partial class GameController : MonoBehaviour
     public virtual void setupSpellShotWord()
     {
         spellShotLetterArray = new string[3];
-        int y = default(int);
+        int wordNo = default(int);
         // Range(1, 6) yields 1 to 5, one value per word in the switch below.
-        y = UnityEngine.Random.Range(1, 6);
+        wordNo = UnityEngine.Random.Range(1, 6);
         // Redraws until the word differs from the previous round, so the same word never comes up
         // twice in a row.
-        while (holdLastSpellShotWordNo == y)
+        while (holdLastSpellShotWordNo == wordNo)
         {
-            y = UnityEngine.Random.Range(1, 6);
+            wordNo = UnityEngine.Random.Range(1, 6);
         }
 
-        switch (y)
+        switch (wordNo)
         {
             case 1:
                 spellShotLetterArray[0] = "C";
@@ -556,7 +556,7 @@ public partial class GameController : MonoBehaviour
                 break;
         }
         // Stored so the next call can avoid repeating this word.
-        holdLastSpellShotWordNo = y;
+        holdLastSpellShotWordNo = wordNo;
     }
 
     public virtual IEnumerator showAutoScoreSubmitMessage()
@@ -600,11 +600,10 @@ public partial class GameController : MonoBehaviour
         if (isShowingChatMessage || ChatMessageShown != 0)
             yield break;
         isShowingChatMessage = true;
-        int a = 0;
-        Color c = ChatMessage.color;
+        Color chatColor = ChatMessage.color;
         // The alpha starts at 0 so the fade-in begins from invisible.
-        c.a = a;
-        ChatMessage.color = c;
+        chatColor.a = 0;
+        ChatMessage.color = chatColor;
         ChatMessage.enabled = true;
         fadeBackground(ChatMessage, false);
         yield return new WaitForSeconds(3);
