@@ -104,8 +104,7 @@ public partial class GameController : MonoBehaviour
 						bonusType = 1;
 					}
 
-					float curBonusType = bonusType;
-					if (curBonusType == 1)
+					if (bonusType == 1)
 					{
 						hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
 						playAudioClip(crowdCheerAudio, Vector3.zero, SoundFXVolume, false);
@@ -126,7 +125,7 @@ public partial class GameController : MonoBehaviour
 						yield return new WaitForSeconds(0.1f);
 						playBonusSound(bonusMusic1, Vector3.zero, SoundFXVolume, true);
 					}
-					else if (curBonusType == 2)
+					else if (bonusType == 2)
 					{
 						spellShotHoopCtr = 0;
 						bonusCompleted = false;
@@ -142,7 +141,7 @@ public partial class GameController : MonoBehaviour
 						bonusTime = bonusTimeSpellShot;
 						updateTime(false);
 					}
-					else if (curBonusType == 3)
+					else if (bonusType == 3)
 					{
 						hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
 						bonusCompleted = false;
@@ -158,7 +157,7 @@ public partial class GameController : MonoBehaviour
 						playAudioClip(crowdCheerAudio, Vector3.zero, SoundFXVolume, false);
 						playBonusSound(bonusMusic3, Vector3.zero, SoundFXVolume, true);
 					}
-					else if (curBonusType == 4)
+					else if (bonusType == 4)
 					{
 						hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
 						rainbowHoopCtr = 0;
@@ -205,21 +204,20 @@ public partial class GameController : MonoBehaviour
 			}
 			else
 			{
-				float curBonusType = bonusType;
-				if (curBonusType == 1)
+				if (bonusType == 1)
 				{
 					hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
 					hoopScript.StartCoroutine(hoopScript.flashSirenBombsAway());
 					playAudioClip(doubleBonusBasketMadeSound, Vector3.zero, SoundFXVolume, false);
 					StartCoroutine(checkForAchievementBombsAway());
 				}
-				else if (curBonusType == 2)
+				else if (bonusType == 2)
 				{
 					playMadeBasketSound((int)ballScript.ballType);
 					hoopScript.showSpellShotEffect(ballScript.ballType);
 					madeBasketForSpellShot(scoreTrans, hoopScript);
 				}
-				else if (curBonusType == 3)
+				else if (bonusType == 3)
 				{
 					secondsPerBasketCounter = 0;
 					hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
@@ -233,7 +231,7 @@ public partial class GameController : MonoBehaviour
 						StartCoroutine(setNextBasketForMovingTarget(false));
 					}
 				}
-				else if (curBonusType == 4)
+				else if (bonusType == 4)
 				{
 					hoopScript.StartCoroutine(hoopScript.flashBasketNumber("normal"));
 					madeBasketForRainbow(scoreTrans, hoopScript);

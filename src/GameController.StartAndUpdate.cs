@@ -136,9 +136,9 @@ public partial class GameController : UnityEngine.MonoBehaviour
 
         // Every hoop except the chosen one is hidden, so only one target shows when the bonus
         // starts.
-        for (System.Int32 ll = 1; ll < 6; ll++)
+        for (System.Int32 hoopNo = 1; hoopNo < 6; hoopNo++)
         {
-            if (ll != curHoopNo) hoopScriptArray[ll].moveBasketOutOfSight(true, false, 0.1f);
+            if (hoopNo != curHoopNo) hoopScriptArray[hoopNo].moveBasketOutOfSight(true, false, 0.1f);
         }
 
         hoopScriptArray[(int)curHoopNo].StartCoroutine_Auto(hoopScriptArray[(int)curHoopNo].setSirenImage("normal"));
@@ -265,9 +265,9 @@ public partial class GameController : UnityEngine.MonoBehaviour
         // 1 to 5, moved out of sight.
         if (currentMachineSkin != prizeMachineNormal)
         {
-            for (System.Single jj = 1.0f; jj < 6; jj += 1.0f)
+            for (System.Int32 hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                hoopScriptArray[(int)jj].moveBasketOutOfSight(true, true, 0.08f);
+                hoopScriptArray[hoopNo].moveBasketOutOfSight(true, true, 0.08f);
             }
         }
 
@@ -286,18 +286,17 @@ public partial class GameController : UnityEngine.MonoBehaviour
         }
 
         // A mode outside the three known modes leaves timeLeft unchanged from before.
-        float gameMode = CurrentGameMode;
-        if (gameMode == GMInTheBonus)
+        if (CurrentGameMode == GMInTheBonus)
         {
             timeLeft = totalGameTimeInTheBonus + extraTimeForGame;
             timeText.text = timeLeft.ToString();
         }
-        else if (gameMode == GMOldSchool)
+        else if (CurrentGameMode == GMOldSchool)
         {
             timeLeft = totalGameTimeOldSchool + extraTimeForGame;
             timeText.text = timeLeft.ToString();
         }
-        else if (gameMode == GMThreePointShootout)
+        else if (CurrentGameMode == GMThreePointShootout)
         {
             timeLeft = totalGameTimeThreePointShootout + extraTimeForGame;
             timeText.text = timeLeft.ToString();
