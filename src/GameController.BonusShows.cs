@@ -11,7 +11,7 @@ public partial class GameController : MonoBehaviour
 	/// </summary>
 	public IEnumerator showReadyForBasketball(string stationNo)
 	{
-		float i = 1;
+		float messageStep = 1;
 		flashingMessage = true;
 		while (flashingMessage)
 		{
@@ -21,37 +21,37 @@ public partial class GameController : MonoBehaviour
 				{
 					// Before start the steps run 1 to 7 and wrap, so the instructions repeat until
 					// the player taps.
-					if (i == 1)
+					if (messageStep == 1)
 					{
 						displayStaticMessage(false, "3 PT SHOOTOUT", Color.white, false, 0);
 					}
 
-					if (i == 2)
+					if (messageStep == 2)
 					{
 						displayStaticMessage(false, "YOU GET 5 SHOTS", Color.white, false, 0);
 					}
 
-					if (i == 3)
+					if (messageStep == 3)
 					{
 						displayStaticMessage(false, "AT EACH HOOP", Color.white, false, 0);
 					}
 
-					if (i == 4)
+					if (messageStep == 4)
 					{
 						displayStaticMessage(false, "THE 5TH SHOT", Color.white, false, 0);
 					}
 
-					if (i == 5)
+					if (messageStep == 5)
 					{
 						displayStaticMessage(false, "(THE MONEY BALL)", Color.white, false, 0);
 					}
 
-					if (i == 6)
+					if (messageStep == 6)
 					{
 						displayStaticMessage(false, "IS WORTH 2 PTS", Color.white, false, 0);
 					}
 
-					if (i == 7)
+					if (messageStep == 7)
 					{
 						if (!gameStarted)
 						{
@@ -62,30 +62,30 @@ public partial class GameController : MonoBehaviour
 						}
 					}
 
-					i += 1;
-					if (i == 8)
+					messageStep += 1;
+					if (messageStep == 8)
 					{
-						i = 1;
+						messageStep = 1;
 					}
 				}
 				else
 				{
-					if (i == 1)
+					if (messageStep == 1)
 					{
 						displayStaticMessage(false, "YOU ARE AT", Color.white, false, 0);
 					}
 
-					if (i == 2)
+					if (messageStep == 2)
 					{
 						displayStaticMessage(false, "STATION " + stationNo, Color.white, false, 0);
 					}
 
-					i += 1;
+					messageStep += 1;
 					// The counter wraps at 4, not 3, so step 3 shows nothing and leaves a blank
 					// beat before the station repeats.
-					if (i == 4)
+					if (messageStep == 4)
 					{
-						i = 1;
+						messageStep = 1;
 					}
 				}
 			}
@@ -96,44 +96,44 @@ public partial class GameController : MonoBehaviour
 
 	public IEnumerator showBonus_sounds()
 	{
-		float i = 1;
+		float messageStep = 1;
 		Color yellowTextColor = getRGBColor(247, 148, 29);
 		// These bonus loops end only when gameInBonus turns false, which endGame also does.
 		while (gameInBonus)
 		{
 			if (!gameIsPaused)
 			{
-				if (i == 1)
+				if (messageStep == 1)
 				{
 					displayStaticMessage(true, "DOUBLE BONUS!", yellowTextColor, false, 0);
 				}
 
-				if (i == 2)
+				if (messageStep == 2)
 				{
 					displayStaticMessage(true, "SHOOT FAST!", yellowTextColor, false, 0);
 				}
 
-				if (i == 3)
+				if (messageStep == 3)
 				{
 					displayStaticMessage(true, "POINTS ARE", yellowTextColor, false, 0);
 				}
 
-				if (i == 4)
+				if (messageStep == 4)
 				{
 					displayStaticMessage(true, "DOUBLED FOR", yellowTextColor, false, 0);
 				}
 
-				if (i == 5)
+				if (messageStep == 5)
 				{
 					// The seconds value is read on each pass, so it shows the current remaining
 					// time.
 					displayStaticMessage(true, bonusTimeBombsAway + " SECONDS", yellowTextColor, false, 0);
 				}
 
-				i += 1;
-				if (i == 6)
+				messageStep += 1;
+				if (messageStep == 6)
 				{
-					i = 1;
+					messageStep = 1;
 				}
 			}
 
@@ -143,36 +143,36 @@ public partial class GameController : MonoBehaviour
 
 	public IEnumerator showSpellShot()
 	{
-		float i = 1;
+		float messageStep = 1;
 		Color blueTextColor = getRGBColor(198, 156, 109);
 		while (gameInBonus)
 		{
 			if (!gameIsPaused)
 			{
-				if (i == 1)
+				if (messageStep == 1)
 				{
 					displayStaticMessage(true, "SPELL SHOT!", blueTextColor, false, 0);
 				}
 
-				if (i == 2)
+				if (messageStep == 2)
 				{
 					displayStaticMessage(true, "SPELL " + spellShotLetterArray[0] + "-" + spellShotLetterArray[1] + "-" + spellShotLetterArray[2], blueTextColor, false, 0);
 				}
 
-				if (i == 3)
+				if (messageStep == 3)
 				{
 					displayStaticMessage(true, "IN ORDER", blueTextColor, false, 0);
 				}
 
-				if (i == 4)
+				if (messageStep == 4)
 				{
 					displayStaticMessage(true, "FOR " + spellShotCompletedBonus + " PTS", blueTextColor, false, 0);
 				}
 
-				i += 1;
-				if (i == 5)
+				messageStep += 1;
+				if (messageStep == 5)
 				{
-					i = 1;
+					messageStep = 1;
 				}
 			}
 
@@ -182,51 +182,51 @@ public partial class GameController : MonoBehaviour
 
 	public IEnumerator showRainbow()
 	{
-		float i = 1;
+		float messageStep = 1;
 		Color yellowTextColor = getRGBColor(255, 255, 0);
 		while (gameInBonus)
 		{
 			if (!gameIsPaused)
 			{
-				if (i == 1)
+				if (messageStep == 1)
 				{
 					displayStaticMessage(true, "RAINBOW JUMPERS!", yellowTextColor, false, 0);
 				}
 
-				if (i == 2)
+				if (messageStep == 2)
 				{
 					displayStaticMessage(true, "YOU HAVE", yellowTextColor, false, 0);
 				}
 
-				if (i == 3)
+				if (messageStep == 3)
 				{
 					displayStaticMessage(true, bonusTimeRainbow + " SECONDS TO", yellowTextColor, false, 0);
 				}
 
-				if (i == 4)
+				if (messageStep == 4)
 				{
 					displayStaticMessage(true, "LIGHT UP THE", yellowTextColor, false, 0);
 				}
 
-				if (i == 5)
+				if (messageStep == 5)
 				{
 					displayStaticMessage(true, "BASKETS FROM", yellowTextColor, false, 0);
 				}
 
-				if (i == 6)
+				if (messageStep == 6)
 				{
 					displayStaticMessage(true, "LEFT TO RIGHT", yellowTextColor, false, 0);
 				}
 
-				if (i == 7)
+				if (messageStep == 7)
 				{
 					displayStaticMessage(true, "FOR " + rainbowCompletedBonus + " PTS", yellowTextColor, false, 0);
 				}
 
-				i += 1;
-				if (i == 8)
+				messageStep += 1;
+				if (messageStep == 8)
 				{
-					i = 1;
+					messageStep = 1;
 				}
 			}
 
