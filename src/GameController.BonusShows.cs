@@ -301,14 +301,13 @@ public partial class GameController : MonoBehaviour
 
 			if (gameCenterIsAvailable)
 			{
-				float gameMode = CurrentGameMode;
 				// Only the two known modes report to a leaderboard; any other CurrentGameMode
 				// sends nothing to Game Center.
-				if (gameMode == GMInTheBonus)
+				if (CurrentGameMode == GMInTheBonus)
 				{
 					GameCenterBinding.reportScore(UnityBuiltins.parseInt(TotalScore), "ITBHS" + freeVersionSuffix);
 				}
-				else if (gameMode == GMOldSchool)
+				else if (CurrentGameMode == GMOldSchool)
 				{
 					GameCenterBinding.reportScore(UnityBuiltins.parseInt(TotalScore), "OSHS" + freeVersionSuffix);
 				}

@@ -221,12 +221,12 @@ public partial class GameController : MonoBehaviour
 				string switchType = emitterType;
 				if ((switchType == "tickets"))
 				{
-					topEmitterMaterial.material = ((HoopScript) hoopScriptArray[1]).materialCutout;
+					topEmitterMaterial.material = hoopScriptArray[1].materialCutout;
 					topEmitterMaterial.material.mainTextureOffset = new Vector2(0.75f, 0);
 				}
 				else if ((switchType == "confetti"))
 				{
-					topEmitterMaterial.material = ((HoopScript) hoopScriptArray[1]).materialNormal;
+					topEmitterMaterial.material = hoopScriptArray[1].materialNormal;
 					topEmitterMaterial.material.mainTextureOffset = new Vector2(0.5f, 0.5f);
 				}
 			}
@@ -819,10 +819,9 @@ public partial class GameController : MonoBehaviour
 				// Game Center scores are reported only for the In The Bonus and Old School modes.
 				// The board ID gains freeVersionSuffix, so free and paid copies keep separate
 				// boards.
-				float gameMode = CurrentGameMode;
-				if ((gameMode == GMInTheBonus))
+				if (CurrentGameMode == GMInTheBonus)
 					GameCenterBinding.reportScore(UnityBuiltins.parseInt(TotalScore), "ITBHS" + freeVersionSuffix);
-				else if ((gameMode == GMOldSchool))
+				else if (CurrentGameMode == GMOldSchool)
 					GameCenterBinding.reportScore(UnityBuiltins.parseInt(TotalScore), "OSHS" + freeVersionSuffix);
 			}
 
@@ -866,17 +865,17 @@ public partial class GameController : MonoBehaviour
 	//=========================================
 	public virtual string getAchievements()
 	{
-		string ach0 = null;
-		string ach1 = null;
-		string ach2 = null;
-		string ach3 = null;
-		string ach4 = null;
+		string achievementNames = null;
+		string earnedFlags = null;
+		string spacedDescriptions = null;
+		string descriptions = null;
+		string achievementPoints = null;
 
-		ach0 = "";
-		ach1 = "";
-		ach2 = "";
-		ach3 = "";
-		ach4 = "";
+		achievementNames = "";
+		earnedFlags = "";
+		spacedDescriptions = "";
+		descriptions = "";
+		achievementPoints = "";
 		for (int ctr = 1; ctr <= totalAchievements; ctr++)
 		{
 			// On Android the social achievement is left out of every field, so all five lists stay
@@ -887,27 +886,27 @@ public partial class GameController : MonoBehaviour
 			string[] achievementArray = null;
 			achievementArray = AchievementControlScript.getAchievementInfo(ctr);
 
-			ach0 = ach0 + achievementArray[0] + "~";
-			ach4 = ach4 + achievementArray[4] + "~";
+			achievementNames = achievementNames + achievementArray[0] + "~";
+			achievementPoints = achievementPoints + achievementArray[4] + "~";
 			// Earned achievements show text from index 2 of their info, and unearned ones show
 			// index 1.
 			if (achievements[ctr]!=0)
 			{
-				ach2 = ach2 + achievementArray[2] + "~";
-				ach3 = ach3 + achievementArray[2] + "~";
-				ach1 = ach1 + "1~";
+				spacedDescriptions = spacedDescriptions + achievementArray[2] + "~";
+				descriptions = descriptions + achievementArray[2] + "~";
+				earnedFlags = earnedFlags + "1~";
 			}
 			else
 			{
-				ach2 = ach2 + achievementArray[1] + "~";
-				ach3 = ach3 + achievementArray[1] + "~";
-				ach1 = ach1 + "0~";
+				spacedDescriptions = spacedDescriptions + achievementArray[1] + "~";
+				descriptions = descriptions + achievementArray[1] + "~";
+				earnedFlags = earnedFlags + "0~";
 			}
 
-			ach2 = ach2 + "\r\n\r\n";
+			spacedDescriptions = spacedDescriptions + "\r\n\r\n";
 		}
 
-		return ach0+";"+ach4+";"+ach2+";"+ach1+";"+ach3;
+		return achievementNames+";"+achievementPoints+";"+spacedDescriptions+";"+earnedFlags+";"+descriptions;
 	}
 
 	//==================================================================
@@ -948,11 +947,11 @@ public partial class GameController : MonoBehaviour
 		// slot from 1 to 6 is checked once before giving up.
 		while (loopCtr < 7)
 		{
-			if (((BallScript) ballScriptArray[(int) nextBallCtr]).ballIsAvailable)
+			if (ballScriptArray[(int) nextBallCtr].ballIsAvailable)
 			{
-				((BallScript) ballScriptArray[(int) nextBallCtr]).ballIsAvailable = false;
-				((BallScript) ballScriptArray[(int) nextBallCtr]).ballTransform.renderer.enabled = true;
-				myBall = ((BallScript) ballScriptArray[(int) nextBallCtr]).ballTransform;
+				ballScriptArray[(int) nextBallCtr].ballIsAvailable = false;
+				ballScriptArray[(int) nextBallCtr].ballTransform.renderer.enabled = true;
+				myBall = ballScriptArray[(int) nextBallCtr].ballTransform;
 				break;
 			}
 
@@ -965,7 +964,7 @@ public partial class GameController : MonoBehaviour
 		// loopCtr reaches 7 only when all six slots were taken. In that case ball 0 is returned
 		// without being marked unavailable or made visible, so the caller always gets a ball.
 		if (loopCtr == 7)
-			myBall = ((BallScript) ballScriptArray[0]).ballTransform;
+			myBall = ballScriptArray[0].ballTransform;
 
 		return myBall;
 	}
