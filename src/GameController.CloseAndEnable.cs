@@ -643,7 +643,7 @@ public partial class GameController : MonoBehaviour
 	public void enableGameOverGroup(bool enableField)
 	{
 		bool dontEnableFieldCheck = true;
-		string text;
+		string fieldName;
 		
 		Ctr = 0;
 		
@@ -651,12 +651,12 @@ public partial class GameController : MonoBehaviour
 		
 		foreach (GUIText guiText in guiTexts)
 		{
-			text = guiText.name;
+			fieldName = guiText.name;
 			
 			// Multiplayer-only fields are enabled only in a multiplayer game, but are always
 			// disabled when enableField is false. In a single-player game a show call leaves them
 			// off.
-			if (text == "GameOverWaitingForMultiPlayerStart")
+			if (fieldName == "GameOverWaitingForMultiPlayerStart")
 			{
 				if (isMultiPlayerGame && enableField == dontEnableFieldCheck) guiText.enabled = enableField;
 				else
@@ -666,7 +666,7 @@ public partial class GameController : MonoBehaviour
 			}
 			else
 			{
-				if (text == "GameOverMultiPlayerText")
+				if (fieldName == "GameOverMultiPlayerText")
 				{
 					if (isMultiPlayerGame && enableField == dontEnableFieldCheck) guiText.enabled = enableField;
 					else
@@ -682,8 +682,8 @@ public partial class GameController : MonoBehaviour
 		
 		foreach (GUITexture guiTexture in guiObjs)
 		{
-			text = guiTexture.name;
-			if (text == "MultiplayerText")
+			fieldName = guiTexture.name;
+			if (fieldName == "MultiplayerText")
 			{
 				if (isMultiPlayerGame && enableField == dontEnableFieldCheck) guiTexture.enabled = enableField;
 				else
@@ -695,7 +695,7 @@ public partial class GameController : MonoBehaviour
 			{
 				// The Facebook button is never turned on in the Android version, but a hide call
 				// always turns it off.
-				if (text == "ButtonFacebook")
+				if (fieldName == "ButtonFacebook")
 				{
 					if (enableField == dontEnableFieldCheck && !isAndroidVersion) guiTexture.enabled = enableField;
 					else

@@ -507,12 +507,9 @@ public partial class GameController : MonoBehaviour
 				if (!(isMultiPlayerGameControllingPhone))
 				{
 					GameOverButtonPlayAgain.enabled = false;
-					float TempCalc;
-					TempCalc = 145 * screenWidthMod;
-					Rect R;
-					R = GameOverButtonMenu.pixelInset;
-					R.x = TempCalc;
-					GameOverButtonMenu.pixelInset = R;
+					Rect menuInset = GameOverButtonMenu.pixelInset;
+					menuInset.x = 145 * screenWidthMod;
+					GameOverButtonMenu.pixelInset = menuInset;
 				}
 				else
 				{

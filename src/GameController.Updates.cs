@@ -563,18 +563,18 @@ public partial class GameController : MonoBehaviour
 
     public virtual void updateScore()
     {
-        string text = TotalScore.ToString();
+        string paddedScore = TotalScore.ToString();
         // The score is left-padded to three digits, so 7 shows as "007" and 42 as "042". Scores of
         // three or more digits are shown unchanged.
-        if (Extensions.get_length(text) == 1)
+        if (Extensions.get_length(paddedScore) == 1)
         {
-            text = RuntimeServices.op_Addition("00", text);
+            paddedScore = RuntimeServices.op_Addition("00", paddedScore);
         }
-        if (Extensions.get_length(text) == 2)
+        if (Extensions.get_length(paddedScore) == 2)
         {
-            text = RuntimeServices.op_Addition("0", text);
+            paddedScore = RuntimeServices.op_Addition("0", paddedScore);
         }
-        scoreText.text = text;
+        scoreText.text = paddedScore;
     }
 
     public virtual void updateTime(bool playAudio)
@@ -585,17 +585,17 @@ public partial class GameController : MonoBehaviour
         {
             timeLeft = 0;
         }
-        string text = timeLeft.ToString();
+        string paddedTime = timeLeft.ToString();
         // The time is padded the same way as the score, so 5 shows as "005".
-        if (Extensions.get_length(text) == 1)
+        if (Extensions.get_length(paddedTime) == 1)
         {
-            text = RuntimeServices.op_Addition("00", text);
+            paddedTime = RuntimeServices.op_Addition("00", paddedTime);
         }
-        if (Extensions.get_length(text) == 2)
+        if (Extensions.get_length(paddedTime) == 2)
         {
-            text = RuntimeServices.op_Addition("0", text);
+            paddedTime = RuntimeServices.op_Addition("0", paddedTime);
         }
-        timeText.text = text;
+        timeText.text = paddedTime;
         // The timer tick plays only while time remains, so reaching zero makes no tick.
         if (timeLeft > 0)
         {
