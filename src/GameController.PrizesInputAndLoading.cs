@@ -20,7 +20,7 @@ public partial class GameController : MonoBehaviour {
 		string canSell = string.Empty;
 		string ticketsEarnedForPrize = string.Empty;
 		string strPrizes;
-		int temp;
+		int quantityHeld;
 		string[] fields;
 		int i;
 		int prizeCtr;
@@ -41,11 +41,11 @@ public partial class GameController : MonoBehaviour {
 			// empty or non-numeric field adds an entry to the list but not to the count.
 			fields = Prizes [i].Split ("~" [0]);
 			ticketsEarnedForPrize += fields [0] + "~";
-			temp = 0;
+			quantityHeld = 0;
 			if (isNumeric (fields [0])) {
-				temp = int.Parse (fields [0]);
+				quantityHeld = int.Parse (fields [0]);
 			}
-			if (temp > 0) {
+			if (quantityHeld > 0) {
 				prizeCtr++;
 			}
 			i++;
@@ -471,26 +471,26 @@ public partial class GameController : MonoBehaviour {
 		if ((bonusCompleted)) {
 			return;
 		}
-		bool fourthBasketMade;
-		bool fifthBasketMade;
-		bool sixthBasketMade;
+		bool firstLetterMade;
+		bool secondLetterMade;
+		bool thirdLetterMade;
 		var nextNumberForSpell = default( string );
 		var i = default( int );
-		fourthBasketMade = false;
-		fifthBasketMade = false;
-		sixthBasketMade = false;
+		firstLetterMade = false;
+		secondLetterMade = false;
+		thirdLetterMade = false;
 		nextNumberForSpell = string.Empty;
 		i = 1;
 		while (i < 6) {
 			if (hoopScriptArray [i].basketWasMade) {
 				if (hoopScriptArray [i].currentSpellShotLetter == spellShotLetterArray [0]) {
-					fourthBasketMade = true;
+					firstLetterMade = true;
 				}
 				if (hoopScriptArray [i].currentSpellShotLetter == spellShotLetterArray [1]) {
-					fifthBasketMade = true;
+					secondLetterMade = true;
 				}
 				if (hoopScriptArray [i].currentSpellShotLetter == spellShotLetterArray [2]) {
-					sixthBasketMade = true;
+					thirdLetterMade = true;
 				}
 			}
 			i++;
@@ -499,11 +499,11 @@ public partial class GameController : MonoBehaviour {
 		while (i < 6) {
 			// The loop body does not depend on i. It only picks the next letter to light up,
 			// unless that letter is already made.
-			if (curHoopScript.currentSpellShotLetter == spellShotLetterArray [0] && !fifthBasketMade) {
+			if (curHoopScript.currentSpellShotLetter == spellShotLetterArray [0] && !secondLetterMade) {
 				nextNumberForSpell = spellShotLetterArray [1];
 				break;
 			} else {
-				if (curHoopScript.currentSpellShotLetter == spellShotLetterArray [1] && !sixthBasketMade) {
+				if (curHoopScript.currentSpellShotLetter == spellShotLetterArray [1] && !thirdLetterMade) {
 					nextNumberForSpell = spellShotLetterArray [2];
 					break;
 				}
@@ -513,11 +513,11 @@ public partial class GameController : MonoBehaviour {
 		var wrongHoop = default( bool );
 		string currentLetter = curHoopScript.currentSpellShotLetter;
 		if (currentLetter ==  spellShotLetterArray [1]) {
-			if (!fourthBasketMade) {
+			if (!firstLetterMade) {
 				wrongHoop = true;
 			}
 		} else if (currentLetter ==  spellShotLetterArray [2]) {
-			if (!fourthBasketMade || !fifthBasketMade) {
+			if (!firstLetterMade || !secondLetterMade) {
 				wrongHoop = true;
 			}
 		}
@@ -682,11 +682,11 @@ public partial class GameController : MonoBehaviour {
 
 	// interval check for a click/press of the ad in the android version
 	public virtual IEnumerator monitorForMobclixAdClick () {
-		bool vOK;
+		bool stopMonitoring;
 		float lastCheckTime;
-		vOK = false;
+		stopMonitoring = false;
 		lastCheckTime = 0;
-		while (!vOK) {
+		while (!stopMonitoring) {
 			if (MobclixAndroid.adWasLoaded && !mobclixIsVisible) {
 				setMobclixVisible (true);
 			} else {
