@@ -500,7 +500,7 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                         // skipped until normal mode is restored.
                         if (this.timeLeft <= 40 && (float)this.timeLeft > (float)24 || this.timeLeft <= 15 && !((float)this.timeLeft <= 1.0)) {
                             this.playAudioClip(this.crowdCheerAudio, UnityEngine.Vector3.zero, this.SoundFXVolume, false);
-                            ((UnityEngine.Component)this.machineDarkenBackground).renderer.enabled = !this.showDarkBackground;
+                            this.machineDarkenBackground.renderer.enabled = !this.showDarkBackground;
                             this.StartCoroutine_Auto(this.flashMessage("DOUBLE POINTS!", (float)9, UnityEngine.Color.green));
                             hoopNo = 1;
                             // Hoops 1 to 5 are darkened and their sirens hidden. Index 0 of
@@ -521,7 +521,7 @@ public partial class GameController : UnityEngine.MonoBehaviour {
                                 yield return new UnityEngine.WaitForSeconds(0.200000002980232f);
                                 hoopNo += 1;
                             }
-                            ((UnityEngine.Component)this.machineDarkenBackground).renderer.enabled = this.showDarkBackground;
+                            this.machineDarkenBackground.renderer.enabled = this.showDarkBackground;
                             // The mode is set only after the animation finishes, so the next check
                             // still sees the old mode until then.
                             this.oldSchoolGameMode = this.OSGameModeDoublePoints;
@@ -564,6 +564,6 @@ public partial class GameController : UnityEngine.MonoBehaviour {
         yield return new UnityEngine.WaitForSeconds(0.5f);
         this.enableMessageGroupFields(false, false, false);
         this.MenuButtonPressed = false;
-        ((UnityEngine.Behaviour)this.DarkBackground).enabled = false;
+        this.DarkBackground.enabled = false;
     }
 }
