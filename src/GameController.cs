@@ -266,9 +266,9 @@ public partial class GameController : UnityEngine.MonoBehaviour
 		}
 		if (isAndroidVersion == true)
 		{			
-			float theWidth = 0.5f;			
+			float backgroundAlpha = 0.5f;			
 			Color tempColor = machineDarkenBackground.renderer.material.color;
-			tempColor.a = theWidth;
+			tempColor.a = backgroundAlpha;
 			machineDarkenBackground.renderer.material.color = tempColor;
 			if (UnityEngine.Random.Range(1, 3) == 1 && GameHasBeenRated == 0 && isForAmazon == false)
 			{
@@ -322,9 +322,9 @@ public partial class GameController : UnityEngine.MonoBehaviour
 			{
 				if (Application.internetReachability != NetworkReachability.NotReachable)
 				{
-					float newMotherShipYValue = 0.666f;
+					float ballImageY = 0.666f;
 					Vector3 tempXYZ = ballImage.position;
-					tempXYZ.y = newMotherShipYValue;
+					tempXYZ.y = ballImageY;
 					ballImage.position = tempXYZ;		
 					float theNewYValue = ballImageDesc.pixelOffset.y + 50 * screenHeightMod;
 					Vector2 tempXY = ballImageDesc.pixelOffset;
@@ -334,9 +334,9 @@ public partial class GameController : UnityEngine.MonoBehaviour
 			}
 			else 
 			{
-				float newMotherShipYValue = 0.666f;
+				float ballImageY = 0.666f;
 				Vector3 tempXYZ = ballImage.position;
-				tempXYZ.y = newMotherShipYValue;
+				tempXYZ.y = ballImageY;
 				ballImage.position = tempXYZ;		
 				float theNewYValue = ballImageDesc.pixelOffset.y + 50 * screenHeightMod;
 				Vector2 tempXY = ballImageDesc.pixelOffset;
