@@ -218,13 +218,12 @@ public partial class GameController : MonoBehaviour
 		{
 			if (topEmitterType != emitterType)
 			{
-				string switchType = emitterType;
-				if ((switchType == "tickets"))
+				if ((emitterType == "tickets"))
 				{
 					topEmitterMaterial.material = hoopScriptArray[1].materialCutout;
 					topEmitterMaterial.material.mainTextureOffset = new Vector2(0.75f, 0);
 				}
-				else if ((switchType == "confetti"))
+				else if ((emitterType == "confetti"))
 				{
 					topEmitterMaterial.material = hoopScriptArray[1].materialNormal;
 					topEmitterMaterial.material.mainTextureOffset = new Vector2(0.5f, 0.5f);
