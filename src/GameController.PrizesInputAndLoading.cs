@@ -170,32 +170,32 @@ public partial class GameController : MonoBehaviour {
 						} else {
 							if (score < 15) {
 								ticketsEarned = (int)Mathf.Round(13.5f);
-								ticketsEarned += (int)Mathf.Round((float)((score - 10) * 2));
+								ticketsEarned += (int)Mathf.Round((score - 10) * 2);
 							} else {
 								if (score < 20) {
 									ticketsEarned = (int)Mathf.Round(13.5f);
-									ticketsEarned += (int)Mathf.Round((float)10);
+									ticketsEarned += (int)Mathf.Round(10);
 									ticketsEarned += (int)Mathf.Round((score - 15) * 2.8f);
 								} else {
 									if (score < 24) {
 										ticketsEarned = (int)Mathf.Round(13.5f);
-										ticketsEarned += (int)Mathf.Round((float)10);
+										ticketsEarned += (int)Mathf.Round(10);
 										ticketsEarned += (int)Mathf.Round(14.0f);
-										ticketsEarned += (int)Mathf.Round((float)((score - 20) * 4));
+										ticketsEarned += (int)Mathf.Round((score - 20) * 4);
 									} else {
 										if (score < 28) {
 											ticketsEarned = (int)Mathf.Round(13.5f);
-											ticketsEarned += (int)Mathf.Round((float)10);
+											ticketsEarned += (int)Mathf.Round(10);
 											ticketsEarned += (int)Mathf.Round(14.0f);
-											ticketsEarned += (int)Mathf.Round((float)16);
-											ticketsEarned += (int)Mathf.Round((float)((score - 24) * 7));
+											ticketsEarned += (int)Mathf.Round(16);
+											ticketsEarned += (int)Mathf.Round((score - 24) * 7);
 										} else {
 											ticketsEarned = (int)Mathf.Round(13.5f);
-											ticketsEarned += (int)Mathf.Round((float)10);
+											ticketsEarned += (int)Mathf.Round(10);
 											ticketsEarned += (int)Mathf.Round(14.0f);
-											ticketsEarned += (int)Mathf.Round((float)16);
-											ticketsEarned += (int)Mathf.Round((float)28);
-											ticketsEarned += (int)Mathf.Round((float)((score - 28) * 25));
+											ticketsEarned += (int)Mathf.Round(16);
+											ticketsEarned += (int)Mathf.Round(28);
+											ticketsEarned += (int)Mathf.Round((score - 28) * 25);
 										}
 									}
 								}
