@@ -62,7 +62,7 @@ public partial class GameController : MonoBehaviour
     public virtual void setMachineSkin(int prizeNo)
     {
         this.currentMachineSkin = (float) prizeNo;
-        int num = 0;
+        int hoopNo = 0;
         // Each branch swaps the machine material only if the wanted skin group is not already
         // active, then picks the theme from the texture offset. Normal, farm, graveyard and
         // mummy's tomb use the first skin group; dark forest and Christmas use the second.
@@ -80,12 +80,12 @@ public partial class GameController : MonoBehaviour
             // they already use the theme colors.
             this.machineLightingScript.setLightColors(this.getRGBColor(0xb0, 0xb0, 0), this.getRGBColor(0xff, 0xff, 0));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("red");
-                this.hoopScriptArray[num].setBackboardMaterial("normal");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0, 0));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0, 0, 0);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("red");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("normal");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0, 0));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0, 0, 0);
             }
             this.scoreboardScript.fontOneColor(false, this.getRGBColor(0xff, 0xff, 0xff));
             // A font's material belongs to the font asset, so this color also applies to any other
@@ -105,12 +105,12 @@ public partial class GameController : MonoBehaviour
             this.BowlEmMachineObject.Find("Machine").renderer.sharedMaterial.mainTextureOffset = new Vector2(0.5f, 0.5f);
             this.machineLightingScript.setLightColors(this.getRGBColor(0xb0, 0xb0, 0), this.getRGBColor(0xff, 0xff, 0));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("red");
-                this.hoopScriptArray[num].setBackboardMaterial("onthefarm");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0, 0));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0, 0, 0);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("red");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("onthefarm");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0, 0));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0, 0, 0);
             }
             this.scoreboardScript.fontOneColor(false, this.getRGBColor(0xff, 0xff, 0xff));
             this.scoreText.font.material.color = this.getRGBColor(0xe9, 0x6c, 0x70);
@@ -128,12 +128,12 @@ public partial class GameController : MonoBehaviour
             this.BowlEmMachineObject.Find("Machine").renderer.sharedMaterial.mainTextureOffset = new Vector2(0f, 0f);
             this.machineLightingScript.setLightColors(this.getRGBColor(0x68, 0x22, 0x9d), this.getRGBColor(0xa3, 0x34, 0xf6));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("purple");
-                this.hoopScriptArray[num].setBackboardMaterial("ghost");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0x39, 180, 0x4a));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0x40, 0x40, 0x40);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("purple");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("ghost");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0x39, 180, 0x4a));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0x40, 0x40, 0x40);
             }
             this.scoreboardScript.fontOneColor(true, this.getRGBColor(0xef, 100, 0xeb));
             this.scoreText.font.material.color = this.getRGBColor(0x39, 180, 0x4a);
@@ -151,12 +151,12 @@ public partial class GameController : MonoBehaviour
             this.BowlEmMachineObject.Find("Machine").renderer.sharedMaterial.mainTextureOffset = new Vector2(0.5f, 0f);
             this.machineLightingScript.setLightColors(this.getRGBColor(0xb0, 0xb0, 0), this.getRGBColor(0xff, 0xff, 0));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("yellow");
-                this.hoopScriptArray[num].setBackboardMaterial("mummystomb");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0xff, 0));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0, 0, 0);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("yellow");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("mummystomb");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(0, 0, 0), this.getRGBColor(0xff, 0xff, 0));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0, 0, 0);
             }
             this.scoreboardScript.fontOneColor(false, this.getRGBColor(0xff, 0xff, 0xff));
             this.scoreText.font.material.color = this.getRGBColor(0xe9, 0x6c, 0x70);
@@ -174,12 +174,12 @@ public partial class GameController : MonoBehaviour
             this.BowlEmMachineObject2.Find("Machine").renderer.sharedMaterial.mainTextureOffset = new Vector2(0f, 0.5f);
             this.machineLightingScript.setLightColors(this.getRGBColor(0x80, 0x5b, 5), this.getRGBColor(0xff, 0xb1, 0));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("purple");
-                this.hoopScriptArray[num].setBackboardMaterial("darkforest");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(200, 200, 200), this.getRGBColor(0, 0xff, 0));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0x40, 0x40, 0x40);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("purple");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("darkforest");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(200, 200, 200), this.getRGBColor(0, 0xff, 0));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0x40, 0x40, 0x40);
             }
             this.scoreboardScript.fontOneColor(true, this.getRGBColor(0xff, 0xc4, 0));
             this.scoreText.font.material.color = this.getRGBColor(0x39, 180, 0x4a);
@@ -204,12 +204,12 @@ public partial class GameController : MonoBehaviour
             this.BowlEmMachineObject2.Find("Machine").renderer.sharedMaterial.mainTextureOffset = new Vector2(0.5f, 0.5f);
             this.machineLightingScript.setLightColors(this.getRGBColor(0, 0xa6, 80), this.getRGBColor(5, 0xf3, 120));
             this.machineLightingScript.setAllLights(false);
-            for (num = 1; num < 6; num++)
+            for (hoopNo = 1; hoopNo < 6; hoopNo++)
             {
-                this.hoopScriptArray[num].setSirenMaterial("yellow");
-                this.hoopScriptArray[num].setBackboardMaterial("xmasTree");
-                this.hoopScriptArray[num].setNumberAndNumberFlashColor(this.getRGBColor(0xff, 0xff, 0xff), this.getRGBColor(0xff, 0, 0));
-                this.hoopScriptArray[num].darkNumberColor = this.getRGBColor(0xc4, 0xc4, 0xc4);
+                this.hoopScriptArray[hoopNo].setSirenMaterial("yellow");
+                this.hoopScriptArray[hoopNo].setBackboardMaterial("xmasTree");
+                this.hoopScriptArray[hoopNo].setNumberAndNumberFlashColor(this.getRGBColor(0xff, 0xff, 0xff), this.getRGBColor(0xff, 0, 0));
+                this.hoopScriptArray[hoopNo].darkNumberColor = this.getRGBColor(0xc4, 0xc4, 0xc4);
             }
             this.scoreboardScript.fontOneColor(false, this.getRGBColor(0xff, 0xff, 0xff));
             this.scoreText.font.material.color = this.getRGBColor(0xe9, 0x6c, 0x70);
