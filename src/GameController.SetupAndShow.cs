@@ -86,41 +86,41 @@ public partial class GameController : MonoBehaviour
         helpPos.x = helpPos.x * screenWidthMod;
         helpPos.y = helpPos.y * screenHeightMod;
         GUITexture[] items = (GUITexture[])UnityEngine.Object.FindObjectsOfType(typeof(GUITexture));
-        Rect r;
-        Vector2 v;
+        Rect inset;
+        Vector2 offset;
         for (int i = 0; i < items.Length; i++)
         {
             // pixelInset is a struct, so each change is made on a copy and written back. Width and
             // x use the width factor, and height and y use the height factor.
             float newWidth = (items[i].pixelInset.width * screenWidthMod);
-            r = items[i].pixelInset;
-            r.width = newWidth;
-            items[i].pixelInset = r;
+            inset = items[i].pixelInset;
+            inset.width = newWidth;
+            items[i].pixelInset = inset;
             float newHeight = (items[i].pixelInset.height * screenHeightMod);
-            r = items[i].pixelInset;
-            r.height = newHeight;
-            items[i].pixelInset = r;
+            inset = items[i].pixelInset;
+            inset.height = newHeight;
+            items[i].pixelInset = inset;
             float newX = (items[i].pixelInset.x * screenWidthMod);
-            r = items[i].pixelInset;
-            r.x = newX;
-            items[i].pixelInset = r;
+            inset = items[i].pixelInset;
+            inset.x = newX;
+            items[i].pixelInset = inset;
             float newY = (items[i].pixelInset.y * screenHeightMod);
-            r = items[i].pixelInset;
-            r.y = newY;
-            items[i].pixelInset = r;
+            inset = items[i].pixelInset;
+            inset.y = newY;
+            items[i].pixelInset = inset;
         }
 
         GUIText[] items2 = (GUIText[])UnityEngine.Object.FindObjectsOfType(typeof(GUIText));
         for (int i2 = 0; i2 < items2.Length; i2++)
         {
             float newX = (items2[i2].pixelOffset.x * screenWidthMod);
-            v = items2[i2].pixelOffset;
-            v.x = newX;
-            items2[i2].pixelOffset = v;
+            offset = items2[i2].pixelOffset;
+            offset.x = newX;
+            items2[i2].pixelOffset = offset;
             float newY = (items2[i2].pixelOffset.y * screenHeightMod);
-            v = items2[i2].pixelOffset;
-            v.y = newY;
-            items2[i2].pixelOffset = v;
+            offset = items2[i2].pixelOffset;
+            offset.y = newY;
+            items2[i2].pixelOffset = offset;
             // Screens at least 400 pixels wide swap each small font for its larger version, whose
             // name carries double the size (14 becomes 28).
             if (!(screenWidth <= 399))
@@ -218,53 +218,53 @@ public partial class GameController : MonoBehaviour
         if (screenHeight == 854 && isAndroidVersion)
         {
             float newX = scoreText.pixelOffset.x + 23;
-            v = scoreText.pixelOffset;
-            v.x = newX;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.x = newX;
+            scoreText.pixelOffset = offset;
             float newX2 = timeText.pixelOffset.x - 23;
-            v = timeText.pixelOffset;
-            v.x = newX2;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.x = newX2;
+            timeText.pixelOffset = offset;
             float newY = timeText.pixelOffset.y + 3;
-            v = timeText.pixelOffset;
-            v.y = newY;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.y = newY;
+            timeText.pixelOffset = offset;
             float newY2 = scoreText.pixelOffset.y + 3;
-            v = scoreText.pixelOffset;
-            v.y = newY2;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.y = newY2;
+            scoreText.pixelOffset = offset;
         }
 
         if (screenHeight == 800 && isAndroidVersion)
         {
             float newX = scoreText.pixelOffset.x + 15;
-            v = scoreText.pixelOffset;
-            v.x = newX;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.x = newX;
+            scoreText.pixelOffset = offset;
             float newX2 = timeText.pixelOffset.x - 15;
-            v = timeText.pixelOffset;
-            v.x = newX2;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.x = newX2;
+            timeText.pixelOffset = offset;
         }
 
         if (screenHeight == 960 && isAndroidVersion)
         {
             float newX = scoreText.pixelOffset.x + 26;
-            v = scoreText.pixelOffset;
-            v.x = newX;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.x = newX;
+            scoreText.pixelOffset = offset;
             float newX2 = timeText.pixelOffset.x - 26;
-            v = timeText.pixelOffset;
-            v.x = newX2;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.x = newX2;
+            timeText.pixelOffset = offset;
             float newY = timeText.pixelOffset.y + 2;
-            v = timeText.pixelOffset;
-            v.y = newY;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.y = newY;
+            timeText.pixelOffset = offset;
             float newY2 = scoreText.pixelOffset.y + 2;
-            v = scoreText.pixelOffset;
-            v.y = newY2;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.y = newY2;
+            scoreText.pixelOffset = offset;
         }
 
         // These checks test width while the ones above test height, so a screen can match more
@@ -272,33 +272,33 @@ public partial class GameController : MonoBehaviour
         if (screenWidth == 768 && isAndroidVersion)
         {
             float newX = scoreText.pixelOffset.x - 36;
-            v = scoreText.pixelOffset;
-            v.x = newX;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.x = newX;
+            scoreText.pixelOffset = offset;
             float newX2 = timeText.pixelOffset.x + 36;
-            v = timeText.pixelOffset;
-            v.x = newX2;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.x = newX2;
+            timeText.pixelOffset = offset;
             float newX3 = ballImageDesc.pixelOffset.x - 55;
-            v = ballImageDesc.pixelOffset;
-            v.x = newX3;
-            ballImageDesc.pixelOffset = v;
+            offset = ballImageDesc.pixelOffset;
+            offset.x = newX3;
+            ballImageDesc.pixelOffset = offset;
         }
 
         if (screenWidth == 720 && isAndroidVersion)
         {
             float newX = scoreText.pixelOffset.x - 30;
-            v = scoreText.pixelOffset;
-            v.x = newX;
-            scoreText.pixelOffset = v;
+            offset = scoreText.pixelOffset;
+            offset.x = newX;
+            scoreText.pixelOffset = offset;
             float newX2 = timeText.pixelOffset.x + 30;
-            v = timeText.pixelOffset;
-            v.x = newX2;
-            timeText.pixelOffset = v;
+            offset = timeText.pixelOffset;
+            offset.x = newX2;
+            timeText.pixelOffset = offset;
             float newX3 = ballImageDesc.pixelOffset.x - 35;
-            v = ballImageDesc.pixelOffset;
-            v.x = newX3;
-            ballImageDesc.pixelOffset = v;
+            offset = ballImageDesc.pixelOffset;
+            offset.x = newX3;
+            ballImageDesc.pixelOffset = offset;
         }
     }
 
