@@ -357,16 +357,16 @@ public class HighScoresMenu : MonoBehaviour
 			// stays inside the window.
 			if (izSkrollin)
 			{
-				Vector2 vector = new Vector2(windowRect.x + windowRect.width - 13 * screenWidthMod, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
-				if (vector.y < scrollMax + windowRect.y)
+				Vector2 thumbPosition = new Vector2(windowRect.x + windowRect.width - 13 * screenWidthMod, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
+				if (thumbPosition.y < scrollMax + windowRect.y)
 				{
-					vector.y = scrollMax + windowRect.y;
+					thumbPosition.y = scrollMax + windowRect.y;
 				}
-				if (vector.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
+				if (thumbPosition.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
 				{
-					vector.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
+					thumbPosition.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
 				}
-				GUI.Button(new Rect(vector.x, vector.y, 12f, 25f), string.Empty);
+				GUI.Button(new Rect(thumbPosition.x, thumbPosition.y, 12f, 25f), string.Empty);
 			}
 			// The default tab loads on the first frame after InitHighScores. It does not load on
 			// every frame.
@@ -396,16 +396,16 @@ public class HighScoresMenu : MonoBehaviour
 			createdWindow = GUI.Window(0, windowRect, new GUI.WindowFunction(this.CreateWindowGlobal), string.Empty);
 			if (izSkrollin)
 			{
-				Vector2 vector2 = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
-				if (vector2.y < scrollMax + windowRect.y)
+				Vector2 thumbPosition = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
+				if (thumbPosition.y < scrollMax + windowRect.y)
 				{
-					vector2.y = scrollMax + windowRect.y;
+					thumbPosition.y = scrollMax + windowRect.y;
 				}
-				if (vector2.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
+				if (thumbPosition.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
 				{
-					vector2.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
+					thumbPosition.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
 				}
-				GUI.Button(new Rect(vector2.x, vector2.y, 12f, 25f), string.Empty);
+				GUI.Button(new Rect(thumbPosition.x, thumbPosition.y, 12f, 25f), string.Empty);
 			}
 			if (!windowDataSetup)
 			{
@@ -427,16 +427,16 @@ public class HighScoresMenu : MonoBehaviour
 			createdWindow = GUI.Window(0, windowRect, new GUI.WindowFunction(this.CreateWindowAchievements), string.Empty);
 			if (izSkrollin)
 			{
-				Vector2 vector3 = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
-				if (vector3.y < scrollMax + windowRect.y)
+				Vector2 thumbPosition = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
+				if (thumbPosition.y < scrollMax + windowRect.y)
 				{
-					vector3.y = scrollMax + windowRect.y;
+					thumbPosition.y = scrollMax + windowRect.y;
 				}
-				if (vector3.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
+				if (thumbPosition.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
 				{
-					vector3.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
+					thumbPosition.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
 				}
-				GUI.Button(new Rect(vector3.x, vector3.y, 12f, 25f), string.Empty);
+				GUI.Button(new Rect(thumbPosition.x, thumbPosition.y, 12f, 25f), string.Empty);
 			}
 			if (!windowDataSetup)
 			{
@@ -458,16 +458,16 @@ public class HighScoresMenu : MonoBehaviour
 			createdWindow = GUI.Window(0, windowRect, new GUI.WindowFunction(this.CreateWindowLocalStats), string.Empty);
 			if (izSkrollin)
 			{
-				Vector2 vector4 = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
-				if (vector4.y < scrollMax + windowRect.y)
+				Vector2 thumbPosition = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
+				if (thumbPosition.y < scrollMax + windowRect.y)
 				{
-					vector4.y = scrollMax + windowRect.y;
+					thumbPosition.y = scrollMax + windowRect.y;
 				}
-				if (vector4.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
+				if (thumbPosition.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
 				{
-					vector4.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
+					thumbPosition.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
 				}
-				GUI.Button(new Rect(vector4.x, vector4.y, 12f, 25f), string.Empty);
+				GUI.Button(new Rect(thumbPosition.x, thumbPosition.y, 12f, 25f), string.Empty);
 			}
 			if (!windowDataSetup)
 			{
