@@ -1141,7 +1141,7 @@ public class PrizesMenu : MonoBehaviour
     {
         fontHeightInPixels = 35.6f;
         GUI.skin = gSkin;
-        Vector2 _tS;
+        Vector2 _thumbPosition;
         int _selectionAlpha = 0;
         // Make the text-selection highlight fully transparent.
         var color = GUI.skin.settings.selectionColor;
@@ -1334,12 +1334,12 @@ public class PrizesMenu : MonoBehaviour
         {
             // The scroll thumb position is proportional to scrollVector / scrollMin over the
             // window height less the 25 px thumb, clamped to the window.
-            _tS = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
-            if (_tS.y < scrollMax + windowRect.y)
-                _tS.y = scrollMax + windowRect.y;
-            if (_tS.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
-                _tS.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
-            GUI.Button(new Rect(_tS.x, _tS.y, 12f, 25f), string.Empty);
+            _thumbPosition = new Vector2(windowRect.x + windowRect.width - 13f, windowRect.y - scrollVector / (scrollMin / (windowRect.height - 25 * screenHeightMod)));
+            if (_thumbPosition.y < scrollMax + windowRect.y)
+                _thumbPosition.y = scrollMax + windowRect.y;
+            if (_thumbPosition.y > windowRect.y + windowRect.height - 25 * screenHeightMod)
+                _thumbPosition.y = windowRect.y + windowRect.height - 25 * screenHeightMod;
+            GUI.Button(new Rect(_thumbPosition.x, _thumbPosition.y, 12f, 25f), string.Empty);
         }
 
         if (windowDataSetup == false)
