@@ -498,8 +498,8 @@ public class PrizesMenu : MonoBehaviour
         var _scanCounter = 0;
         string[] _tempPrizeInfo;
         string _tempPrizeName;
-        float _ticketCountThis;
-        _ticketCountThis = default(float);
+        float _quantityOwned;
+        _quantityOwned = default(float);
         var _prizesDisplayed = default(int);
         var _rowFragment = -130f * screenHeightMod;
         var _currentRow = 0f;
@@ -515,11 +515,11 @@ public class PrizesMenu : MonoBehaviour
         
         for (var _i = 0; _i <= totalPrizes; _i++)
         {
-            _ticketCountThis = 0;
+            _quantityOwned = 0;
             // A quantity that is not numeric counts as 0, so that prize is hidden.
             if (GameControllerScript.isNumeric(prizeQuantityOwned[_i]))
-                _ticketCountThis = UnityBuiltins.parseInt(prizeQuantityOwned[_i]);
-            if (_ticketCountThis > 0)
+                _quantityOwned = UnityBuiltins.parseInt(prizeQuantityOwned[_i]);
+            if (_quantityOwned > 0)
             {
                 _prizesDisplayed++;
                 _mapBeginsY = _rowCounter * _eachRowHeight + _textStartPosY;
@@ -606,18 +606,18 @@ public class PrizesMenu : MonoBehaviour
                 {
                     // Ball-use codes: 0 unused, 1 default, 2 Double Bonus, 3 Spell Shot, 4 Moving
                     // Target, 5 Rainbow. The radio list below uses the same codes.
-                    var _tempInt = _tempPrizeInfo[currentPrizeAdditionalInfo];
-                    if (_tempInt == "0")
+                    var _ballUse = _tempPrizeInfo[currentPrizeAdditionalInfo];
+                    if (_ballUse == "0")
                         _tempAddInfoText = "Ball is not currently used.";
-                    else if (_tempInt == "1")
+                    else if (_ballUse == "1")
                         _tempAddInfoText = "Ball is the default ball.";
-                    else if (_tempInt == "2")
+                    else if (_ballUse == "2")
                         _tempAddInfoText = "Ball is used for Double Bonus only.";
-                    else if (_tempInt == "3")
+                    else if (_ballUse == "3")
                         _tempAddInfoText = "Ball is used for Spell Shot bonus only.";
-                    else if (_tempInt == "4")
+                    else if (_ballUse == "4")
                         _tempAddInfoText = "Ball is used for Moving Target bonus only.";
-                    else if (_tempInt == "5")
+                    else if (_ballUse == "5")
                         _tempAddInfoText = "Ball used for Rainbow bonus only.";
 
                     GUI.Label(new Rect(35 * screenWidthMod, 149 * screenHeightMod, 230 * screenWidthMod, 80 * screenHeightMod), _tempAddInfoText, "LabelTicketPrice");
