@@ -988,15 +988,15 @@ public class PrizesMenu : MonoBehaviour
 
     public virtual string formatForTimeDisplay(float timeStr)
     {
-        string hourStr;
+        string timeText;
         if (timeStr == 0)
         {
-            hourStr = "00:00";
+            timeText = "00:00";
         }
         else
         {
-            string minStr;
-            hourStr = null;
+            string secondsText;
+            timeText = null;
             var _timeToDisplaySecs = default(float);
             var _timeToDisplayMin = default(float);
             // Seconds are rounded, then split by integer division. For example, 125.4 becomes 2
@@ -1004,20 +1004,20 @@ public class PrizesMenu : MonoBehaviour
             var _timeInSecs = (int)Mathf.Round(timeStr);
             _timeToDisplayMin = _timeInSecs / 60;
             _timeToDisplaySecs = _timeInSecs - _timeToDisplayMin * 60;
-            hourStr = _timeToDisplayMin.ToString();
+            timeText = _timeToDisplayMin.ToString();
             if (_timeToDisplayMin.ToString().get_length() == 0)
-                hourStr = "00";
+                timeText = "00";
             if (_timeToDisplayMin.ToString().get_length() == 1)
-                hourStr = RuntimeServices.op_Addition("0", _timeToDisplayMin.ToString());
-            minStr = _timeToDisplaySecs.ToString();
+                timeText = RuntimeServices.op_Addition("0", _timeToDisplayMin.ToString());
+            secondsText = _timeToDisplaySecs.ToString();
             if (_timeToDisplaySecs.ToString().get_length() == 0)
-                minStr = "00";
+                secondsText = "00";
             if (_timeToDisplaySecs.ToString().get_length() == 1)
-                minStr = RuntimeServices.op_Addition("0", _timeToDisplaySecs.ToString());
-            hourStr = RuntimeServices.op_Addition(RuntimeServices.op_Addition(hourStr, ":"), minStr);
+                secondsText = RuntimeServices.op_Addition("0", _timeToDisplaySecs.ToString());
+            timeText = RuntimeServices.op_Addition(RuntimeServices.op_Addition(timeText, ":"), secondsText);
         }
 
-        return hourStr;
+        return timeText;
     }
 
     public virtual void initArrays()
