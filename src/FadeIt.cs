@@ -29,24 +29,24 @@ public class FadeIt : MonoBehaviour
 		holdInitialDelay = initialDelay;
 		// The first component found wins, in the order GUITexture, GUIText, Renderer; maxAlpha is
 		// the starting alpha and ends a fade in.
-		if ((bool) (Object) ((Component) this).guiTexture)
+		if (guiTexture)
 		{
 			theFadeType = "GUITexture";
-			maxAlpha = ((Component) this).guiTexture.color.a;
+			maxAlpha = guiTexture.color.a;
 			return;
 		}
 		
-		if ((bool) (Object) ((Component) this).guiText)
+		if (guiText)
 		{
 			theFadeType = "GUIText";
-			maxAlpha = ((Component) this).guiText.font.material.color.a;
+			maxAlpha = guiText.font.material.color.a;
 			return;
 		}
 		
-		if ((bool) (Object) ((Component) this).renderer)
+		if (renderer)
 		{
 			theFadeType = "Renderer";
-			maxAlpha = ((Component) this).renderer.material.color.a;
+			maxAlpha = renderer.material.color.a;
 		}
 	}
 
@@ -99,31 +99,31 @@ public class FadeIt : MonoBehaviour
 		float newAlpha = 0;
 		if (fadeOut)
 		{
-			if (! (((Component) this).renderer.material.color.a <= 0))
+			if (! (renderer.material.color.a <= 0))
 			{
 				timeLeft = timeLeft - Time.deltaTime;
 				// Alpha follows the remaining time, e.g. 0.5 s left of 2 gives 0.25. Values below
 				// 0.01 snap to 0 so the fade reaches zero and completes.
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				Color col1 = ((Component) this).renderer.material.color;
+				Color col1 = renderer.material.color;
 				col1.a = newAlpha;
-				((Component) this).renderer.material.color = col1;}
+				renderer.material.color = col1;}
 			else
 			{
 				fadeCompleted = true;
 			}
 		}
-		else if (! (((Component) this).renderer.material.color.a >= maxAlpha))
+		else if (! (renderer.material.color.a >= maxAlpha))
 		{
 			timeLeft = timeLeft - Time.deltaTime;
 			// Fading in mirrors the fade out, with 0.5 s left of 2 giving 0.75. Values above 0.99
 			// snap to 1, and the fade ends once alpha reaches maxAlpha.
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			Color col2 = ((Component) this).renderer.material.color;
+			Color col2 = renderer.material.color;
 			col2.a = newAlpha;
-			((Component) this).renderer.material.color = col2;}
+			renderer.material.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -135,29 +135,29 @@ public class FadeIt : MonoBehaviour
 		float newAlpha = 0;
 		if (fadeOut)
 		{
-			if (! (((Component) this).guiTexture.color.a <= 0))
+			if (! (guiTexture.color.a <= 0))
 			{
 				timeLeft = timeLeft - Time.deltaTime;
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				Color col1 = ((Component) this).guiTexture.color;
+				Color col1 = guiTexture.color;
 				col1.a = newAlpha;
 				// Color is a struct, so the changed copy has to be assigned back for the alpha to
 				// take effect.
-				((Component) this).guiTexture.color = col1;}
+				guiTexture.color = col1;}
 			else
 			{
 				fadeCompleted = true;
 			}
 		}
-		else if (! (((Component) this).guiTexture.color.a >= maxAlpha))
+		else if (! (guiTexture.color.a >= maxAlpha))
 		{
 			timeLeft = timeLeft - Time.deltaTime;
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			Color col2 = ((Component) this).guiTexture.color;
+			Color col2 = guiTexture.color;
 			col2.a = newAlpha;
-			((Component) this).guiTexture.color = col2;}
+			guiTexture.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -171,27 +171,27 @@ public class FadeIt : MonoBehaviour
 		{
 			// Text alpha lives on the font material, so every GUIText sharing that font fades
 			// together.
-			if (! (((Component) this).guiText.font.material.color.a <= 0))
+			if (! (guiText.font.material.color.a <= 0))
 			{
 				timeLeft = timeLeft - Time.deltaTime;
 				newAlpha = timeLeft / fadeDuration;
 				if (! (newAlpha >= 0.01f)) newAlpha = 0;
-				Color col1 = ((Component) this).guiText.font.material.color;
+				Color col1 = guiText.font.material.color;
 				col1.a = newAlpha;
-				((Component) this).guiText.font.material.color = col1;}
+				guiText.font.material.color = col1;}
 			else
 			{
 				fadeCompleted = true;
 			}
 		}
-		else if (! (((Component) this).guiText.font.material.color.a >= maxAlpha))
+		else if (! (guiText.font.material.color.a >= maxAlpha))
 		{
 			timeLeft = timeLeft - Time.deltaTime;
 			newAlpha = 1 - timeLeft / fadeDuration;
 			if (! (newAlpha <= 0.99f)) newAlpha = 1;
-			Color col2 = ((Component) this).guiText.font.material.color;
+			Color col2 = guiText.font.material.color;
 			col2.a = newAlpha;
-			((Component) this).guiText.font.material.color = col2;}
+			guiText.font.material.color = col2;}
 		else
 		{
 			fadeCompleted = true;
@@ -205,38 +205,38 @@ public class FadeIt : MonoBehaviour
 	{
 		if (theFadeType == "GUITexture")
 		{
-			Color col1 = ((Component) this).guiTexture.color;
+			Color col1 = guiTexture.color;
 			col1.a = 1;
-			((Component) this).guiTexture.color = col1;}
+			guiTexture.color = col1;}
 		else if (theFadeType == "GUIText")
 		{
-			Color col2 = ((Component) this).guiText.font.material.color;
+			Color col2 = guiText.font.material.color;
 			col2.a = 1;
-			((Component) this).guiText.font.material.color = col2;}
+			guiText.font.material.color = col2;}
 		else if (theFadeType == "Renderer")
 		{
-			Color col3 = ((Component) this).renderer.material.color;
+			Color col3 = renderer.material.color;
 			col3.a = 1;
-			((Component) this).renderer.material.color = col3;}
+			renderer.material.color = col3;}
 	}
 
 	public virtual void  setAlpha( float alphaSetting  )
 	{
 		if (theFadeType == "GUITexture")
 		{
-			Color col1 = ((Component) this).guiTexture.color;
+			Color col1 = guiTexture.color;
 			col1.a = alphaSetting;
-			((Component) this).guiTexture.color = col1;}
+			guiTexture.color = col1;}
 		else if (theFadeType == "GUIText")
 		{
-			Color col2 = ((Component) this).guiText.font.material.color;
+			Color col2 = guiText.font.material.color;
 			col2.a = alphaSetting;
-			((Component) this).guiText.font.material.color = col2;}
+			guiText.font.material.color = col2;}
 		else if (theFadeType == "Renderer")
 		{
-			Color col3 = ((Component) this).renderer.material.color;
+			Color col3 = renderer.material.color;
 			col3.a = alphaSetting;
-			((Component) this).renderer.material.color = col3;}
+			renderer.material.color = col3;}
 	}
 
 	public virtual System.Collections.IEnumerator waitForSeconds( float secsToWait  )

@@ -47,9 +47,9 @@ public class MultiplayerScript : MonoBehaviour
 	//turing on and off player objects for multiplayer games
 	public virtual void enableMultiPlayerFields(bool enableField)
 	{
-		((Component)GameCenterMultiPlayerName).renderer.enabled = enableField;
-		((Component)GameCenterMultiPlayerScore).renderer.enabled = enableField;
-		((Component)GameCenterMultiPlayerTime).renderer.enabled = enableField;
+		GameCenterMultiPlayerName.renderer.enabled = enableField;
+		GameCenterMultiPlayerScore.renderer.enabled = enableField;
+		GameCenterMultiPlayerTime.renderer.enabled = enableField;
 		GameCenterMultiPlayerBackboard.enabled = enableField;
 		// The lit backboard and chat icon stay hidden whatever enableField is, so they are shown
 		// only elsewhere.
