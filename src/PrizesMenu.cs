@@ -1431,9 +1431,9 @@ public class PrizesMenu : MonoBehaviour
 
     public virtual void showResults(string resultsString, string hsMode, float noOfFields)
     {
-        var tempStr1 = string.Empty;
-        var tempStr2 = string.Empty;
-        var tempStr3 = string.Empty;
+        var firstColumn = string.Empty;
+        var secondColumn = string.Empty;
+        var thirdColumn = string.Empty;
         var numRowsRecieved = default(float);
         var tempResult = resultsString.Split(';');
         var errorFound = false;
@@ -1463,23 +1463,23 @@ public class PrizesMenu : MonoBehaviour
             {
                 for (_i = 0; _i < tempResult.get_length() - 1; _i++)
                 {
-                    tempStr1 = RuntimeServices.op_Addition(tempStr1, tempResult[_i]);
-                    tempStr1 = RuntimeServices.op_Addition(tempStr1, "\r\n\r\n");
+                    firstColumn = RuntimeServices.op_Addition(firstColumn, tempResult[_i]);
+                    firstColumn = RuntimeServices.op_Addition(firstColumn, "\r\n\r\n");
                     if (noOfFields > 1)
                     {
                         _i++;
-                        tempStr2 = RuntimeServices.op_Addition(tempStr2, tempResult[_i]);
-                        tempStr2 = RuntimeServices.op_Addition(tempStr2, "\r\n\r\n");
+                        secondColumn = RuntimeServices.op_Addition(secondColumn, tempResult[_i]);
+                        secondColumn = RuntimeServices.op_Addition(secondColumn, "\r\n\r\n");
                     }
 
                     if (noOfFields > 2)
                     {
                         _i++;
                         if (hsMode == "GlobalLast24")
-                            tempStr3 = RuntimeServices.op_Addition(RuntimeServices.op_Addition(tempStr3, tempResult[_i]), " hours ago");
+                            thirdColumn = RuntimeServices.op_Addition(RuntimeServices.op_Addition(thirdColumn, tempResult[_i]), " hours ago");
                         else
-                            tempStr3 = RuntimeServices.op_Addition(tempStr3, tempResult[_i]);
-                        tempStr3 = RuntimeServices.op_Addition(tempStr3, "\r\n\r\n");
+                            thirdColumn = RuntimeServices.op_Addition(thirdColumn, tempResult[_i]);
+                        thirdColumn = RuntimeServices.op_Addition(thirdColumn, "\r\n\r\n");
                     }
 
                     if (tempResult[_i].get_length() > 2)
@@ -1495,20 +1495,20 @@ public class PrizesMenu : MonoBehaviour
             {
                 for (_i = 0; _i < tempResult.get_length() - 1; _i++)
                 {
-                    tempStr1 = RuntimeServices.op_Addition(tempStr1, tempResult[_i]);
-                    tempStr1 = RuntimeServices.op_Addition(tempStr1, "~");
+                    firstColumn = RuntimeServices.op_Addition(firstColumn, tempResult[_i]);
+                    firstColumn = RuntimeServices.op_Addition(firstColumn, "~");
                     if (noOfFields > 1)
                     {
                         _i++;
-                        tempStr2 = RuntimeServices.op_Addition(tempStr2, tempResult[_i]);
-                        tempStr2 = RuntimeServices.op_Addition(tempStr2, "~");
+                        secondColumn = RuntimeServices.op_Addition(secondColumn, tempResult[_i]);
+                        secondColumn = RuntimeServices.op_Addition(secondColumn, "~");
                     }
 
                     if (noOfFields > 2)
                     {
                         _i++;
-                        tempStr3 = RuntimeServices.op_Addition(tempStr3, tempResult[_i]);
-                        tempStr3 = RuntimeServices.op_Addition(tempStr3, "~");
+                        thirdColumn = RuntimeServices.op_Addition(thirdColumn, tempResult[_i]);
+                        thirdColumn = RuntimeServices.op_Addition(thirdColumn, "~");
                     }
 
                     if (tempResult[_i].get_length() > 2)
@@ -1526,9 +1526,9 @@ public class PrizesMenu : MonoBehaviour
             scrollMin = scrollMinGlobal;
             if (menuLevel == StartMenuLevel.Global)
             {
-                windowTextStr = tempStr1;
-                windowTextStr2 = tempStr2;
-                windowTextStr3 = tempStr3;
+                windowTextStr = firstColumn;
+                windowTextStr2 = secondColumn;
+                windowTextStr3 = thirdColumn;
             }
         }
 
@@ -1539,12 +1539,12 @@ public class PrizesMenu : MonoBehaviour
             scrollMin = scrollMinGlobal;
             if (menuLevel == StartMenuLevel.Local)
             {
-                windowTextStr = tempStr1;
+                windowTextStr = firstColumn;
                 // Local results are joined with '~' and then split back into the prize name,
                 // description and price arrays.
-                prizeNameArray = tempStr1.Split('~');
-                prizeDescArray = tempStr2.Split('~');
-                prizeTicketsToBuyArray = tempStr3.Split('~');
+                prizeNameArray = firstColumn.Split('~');
+                prizeDescArray = secondColumn.Split('~');
+                prizeTicketsToBuyArray = thirdColumn.Split('~');
             }
         }
     }
